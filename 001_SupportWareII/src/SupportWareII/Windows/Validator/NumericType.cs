@@ -1,0 +1,27 @@
+#region using
+
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using SupportWareII.SysCond.Langs;
+using SupportWareII.SysCond.Exceptions;
+using SupportWareII.SysCond.Xaml;
+using SupportWareII.Windows.Controller;
+using SupportWareII.Windows.Validator.Rules;
+
+
+#endregion
+
+namespace SupportWareII.Windows.Validator
+{
+    /// <summary>
+    /// 数値タイプの定義
+    /// </summary>
+    public enum NumericType
+    {
+        Int = 1,
+        NullableInt,
+        Double,
+        UInt,
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Globalization;
+using SupportWareII.Common.Manager;
+
+using Brasanor.Zalvinia.MultiLanguage;
+
+namespace SupportWareII.Windows.Validator
+{
+    class GraphScaleValidator : ValidatorBase
+    {
+        public override bool ValidateCore(object value, CultureInfo cultureInfo)
+        {
+            decimal t;
+            string tVal = value.ToString();
+
+            if (SettingManager.GetInstance().AppSettingData.LanguageId == E_LanguageId.DE)
+            {
+                var tGermanCulture = CultureInfo.CreateSpecificCulture("de-DE");
+
+                NumberStyles tStyle = NumberStyles.AllowLeadingWhite
+                                     | NumberStyles.AllowTrailingWhite
+                                     | NumberStyles.AllowLeadingSign
+                                     | NumberStyles.AllowDecimalPoint
+                                     | NumberStyles.AllowThousands
+                                     | NumberStyles.AllowExponent;
+
+                if (!Decimal.TryParse(tVal, tStyle, tGermanCulture, out t))
+                {
+                    this.ErrMsgResKey = "E10027";
+                    return false;
+                }
+                else
+                {
+                    tVal = t.ToString();
+                }
+            }
+            else
+            {
+                if (!decimal.TryParse(tVal, out t))
+                {
+                    this.ErrMsgResKey = "E10027";
+                    return false;
+                }
+            }
+
+            if (!decimal.TryParse(tVal, out t))
+            {
+                this.ErrMsgResKey = "E10027";
+                return false;
+            }
+
+            int sign = Math.Sign(t);
+            if (sign != 1)
+            {
+                this.ErrMsgResKey = "E10027";
+                return false;
+            }
+
+            string[] tCountSplit = tVal.Split(new char[] { '.' });
+            if (tCountSplit.Length == 2 && tCountSplit[1].Length > 1)
+            {
+                this.ErrMsgResKey = "E10038";
+                return false;
+            }
+
+
+            return true;
+        }
+    }
+}

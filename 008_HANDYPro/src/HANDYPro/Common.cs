@@ -1,0 +1,7 @@
+namespace SupportWareII.Machine.HANDYPlus
+{
+    public class Common
+    {
+        public const string MACHINE_NAME = "HANDYSURF+";
+    }
+}
