@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Brasanor.Zalvinia.Attributes;
+using Brasanor.Zalvinia.DisposeTool;
+using Brasanor.Zalvinia.Log;
+using Brasanor.Zalvinia.ValueChanger;
+using Xunit;
+
+namespace SupportWareII.Tests
+{
+    public enum SampleKind
+    {
+        [EnumLabel("Label A"), EnumResKey("design A", "KEY_A")]
+        A,
+        B,
+    }
+
+    public class AttributesTests
+    {
+        [Fact]
+        public void EnumValuesGiveTheirLabelAndResourceKey()
+        {
+            Assert.Equal("Label A", SampleKind.A.ToStringEnum());
+            Assert.Equal("KEY_A", SampleKind.A.ToResKeyEnum());
+            Assert.Equal("design A", EnumResKeyAttribute.GetResKeyAttribute(SampleKind.A).Design);
+            // 属性の無い値、列挙でない値
+            Assert.Null(SampleKind.B.ToStringEnum());
+            Assert.Null(SampleKind.B.ToResKeyEnum());
+            Assert.Null(EnumResKeyAttribute.GetResKeyAttribute(5));
+        }
+    }
+
+    public class DisposeToolTests
+    {
+        class Counter : IDisposable
+        {
+            public int Count;
+            public void Dispose() { Count++; }
+        }
+
+        class Holder : DisposableType
+        {
+            [Using] public Counter One = new Counter();
+            [Using] public List<Counter> Many = new List<Counter> { new Counter(), new Counter() };
+            public Counter NotMarked = new Counter();
+        }
+
+        [Fact]
+        public void MarkedFieldsAndListsAreDisposedOnce()
+        {
+            var oHolder = new Holder();
+            oHolder.Dispose();
+            oHolder.Dispose();
+            Assert.Equal(1, oHolder.One.Count);
+            Assert.All(oHolder.Many, c => Assert.Equal(1, c.Count));
+            Assert.Equal(0, oHolder.NotMarked.Count);
+        }
+    }
+
+    public class LogTests
+    {
+        [Fact]
+        public void LoggerWritesThroughLog4net()
+        {
+            var oAppender = new log4net.Appender.MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(oAppender);
+            try
+            {
+                ZalviniaLogger.ChangeLogIdToMessage(id => "text of " + id);
+                ZalviniaLogger.GetLogger(typeof(LogTests)).Error("E001", "detail");
+                LogManager.Info("from manager");
+#pragma warning disable 618
+                var oWatch = new StopwatchLog();
+                oWatch.Start("measure");
+                oWatch.Stop();
+#pragma warning restore 618
+                var oMessages = new List<string>();
+                foreach (var e in oAppender.GetEvents())
+                {
+                    oMessages.Add(e.Level + ":" + e.LoggerName + ":" + e.RenderedMessage);
+                }
+                Assert.Contains("ERROR:" + typeof(LogTests).FullName + ":[E001] text of E001\ndetail", oMessages);
+                Assert.Contains(oMessages, m => m.StartsWith("INFO:" + typeof(LogTests).FullName) && m.EndsWith("(::LoggerWritesThroughLog4net()) from manager"));
+                Assert.Contains(oMessages, m => m.StartsWith("DEBUG:") && m.Contains("ms(measure)"));
+            }
+            finally
+            {
+                log4net.LogManager.GetRepository().ResetConfiguration();
+            }
+        }
+    }
+
+    public class ValueChangerTests
+    {
+        enum Sample { [EnumLabel("7")] Seven, NoLabel }
+
+        [Fact]
+        public void ConvertsStringsNumbersAndEnums()
+        {
+            Assert.Equal(12, "12".ToInt());
+            Assert.Equal(0, "x".ToIntOrZero());
+            Assert.Null("x".ToIntOrNull());
+            Assert.Equal(new DateTime(2026, 12, 10), "20261210".ToDateTime("yyyyMMdd"));
+            Assert.True("TRUE".ToBool());
+            Assert.Null("maybe".ToBoolOrNull());
+            Assert.False("0".ToBoolOrNull());
+            // 列挙の数値はラベルから読む
+            Assert.Equal(7, Sample.Seven.ToInt());
+            Assert.Equal(0, Sample.NoLabel.ToIntOrZero());
+            Assert.Throws<ValueChangerException>(() => "x".ToInt());
+        }
+
+        [Fact]
+        public void RoundsHalfAwayFromZeroAndCutsTowardZero()
+        {
+            Assert.Equal(2.35m, 2.345m.ToRound(2));
+            Assert.Equal("-2.35", (-2.345m).ToRoundString(2));
+            Assert.Equal(-2.34m, (-2.345m).ToRoundDown(2));
+            Assert.Equal(2.5, 2.45.ToRound(1), 10);
+            Assert.Equal("3", 2.5.ToRoundString(0));
+        }
+
+        [Fact]
+        public void EscapesSqlAndTurnsHtmlIntoText()
+        {
+            Assert.Equal("'O''Neil'", "O'Neil".EscapeForSingleN());
+            Assert.Equal("''", ((string)null).EscapeForSingleN());
+            Assert.Equal("ab", "<p>a&nbsp;<b>b</b></p>".HtmlToText());
+            Assert.Throws<ValueChangerException>(() => "<p>a".HtmlToText());
+        }
+    }
+}
