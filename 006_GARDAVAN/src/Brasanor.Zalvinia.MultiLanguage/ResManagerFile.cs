@@ -105,7 +105,7 @@ namespace Brasanor.Zalvinia.MultiLanguage
         static readonly ZalviniaLogger moZalviniaLog = ZalviniaLogger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>言語リソースが置いてあるフォルダのパス</summary>
-        private static string msResourceFolderPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Lang\\";
+        private static string msResourceFolderPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Lang") + Path.DirectorySeparatorChar;
         #endregion/*}}}*/
 
         /// <summary>言語ID</summary>
