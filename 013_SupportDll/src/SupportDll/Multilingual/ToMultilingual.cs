@@ -30,7 +30,7 @@ namespace SupportWareII.SysCond.Multilingual
         /// </summary>
         /// <param name="sValue"></param>
         /// <returns></returns>
-        public static double MultilingualDoubleParseBasedOnOS(string sValue)
+        public static double MultilingualDoubleParseBasedOnOS(this string sValue)
         {
             double deValue = 0.0;
 
@@ -53,7 +53,7 @@ namespace SupportWareII.SysCond.Multilingual
         /// <param name="deValue"></param>
         /// <param name="sValue"></param>
         /// <returns></returns>
-        public static bool MultilingualDoubleTryParseBasedOnOS ( string sValue,  out  double deValue)
+        public static bool MultilingualDoubleTryParseBasedOnOS ( this string sValue,  out  double deValue)
         {             
             try
             {           
@@ -72,7 +72,7 @@ namespace SupportWareII.SysCond.Multilingual
         /// <param name="sValue"></param>
         /// <param name="sDecimalCount"></param>
         /// <returns></returns>
-       public static string MultilingualWrappingNumber(string sValue, string sDecimalCount)
+       public static string MultilingualWrappingNumber(this string sValue, string sDecimalCount)
        {
            string sVale = string.Empty;
            string sChangeDotCodebackupValue = string.Empty;
@@ -92,7 +92,7 @@ namespace SupportWareII.SysCond.Multilingual
         /// </summary>
         /// <param name="sValue"></param>
         /// <returns></returns>
-       public static string MultilingualChangeDecimalBasedOnOS(string sValue)
+       public static string MultilingualChangeDecimalBasedOnOS(this string sValue)
        {
            string sVale = string.Empty;
            string sChangeDotCodebackupValue = string.Empty;
@@ -110,7 +110,7 @@ namespace SupportWareII.SysCond.Multilingual
         /// </summary>
         /// <param name="sValue"></param>
         /// <returns></returns>
-        public static string MultilingualNonDoubleParseChangeDecimalBasedOnOS(string sValue)
+        public static string MultilingualNonDoubleParseChangeDecimalBasedOnOS(this string sValue)
         {
             string sVale = MultilingualReplaceDecimalPointBasedOnOS(sValue);
             if (sValue.Length == 0)

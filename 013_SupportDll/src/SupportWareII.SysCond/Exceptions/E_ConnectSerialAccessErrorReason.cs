@@ -38,6 +38,26 @@ namespace SupportWareII.SysCond.Exceptions
         ///<summary>
         ///CTS信号がHOLDされていない
         /// </summary>
-        NotCtsHolding
+        NotCtsHolding,
+
+        // 以下は SerialDao / WifiDao が使う要因
+        /// <summary>未定義のエラー</summary>
+        UndefinedError,
+        /// <summary>破棄済み</summary>
+        Disposed,
+        /// <summary>不正なデータ</summary>
+        InvalidData,
+        /// <summary>タイムアウト</summary>
+        Timeout,
+        /// <summary>その他</summary>
+        Other,
+        /// <summary>書き込み失敗</summary>
+        WriteFailure,
+        /// <summary>引数が null</summary>
+        ArgumentNull,
+        /// <summary>書き込みタイムアウト</summary>
+        WriteTimeout,
+        /// <summary>読み込みタイムアウト</summary>
+        ReadTimeout,
     }
 }

@@ -49,5 +49,33 @@ namespace SupportWareII.SysCond.Exceptions
         /// OPENトライ先のポートが存在しない
         /// </summary>
         OpendAppointedPort,
+
+        // 以下は SerialDao / WifiDao が使う要因
+        /// <summary>不正なポート</summary>
+        InvaildPort,
+        /// <summary>OPEN 失敗</summary>
+        Open,
+        /// <summary>破棄済み</summary>
+        Disposed,
+        /// <summary>CLOSE 済み</summary>
+        Closed,
+        /// <summary>パラメータ不正</summary>
+        ParameterInvalid,
+        /// <summary>処理失敗</summary>
+        ProcessFail,
+        /// <summary>その他</summary>
+        Other,
+        /// <summary>フロー制御設定不正</summary>
+        FlowSettingInvalid,
+        /// <summary>OPEN されていない</summary>
+        NotOpen,
+        /// <summary>ポート名不正</summary>
+        PortNameInvalid,
+        /// <summary>同じデバイス情報で二重 OPEN</summary>
+        DeviceInfoDobuleOpenError,
+        /// <summary>他のデバイスが OPEN 済み</summary>
+        OtherDeviceDobuleOpenError,
+        /// <summary>ポートへのアクセス拒否</summary>
+        PortAccessDenied,
     }
 }
