@@ -1,5 +1,5 @@
 using Brasanor.Zalvinia.Log;
-using PluginDefine;
+using static SupportWareII.Common.PluginDefine;
 using SupportWareII.Common.Dao;
 using SupportWareII.Common.Data.Settings;
 using SupportWareII.Common.Interface;

@@ -1,4 +1,4 @@
-using PluginDefine;
+using static SupportWareII.Common.PluginDefine;
 using SupportWareII.Common.Interface;
 using SupportWareII.Common.Manager;
 using System;

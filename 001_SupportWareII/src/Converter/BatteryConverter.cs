@@ -71,7 +71,7 @@ namespace SupportWareII.Windows.Components.Converter
             else
             {
                 o = from p in o where p.ToString().Contains(batteryInfo.BatteryLevel.ToString()) select p;
-                if (batteryInfo.ChargeState == E_ChargeState.Charging)
+                if (batteryInfo.ChargeState == BatteryInfo.EChargeState.CHARGING)
                 {
                     o = from p in o where p.ToString().EndsWith("_Charging") select p;
                 }

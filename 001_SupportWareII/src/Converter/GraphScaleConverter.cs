@@ -28,7 +28,7 @@ namespace SupportWareII.Windows.Components.Converter
             string sValue = value.ToString();
 
             // 言語判定
-            if (SettingManager.GetInstance().AppSettingData.LanguageId == E_LanguageId.Deutsch)
+            if (SettingManager.GetInstance().AppSettingData.LanguageId == E_LanguageId.E_Lang_German)
             {
                 // 独語時は小数点のドットをカンマに変換する
                 sValue = sValue.Replace('.', ',');
@@ -52,7 +52,7 @@ namespace SupportWareII.Windows.Components.Converter
             decimal dValue;
 
             // 言語判定
-            if (SettingManager.GetInstance().AppSettingData.LanguageId == E_LanguageId.Deutsch)
+            if (SettingManager.GetInstance().AppSettingData.LanguageId == E_LanguageId.E_Lang_German)
             {
                 // 独語時は小数点とグループ化記号を明示的に指定
                 CultureInfo provider = CultureInfo.CreateSpecificCulture("de-DE");

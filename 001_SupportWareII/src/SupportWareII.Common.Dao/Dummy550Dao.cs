@@ -1,7 +1,5 @@
 using System;
 using System.Reflection;
-using SupportWareII.Common.Error;
-using SupportWareII.Common.Error.Data;
 using Brasanor.Zalvinia.Log;
 using Brasanor.Zalvinia.Attributes;
 using SupportWareII.Common.Interface;
@@ -11,11 +9,18 @@ namespace SupportWareII.Common.Dao {
     public partial class Dummy550Dao : ICommDao {
         private readonly static ZalviniaLogger moLog = ZalviniaLogger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private string resMeasCond() {
-            return "RMDTX80\r\nMeasure data\r\nComment=                \r\nシリアルNo.=               2\r\nファイル名=        MEASDATA\r\n" + E_MeasType.Profile.ToStringEnum() + "\r\n" + E_CalcStd.DIN1997.ToStringEnum() + "\r\nEval. len.=12.50mm\r\nMeasurement speed=0.5mm/s\r\nCutoff value=2.5mm\r\nFilter Type=Gaussian\r\nMeas. range=400.0um\r\nForm remove=Straight\r\nλs Value=Off\r\nForm pol. inver.=OFF\r\nPickup=Standard\r\nPc Upp.Limit=10.00Rzum\r\nPc Low.Limit=-10.00Rzum\r\nR-end del. length=10.0mm\r\nStp.Ref.Hgt.=0.00um\r\nStp.Del.Len.=0um\r\nArea cal.leng.=0um\r\n";
+            return "RMDTX80\r\nMeasure data\r\nComment=                \r\nシリアルNo.=               2\r\nファイル名=        MEASDATA\r\n" + E_MeasType.PCurve.ToStringEnum() + "\r\n" + E_CalcStd.ISO_97_09.ToStringEnum() + "\r\nEval. len.=12.50mm\r\nMeasurement speed=0.5mm/s\r\nCutoff value=2.5mm\r\nFilter Type=Gaussian\r\nMeas. range=400.0um\r\nForm remove=Straight\r\nλs Value=Off\r\nForm pol. inver.=OFF\r\nPickup=Standard\r\nPc Upp.Limit=10.00Rzum\r\nPc Low.Limit=-10.00Rzum\r\nR-end del. length=10.0mm\r\nStp.Ref.Hgt.=0.00um\r\nStp.Del.Len.=0um\r\nArea cal.leng.=0um\r\n";
         }
 
         private string resMeasData() {
-            return "RMDTX80\r\nMeasure data\r\nComment=                \r\nシリアルNo.=               2\r\nファイル名=        MEASDATA\r\nDate=2016/01/12\r\nTime=02:03:48\r\n" + E_MeasType.Profile.ToStringEnum() + "\r\n" + E_CalcStd.DIN1997.ToStringEnum() + "\r\nEval. len.=12.50mm\r\nMeasurement speed=0.5mm/s\r\nCutoff value=2.5mm\r\nFilter Type=Gaussian\r\nMeas. range=400.0um\r\nForm remove=Straight\r\nλs Value=Off\r\nForm pol. inver.=OFF\r\nPickup=Standard\r\nPc Upp.Limit=10.00Rzum\r\nPc Low.Limit=-10.00Rzum\r\nR-end del. length=10.0mm\r\nStp.Ref.Hgt.=0.00um\r\nStp.Del.Len.=0um\r\nArea cal.leng.=0um\r\n";
+            return "RMDTX80\r\nMeasure data\r\nComment=                \r\nシリアルNo.=               2\r\nファイル名=        MEASDATA\r\nDate=2016/01/12\r\nTime=02:03:48\r\n" + E_MeasType.PCurve.ToStringEnum() + "\r\n" + E_CalcStd.ISO_97_09.ToStringEnum() + "\r\nEval. len.=12.50mm\r\nMeasurement speed=0.5mm/s\r\nCutoff value=2.5mm\r\nFilter Type=Gaussian\r\nMeas. range=400.0um\r\nForm remove=Straight\r\nλs Value=Off\r\nForm pol. inver.=OFF\r\nPickup=Standard\r\nPc Upp.Limit=10.00Rzum\r\nPc Low.Limit=-10.00Rzum\r\nR-end del. length=10.0mm\r\nStp.Ref.Hgt.=0.00um\r\nStp.Del.Len.=0um\r\nArea cal.leng.=0um\r\n";
+        }
+
+        /// <summary>
+        /// SDATA (読み出した測定データ) の応答の雛形。{Date} {Time} {MeasType} {CalcStd} は resSDATA で置き換える
+        /// </summary>
+        private string resSDATAtemplate() {
+            return "SDATA80\r\nMeasure data\r\nComment=                \r\nシリアルNo.=               2\r\nファイル名=        MEASDATA\r\nDate={Date}\r\nTime={Time}\r\n{MeasType}\r\n{CalcStd}\r\nEval. len.=12.50mm\r\nMeasurement speed=0.5mm/s\r\nCutoff value=2.5mm\r\nFilter Type=Gaussian\r\nMeas. range=400.0um\r\nForm remove=Straight\r\nλs Value=Off\r\nForm pol. inver.=OFF\r\nPickup=Standard\r\nPc Upp.Limit=10.00Rzum\r\nPc Low.Limit=-10.00Rzum\r\nR-end del. length=10.0mm\r\nStp.Ref.Hgt.=0.00um\r\nStp.Del.Len.=0um\r\nArea cal.leng.=0um\r\n";
         }
 
         private string resParameter() {

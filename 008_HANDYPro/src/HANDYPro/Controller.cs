@@ -29,7 +29,7 @@ using SupportWareII.Machine.HANDYPlus.Commands;
 using SupportWareII.Machine.HANDYPlus.Form;
 using SupportWareII.Machine.HANDYPlus.Machine;
 using SupportWareII.Machine.HANDYPlus.Setting;
-using SupportWareII.Common.PluginDefine;
+using static SupportWareII.Common.PluginDefine;
 
 
 

@@ -11,7 +11,7 @@ using SupportWareII.Common.Manager;
 using SupportWareII.Common.Interface;
 using SupportWareII.Common.Data.Result;
 using SupportWareII.Common.Data.Message;
-using SupportWareII.Common.PluginDefine;
+using static SupportWareII.Common.PluginDefine;
 using SupportWareII.Common.Lib;
 using SupportWareII.Common.Data.DataMember;
 using SupportWareII.Common.Data.Print.Settings;

@@ -7,7 +7,6 @@ using log4net;
 using Brasanor.Zalvinia.Log;
 
 using SupportWareII.Common.Interface;
-using SupportWareII.Common.Config;
 using SupportWareII.Common.Data;
 
 using SupportWareII.Result.Data;
@@ -234,13 +233,13 @@ namespace SupportWareII.Common.Dao
 			// 測定
 			//--------------------------------------------------------
 			// 厚さ測定
-			AddCommand("SREAD,1,1", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.厚さ, E_CalcStd.標準)));
+			AddCommand("SREAD,1,1", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.PCurve, E_CalcStd.ISO_97_09)));
 			// TTV測定
-			AddCommand("SREAD,1,2", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.ＴＴＶ, E_CalcStd.標準)));
+			AddCommand("SREAD,1,2", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.RCurve, E_CalcStd.ISO_97_09)));
 			// Warp測定
-			AddCommand("SREAD,1,3", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.Ｗａｒｐ, E_CalcStd.標準)));
+			AddCommand("SREAD,1,3", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.WCurve, E_CalcStd.ISO_97_09)));
 			// BOW測定
-			AddCommand("SREAD,1,4", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.ＢＯＷ, E_CalcStd.標準)));
+			AddCommand("SREAD,1,4", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.FilteredWaviness, E_CalcStd.ISO_97_09)));
 			#endregion
 
 			#region 出力
@@ -259,7 +258,7 @@ namespace SupportWareII.Common.Dao
 			Add("SOUTI,2,0", "SOUTI80\r");
 
 			// 読み取ったデータ
-			Add("SDATA,0", resSDATA(E_MeasType.厚さ, E_CalcStd.標準));
+			Add("SDATA,0", resSDATA(E_MeasType.PCurve, E_CalcStd.ISO_97_09));
 			#endregion
 
 			#region 複数行送受信

@@ -11,17 +11,11 @@ namespace SupportWareII.Windows.Components
     using SupportWareII.Common.Interface;
     using SupportWareII.Windows;
     using SupportWareII.Result.Data;
-    using Result.Data.DataMember;
     using SupportWareII.SysCond.Exceptions;
-    using Result.Writer;
-    using SupportWareII.Result.BasicData.TextFileData;
     using System.Windows.Forms;
     using SupportWareII.SysCond;
-    using SupportWareII.Utilities.Usefuls;
     using Brasanor.Zalvinia.Log;
     using SupportWareII.Common.Data.MainFlow;
-    using SupportWareII.Result.BasicData.SurfComData;
-    using SupportWareII.Result.BasicData.SurfComData.Common;
     using SupportWareII.Common.Data.MainFlow.MeasSetting;
     
     // 成績書出力項目の各種チェックボックス

@@ -7,11 +7,9 @@ namespace SupportWareII.Windows.Components
     using SupportWareII.Common.Interface;
     using SupportWareII.Common.Controller;
     using SupportWareII.Result.Data.DataMember;
-    using SupportWareII.Result.CAD.CommonData;
     using Brasanor.Zalvinia.MultiLanguage;
     using SupportWareII.SysCond;
     using SupportWareII.Windows;
-    using SupportWareII.Common.Controller.WindowInitialize;
 
     /// <summary>
     /// ctlCommon_AppLogo.xaml の相互作用ロジック

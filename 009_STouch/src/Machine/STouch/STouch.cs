@@ -1,7 +1,7 @@
 using Brasanor.Zalvinia.Attributes;
 using SupportWareII.SysCond.Exceptions;
 using SupportWareII.Machine.STouch.Setting;
-using SupportWareII.Common.PluginDefine;
+using static SupportWareII.Common.PluginDefine;
 using SupportWareII.Common.Interface;
 using SupportWareII.Common.Interface.Machine;
 using SupportWareII.Common.Manager;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Brasanor.Zalvinia.Attributes;
 using SupportWareII.Common.Data;
-using SupportWareII.Common.PluginDefine;
+using static SupportWareII.Common.PluginDefine;
 using SupportWareII.SysCond.Exceptions;
 
 namespace SupportWareII.Machine.STouch550.Commands

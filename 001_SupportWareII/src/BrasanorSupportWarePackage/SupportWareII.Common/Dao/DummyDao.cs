@@ -2,7 +2,6 @@ using Brasanor.Zalvinia.Attributes;
 using Brasanor.Zalvinia.Log;
 using SupportWareII.Common.Data;
 using SupportWareII.Common.Interface;
-using SupportWareII.Common.Log;
 using SupportWareII.Result.Data;
 using SupportWareII.SysCond;
 using System;
@@ -150,10 +149,10 @@ namespace SupportWareII.Common.Dao
             Add("SSYSC,5,0", "SSYSC80\r");
             Add("RSVCK,1", "RSVCK,1111000000,000000000,000000000\r");
             Add("SFOMT,1", "SFOMT80\r");
-            AddWithAction("SREAD,1,1", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.COPLANAR, E_CalcStd.KSD6751)));
-            AddWithAction("SREAD,1,2", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.TTV, E_CalcStd.KSD6751)));
-            AddWithAction("SREAD,1,3", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.TWSTORED, E_CalcStd.KSD6751)));
-            AddWithAction("SREAD,1,4", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.WARP, E_CalcStd.KSD6751)));
+            AddWithAction("SREAD,1,1", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.PCurve, E_CalcStd.ISO_97_09)));
+            AddWithAction("SREAD,1,2", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.RCurve, E_CalcStd.ISO_97_09)));
+            AddWithAction("SREAD,1,3", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.WCurve, E_CalcStd.ISO_97_09)));
+            AddWithAction("SREAD,1,4", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.FilteredWaviness, E_CalcStd.ISO_97_09)));
             Add("ROUTI,0", "ROUTI,0,1\r");
             Add("ROUTI,2", "ROUTI,2,1\r");
             Add("ROUTI,5", "ROUTI,5,1\r");
@@ -161,7 +160,7 @@ namespace SupportWareII.Common.Dao
             Add("SOUTI,2,1", "SOUTI80\r");
             Add("SOUTI,0,0", "SOUTI80\r");
             Add("SOUTI,2,0", "SOUTI80\r");
-            Add("SDATA,0", resSDATA(E_MeasType.COPLANAR, E_CalcStd.KSD6751));
+            Add("SDATA,0", resSDATA(E_MeasType.PCurve, E_CalcStd.ISO_97_09));
 
             Add("RMDTX,0,4", StripLineFeed(resMeasCond()));
             Add("RMDTX,0,5", StripLineFeed(resMeasData()));

@@ -241,7 +241,7 @@ namespace SupportWareII.Common.Controller
             //言語判定
             try
             {
-                if (ResManager.LangId == E_LanguageId.Japanese)
+                if (ResManager.LangId == E_LanguageId.E_Lang_Japanese)
                 {
                     oReader = new StreamReader(sFileName, Encoding.GetEncoding("Shift_JIS"));
                 }
@@ -278,7 +278,7 @@ namespace SupportWareII.Common.Controller
             //言語判定
             try
             {
-                if (ResManager.LangId == E_LanguageId.Japanese)
+                if (ResManager.LangId == E_LanguageId.E_Lang_Japanese)
                 {
                     oWriter = new StreamWriter(sFileName, false, Encoding.GetEncoding("Shift_JIS"));
                 }

@@ -1,4 +1,3 @@
-using SupportWareII.SysCond.Langs;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -3,11 +3,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using SupportWareII.SysCond.Langs;
 using SupportWareII.SysCond.Exceptions;
-using SupportWareII.SysCond.Xaml;
-using SupportWareII.Windows.Controller;
-using SupportWareII.Windows.Validator.Rules;
 
 
 #endregion

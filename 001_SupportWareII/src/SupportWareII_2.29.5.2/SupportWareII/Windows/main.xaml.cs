@@ -7,26 +7,18 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Brasanor.Zalvinia;
-using Brasanor.Zalvinia.DataStructure;
 using Brasanor.Zalvinia.Log;
 using Brasanor.Zalvinia.MultiLanguage;
 using Brasanor.Zalvinia.MultiLanguage.Component;
-using Brasanor.Zalvinia.Common.Extension;
-using SupportWareII.Common.Application;
 using SupportWareII.Common.Dialogs;
 using SupportWareII.Common.Data;
 using SupportWareII.Common.Interface;
 using SupportWareII.Common.Manager;
-using SupportWareII.Common.Tool;
-using SupportWareII.Machine.RTS891;
 using SupportWareII.SysCond.Exceptions;
 using SupportWareII.Windows;
 using SupportWareII.Windows.Components;
-using SupportWareII.Windows.Setting;
 using SupportWareII.Result.Data;
-using SupportWareII.Windows.Tool;
 using SupportWareII.Common.Data.Report;
-using SupportWareII.Communication.Serial;
 
 namespace SupportWareII.Windows
 {

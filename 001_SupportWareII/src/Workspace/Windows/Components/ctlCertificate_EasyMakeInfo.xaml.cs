@@ -3,21 +3,13 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Windows.Media.Animation;
-using DataCore;
-using DataCore.Adapter;
-using DataCore.Data;
 using Brasanor.Zalvinia.Log;
-using Brasanor.TestConductor.AbsDataRelationManager;
 using System.Xml.Serialization;
 using System.Windows.Threading;
 using Brasanor.Zalvinia.Attributes;
 using SupportWareII.ModuleCommon.ControlElement;
-using SupportWareII.Common.PluginDefine;
-using SupportWareII.ModuleCommon;
-using SupportWareII.Result.Common;
-using SupportWareII.SysCond.Common;
+using static SupportWareII.Common.PluginDefine;
 using System.Security.Cryptography.X509Certificates;
-using SupportWareII.ModuleCommon.Common;
 
 
 namespace SupportWareII.Windows.Components

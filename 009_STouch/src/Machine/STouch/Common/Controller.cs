@@ -1,6 +1,6 @@
 using SupportWareII.Common.Data.Report;
 using SupportWareII.Common.Interface;
-using SupportWareII.Common.PluginDefine;
+using static SupportWareII.Common.PluginDefine;
 using SupportWareII.Result.Data.DataMember;
 using SupportWareII.SysCond.Exceptions;
 using SupportWareII.Machine.STouch.Commands;

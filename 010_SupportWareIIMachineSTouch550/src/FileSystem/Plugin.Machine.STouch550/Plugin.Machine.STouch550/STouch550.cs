@@ -7,7 +7,6 @@ using System.Reflection;
 using Brasanor.Zalvinia.Attributes;
 
 using SupportWareII.Common;
-using SupportWareII.Common.Exceptions.Define;
 using SupportWareII.Common.Interface;
 using SupportWareII.Common.Interface.Machine;
 using SupportWareII.Common.Manager;

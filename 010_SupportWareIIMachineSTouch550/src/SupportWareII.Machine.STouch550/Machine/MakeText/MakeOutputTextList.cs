@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Brasanor.SupportWareII;
 using Brasanor.Zalvinia.Attributes;
 using Brasanor.Zalvinia.Log;
 using SupportWareII.Common.Data.Report;

@@ -30,8 +30,8 @@ Measure data
 Comment=                
 シリアルNo.=               2
 ファイル名=        MEASDATA
-" + E_MeasType.T2D.ToStringEnum() + @"
-" + E_CalcStd.ISO.ToStringEnum() + @"
+" + E_MeasType.RCurve.ToStringEnum() + @"
+" + E_CalcStd.ISO_97_09.ToStringEnum() + @"
 Eval. len.=12.50mm
 Measurement speed=0.5mm/s
 Cutoff value=2.5mm
@@ -59,8 +59,41 @@ Comment=
 ファイル名=        MEASDATA
 Date=2016/01/12
 Time=02:03:48
-" + E_MeasType.T2D.ToStringEnum() + @"
-" + E_CalcStd.ISO.ToStringEnum() + @"
+" + E_MeasType.RCurve.ToStringEnum() + @"
+" + E_CalcStd.ISO_97_09.ToStringEnum() + @"
+Eval. len.=12.50mm
+Measurement speed=0.5mm/s
+Cutoff value=2.5mm
+Filter Type=Gaussian
+Meas. range=400.0um
+Form remove=Straight
+λs Value=Off
+Form pol. inver.=OFF
+Pickup=Standard
+Pc Upp.Limit=10.00Rzum
+Pc Low.Limit=-10.00Rzum
+R-end del. length=10.0mm
+Stp.Ref.Hgt.=0.00um
+Stp.Del.Len.=0um
+Area cal.leng.=0um
+";
+        }
+
+        /// <summary>
+        /// SDATA (読み出した測定データ) の応答の雛形
+        /// {Date} {Time} {MeasType} {CalcStd} は resSDATA で置き換える
+        /// </summary>
+        private string resSDATAtemplate()
+        {
+            return @"SDATA80
+Measure data
+Comment=                
+シリアルNo.=               2
+ファイル名=        MEASDATA
+Date={Date}
+Time={Time}
+{MeasType}
+{CalcStd}
 Eval. len.=12.50mm
 Measurement speed=0.5mm/s
 Cutoff value=2.5mm

@@ -1,4 +1,3 @@
-using DocumentDao.Report;
 using System.Drawing;
 using SupportWareII.Common.Data.Report;
 

@@ -1,4 +1,3 @@
-using DocumentDao.Report;
 using SupportWareII.Common.Data;
 using SupportWareII.Common.Data.Report;
 

@@ -13,7 +13,7 @@ namespace SupportWareII.Windows.Validator
             decimal t;
             string tVal = value.ToString();
 
-            if (SettingManager.GetInstance().AppSettingData.LanguageId == E_LanguageId.DE)
+            if (SettingManager.GetInstance().AppSettingData.LanguageId == E_LanguageId.E_Lang_German)
             {
                 var tGermanCulture = CultureInfo.CreateSpecificCulture("de-DE");
 

@@ -387,26 +387,26 @@ namespace SupportWareII.Common.Data.Settings
                 {
                     switch (oLang)
                     {
-                        case E_LanguageId.Japanese: oDic.Add(oLang, @"Japanese"); break;
-                        case E_LanguageId.English: oDic.Add(oLang, @"English"); break;
-                        case E_LanguageId.German: oDic.Add(oLang, @"German"); break;
-                        case E_LanguageId.French: oDic.Add(oLang, @"French"); break;
-                        case E_LanguageId.SimplifiedChinese: oDic.Add(oLang, @"Chinese"); break;
-                        case E_LanguageId.Italian: oDic.Add(oLang, @"Italy"); break;
-                        case E_LanguageId.Korean: oDic.Add(oLang, @"Korean"); break;
-                        case E_LanguageId.Spanish: oDic.Add(oLang, @"Spain"); break;
-                        case E_LanguageId.Czech: oDic.Add(oLang, @"Czech"); break;
-                        case E_LanguageId.Dutch: oDic.Add(oLang, @"Dutch"); break;
-                        case E_LanguageId.Hungarian: oDic.Add(oLang, @"Hungarian"); break;
-                        case E_LanguageId.Indonesian: oDic.Add(oLang, @"Indonesian"); break;
-                        case E_LanguageId.Malay: oDic.Add(oLang, @"Malay"); break;
-                        case E_LanguageId.Polish: oDic.Add(oLang, @"Polish"); break;
-                        case E_LanguageId.Portuguese: oDic.Add(oLang, @"Portuguese"); break;
-                        case E_LanguageId.Swedish: oDic.Add(oLang, @"Swedish"); break;
-                        case E_LanguageId.Thai: oDic.Add(oLang, @"Thai"); break;
-                        case E_LanguageId.TraditionalChinese: oDic.Add(oLang, @"TraditionalChinese"); break;
-                        case E_LanguageId.Turkish: oDic.Add(oLang, @"Turkish"); break;
-                        case E_LanguageId.Vietnamese: oDic.Add(oLang, @"Vietnamese"); break;
+                        case E_LanguageId.E_Lang_Japanese: oDic.Add(oLang, @"Japanese"); break;
+                        case E_LanguageId.E_Lang_English: oDic.Add(oLang, @"English"); break;
+                        case E_LanguageId.E_Lang_German: oDic.Add(oLang, @"German"); break;
+                        case E_LanguageId.E_Lang_French: oDic.Add(oLang, @"French"); break;
+                        case E_LanguageId.E_Lang_Chinese: oDic.Add(oLang, @"Chinese"); break;
+                        case E_LanguageId.E_Lang_Italy: oDic.Add(oLang, @"Italy"); break;
+                        case E_LanguageId.E_Lang_Korean: oDic.Add(oLang, @"Korean"); break;
+                        case E_LanguageId.E_Lang_Spain: oDic.Add(oLang, @"Spain"); break;
+                        case E_LanguageId.E_Lang_Czech: oDic.Add(oLang, @"Czech"); break;
+                        case E_LanguageId.E_Lang_Dutch: oDic.Add(oLang, @"Dutch"); break;
+                        case E_LanguageId.E_Lang_Hungarian: oDic.Add(oLang, @"Hungarian"); break;
+                        case E_LanguageId.E_Lang_Indonesian: oDic.Add(oLang, @"Indonesian"); break;
+                        case E_LanguageId.E_Lang_Malay: oDic.Add(oLang, @"Malay"); break;
+                        case E_LanguageId.E_Lang_Polish: oDic.Add(oLang, @"Polish"); break;
+                        case E_LanguageId.E_Lang_Portuguese: oDic.Add(oLang, @"Portuguese"); break;
+                        case E_LanguageId.E_Lang_Swedish: oDic.Add(oLang, @"Swedish"); break;
+                        case E_LanguageId.E_Lang_Thai: oDic.Add(oLang, @"Thai"); break;
+                        case E_LanguageId.E_Lang_Traditional_Chinese: oDic.Add(oLang, @"TraditionalChinese"); break;
+                        case E_LanguageId.E_Lang_Turkish: oDic.Add(oLang, @"Turkish"); break;
+                        case E_LanguageId.E_Lang_Vietnamese: oDic.Add(oLang, @"Vietnamese"); break;
                     }
                     return oDic;
                 });
@@ -424,26 +424,26 @@ namespace SupportWareII.Common.Data.Settings
                 {
                     switch (oLang)
                     {
-                        case E_LanguageId.Japanese: oDic.Add(oLang, @"Meiryo UI"); break;                              // 日本語
-                        case E_LanguageId.English: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.German: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.French: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.SimplifiedChinese: oDic.Add(oLang, @"Microsoft YaHei UI"); break;
-                        case E_LanguageId.Italian: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Korean: oDic.Add(oLang, @"Malgun Gothic"); break;                            // ハングル文字
-                        case E_LanguageId.Spanish: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Czech: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Dutch: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Hungarian: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Indonesian: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Malay: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Polish: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Portuguese: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Swedish: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Thai: oDic.Add(oLang, @"Leelawadee UI"); break;
-                        case E_LanguageId.TraditionalChinese: oDic.Add(oLang, @"Microsoft JhengHei UI"); break;
-                        case E_LanguageId.Turkish: oDic.Add(oLang, @"Segoe UI"); break;
-                        case E_LanguageId.Vietnamese: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Japanese: oDic.Add(oLang, @"Meiryo UI"); break;                              // 日本語
+                        case E_LanguageId.E_Lang_English: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_German: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_French: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Chinese: oDic.Add(oLang, @"Microsoft YaHei UI"); break;
+                        case E_LanguageId.E_Lang_Italy: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Korean: oDic.Add(oLang, @"Malgun Gothic"); break;                            // ハングル文字
+                        case E_LanguageId.E_Lang_Spain: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Czech: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Dutch: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Hungarian: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Indonesian: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Malay: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Polish: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Portuguese: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Swedish: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Thai: oDic.Add(oLang, @"Leelawadee UI"); break;
+                        case E_LanguageId.E_Lang_Traditional_Chinese: oDic.Add(oLang, @"Microsoft JhengHei UI"); break;
+                        case E_LanguageId.E_Lang_Turkish: oDic.Add(oLang, @"Segoe UI"); break;
+                        case E_LanguageId.E_Lang_Vietnamese: oDic.Add(oLang, @"Segoe UI"); break;
                     }
                     return oDic;
                 });

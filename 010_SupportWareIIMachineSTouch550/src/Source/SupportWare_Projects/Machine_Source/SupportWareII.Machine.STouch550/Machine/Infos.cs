@@ -4,7 +4,7 @@ using SupportWareII.Common.Data;
 using SupportWareII.Common.Data.Report;
 using SupportWareII.Common.Interface;
 using SupportWareII.Common.Interface.Machine;
-using SupportWareII.Common.PluginDefine;
+using static SupportWareII.Common.PluginDefine;
 using SupportWareII.Machine.STouch550.Properties;
 
 namespace SupportWareII.Machine.STouch550.Machine

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Brasanor.Zalvinia.Log.Manager;
 
 
 using SupportWareII.Report.ExcelReport.Graph;
-using SupportWareII.Report.ExcelReport.Logger;
 using SupportWareII.Common.Data.Report.Defaults;
 using SupportWareII.Common.Data.Report;
 using SupportWareII.Common.Manager;
