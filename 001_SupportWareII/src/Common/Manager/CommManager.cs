@@ -53,6 +53,7 @@ namespace SupportWareII.Common.Manager
             this.moDaos.Add(new WifiDao());
             this.moDaos.Add(new DummyDao());
             this.moDaos.Add(new Dummy550Dao());
+            this.moDaos.Add(new OfflineDao());
         }
 
         /// <summary>
