@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using SupportWareII.Common.Manager;
-using SupportWareII.Common.Data.Setting;
 using SupportWareII.Common.Data.Report;
 using SupportWareII.Result.Data;
 using SupportWareII.Report.ExcelReport.Data;
@@ -129,9 +128,9 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                     switch (eCurveType)
                     {
                         // リアルタイム特性曲線の場合
-                        case E_CurveType.RealtimeCharacter_Increase:
-                        case E_CurveType.RealtimeCharacter_Decrease:
-                        case E_CurveType.RealtimeCharacter_Linear:
+                        case E_CurveType.ADF_P:
+                        case E_CurveType.ADF_R:
+                        case E_CurveType.ADF_WC:
                             MakeCharaCurve_ADF charaADF = new MakeCharaCurve_ADF();
                             //特性曲線
                             // 特性曲線の反転判定内包処理
@@ -155,9 +154,9 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                             break;
 
                         // 特性曲線の場合
-                        case E_CurveType.Character_Increase:
-                        case E_CurveType.Character_Decrease:
-                        case E_CurveType.Character_Linear:
+                        case E_CurveType.BAC_P:
+                        case E_CurveType.BAC_R:
+                        case E_CurveType.BAC_WC:
                             MakeCharaCurve_BAC charaBAC = new MakeCharaCurve_BAC();
                             //特性曲線
                             // 特性曲線の反転判定内包処理
@@ -248,9 +247,9 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                     switch (eCurveType)
                     {
                         // リアルタイム特性曲線の場合
-                        case E_CurveType.RealtimeCharacter_Increase:
-                        case E_CurveType.RealtimeCharacter_Decrease:
-                        case E_CurveType.RealtimeCharacter_Linear:
+                        case E_CurveType.ADF_P:
+                        case E_CurveType.ADF_R:
+                        case E_CurveType.ADF_WC:
                             MakeCharaCurve_ADF charaADF = new MakeCharaCurve_ADF();
                             //特性曲線
                             // 特性曲線の反転判定内包処理
@@ -274,9 +273,9 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                             break;
 
                         // 特性曲線の場合
-                        case E_CurveType.Character_Increase:
-                        case E_CurveType.Character_Decrease:
-                        case E_CurveType.Character_Linear:
+                        case E_CurveType.BAC_P:
+                        case E_CurveType.BAC_R:
+                        case E_CurveType.BAC_WC:
                             MakeCharaCurve_BAC charaBAC = new MakeCharaCurve_BAC();
                             //特性曲線
                             // 特性曲線の反転判定内包処理
@@ -399,11 +398,11 @@ namespace SupportWareII.Report.ExcelReport.Reporter
         {
             switch (oReportDatas.Settings.GraphScaleSettings.GraphScale)
             {
-                case E_GraphScale.Constant:
+                case E_GraphScale.SettingValue:
                     // グラフスケールを常時同じ値とする
                     dDataGraphMaxValue = (double)(3m * oReportDatas.GraphScaleDecimalValue());
                     break;
-                case E_GraphScale.Normal:
+                case E_GraphScale.Default:
                 default:
                     {
                         Double dDataAbsMax = Math.Abs(oPointMaxMin.DataMax);  // データ絶対値最大
