@@ -141,6 +141,8 @@ namespace Brasanor.Zalvinia.MultiLanguage
                     this.meLangID = value;
                     
                     this.GetDataTable(meLangID);
+
+                    this.mtInit = true;
                 }
             }
         }
