@@ -1,0 +1,108 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+using Brasanor.Zalvinia.Forms.Component.Control;
+using Brasanor.Zalvinia.Forms.Component.Data;
+using Brasanor.Zalvinia.Forms.Component.Security.MD5;
+using Brasanor.Zalvinia.Forms.Component.Security.Rijndae;
+using Xunit;
+
+namespace SupportWareII.Tests
+{
+    public class ComponentLibraryTests
+    {
+        /// <summary>マゼンタで塗ったビットマップにコントロールを描く</summary>
+        static Bitmap Render(Control oControl)
+        {
+            var oBitmap = new Bitmap(oControl.Width, oControl.Height);
+            using (var g = Graphics.FromImage(oBitmap))
+            {
+                g.Clear(Color.Magenta);
+            }
+            oControl.DrawToBitmap(oBitmap, new Rectangle(Point.Empty, oControl.Size));
+            return oBitmap;
+        }
+
+        static int CountDifferent(Bitmap a, Bitmap b)
+        {
+            int iCount = 0;
+            for (int x = 0; x < a.Width; x++)
+                for (int y = 0; y < a.Height; y++)
+                    if (a.GetPixel(x, y) != b.GetPixel(x, y)) iCount++;
+            return iCount;
+        }
+
+        [Fact]
+        public void MenuButtonAndTitlePanelDrawThemselves()
+        {
+            using (var oButton = new MenuButton { Size = new Size(120, 40), BackColor = Color.Navy, ForeColor = Color.White })
+            using (var oPanel = new TitlePanel { Size = new Size(160, 60), BackColor = Color.DarkGreen, ForeColor = Color.Yellow })
+            {
+                var oBlank = Render(oButton);
+                Color c = oBlank.GetPixel(10, 30);
+                Assert.True(c.B > 100 && c.R < c.B && c.G < c.B, c.ToString());
+                oButton.Text = "Menu";
+                Assert.True(CountDifferent(oBlank, Render(oButton)) > 20);
+
+                oBlank = Render(oPanel);
+                c = oBlank.GetPixel(4, 4);
+                Assert.True(c.G > c.R && c.G > c.B, c.ToString());
+                Assert.True(oBlank.GetPixel(150, 50).GetBrightness() > c.GetBrightness());
+                oPanel.TitleText = "Title";
+                Assert.True(CountDifferent(oBlank, Render(oPanel)) > 20);
+            }
+        }
+
+        [Fact]
+        public void DataTableSavesAndLoadsCsv()
+        {
+            string sPath = Path.GetTempFileName();
+            try
+            {
+                var oTable = new DataTableExZalvinia("t");
+                oTable.Columns.Add("名前");
+                oTable.Columns.Add("値");
+                oTable.Rows.Add("粗さ", "1.5");
+                oTable.Rows.Add("うねり", "2");
+                oTable.SaveCsv(sPath);
+                Assert.Equal("名前,値\r\n粗さ,1.5\r\nうねり,2\r\n", File.ReadAllText(sPath, Encoding.GetEncoding(932)));
+
+                var oLoaded = new DataTableExZalvinia();
+                oLoaded.LoadCsv(sPath);
+                Assert.Equal(new[] { "名前", "値" }, oLoaded.Columns.Cast<System.Data.DataColumn>().Select(o => o.ColumnName));
+                Assert.Equal("うねり", oLoaded.Rows[1]["名前"]);
+
+                oTable.SaveCsv(sPath, "# end", ';');
+                Assert.Equal("名前;値\r\n粗さ;1.5\r\nうねり;2\r\n# end", File.ReadAllText(sPath, Encoding.GetEncoding(932)));
+            }
+            finally
+            {
+                File.Delete(sPath);
+            }
+        }
+
+        [Fact]
+        public void Md5HashMatchesTheFramework()
+        {
+            Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Md5Cript.MD5Hash("abc"));
+            using (var oMd5 = MD5.Create())
+            {
+                string sExpected = string.Concat(oMd5.ComputeHash(Encoding.ASCII.GetBytes("SupportWare II")).Select(b => b.ToString("x2")));
+                Assert.Equal(sExpected, Md5Cript.MD5Hash("SupportWare II"));
+            }
+        }
+
+        [Fact]
+        public void RijndaelRoundTripsAndRejectsAWrongPassword()
+        {
+            string sCipher = RijndaeCript.Encryption("測定データ 123", "password");
+            Assert.NotEqual("測定データ 123", sCipher);
+            Assert.Equal("測定データ 123", RijndaeCript.Decyption(sCipher, "password"));
+            Assert.ThrowsAny<CryptographicException>(() => RijndaeCript.Decyption(sCipher, "wrong"));
+        }
+    }
+}
