@@ -117,7 +117,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
 
             try
             {
-                if (sChartTitle != String.Empty)
+                if (oReportDatas.ResultData.OutputCurveType.ContainsValue(sChartTitle))
                 {
                     #region グラフ作成
 
@@ -237,7 +237,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
 
             try
             {
-                if (sChartTitle != String.Empty)
+                if (oReportDatas.ResultData.OutputCurveType.ContainsValue(sChartTitle))
                 {
                     #region グラフ作成
                     // 下地曲線種類判定

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Brasanor.Zalvinia.MultiLanguage;
+using Microsoft.Office.Interop.Excel;
+using SupportWareII.Common.Data;
+using SupportWareII.Common.Data.Report;
+using SupportWareII.Report.ExcelReport;
+using SupportWareII.Result.Data;
+using SupportWareII.Result.Data.DataMember;
+using SupportWareII.SysCond.Exceptions;
+using Xunit;
+
+namespace SupportWareII.Tests
+{
+    /// <summary>検査成績書: ExcelController がテンプレート (bin/Template/English/A.xlsx) から作る .xlsx を読み返す</summary>
+    public class CertificateTests : IDisposable
+    {
+        private readonly string msCurrentDir = Directory.GetCurrentDirectory();
+        private readonly string msOutDir = Path.Combine(Path.GetTempPath(), "swcert-" + Guid.NewGuid().ToString("N"));
+        private readonly ExcelController moController = new ExcelController();
+
+        public CertificateTests()
+        {
+            // 本体と同じく bin/ をカレントにする (テンプレート・設定ファイルの場所)
+            ResManagerTests.Init(E_LanguageResource.E_Res_File);
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            Directory.CreateDirectory(msOutDir);
+        }
+
+        public void Dispose()
+        {
+            Directory.SetCurrentDirectory(msCurrentDir);
+            Directory.Delete(msOutDir, true);
+        }
+
+        /// <summary>出力設定: 連番 Cert00001.xlsx、P・R を出力</summary>
+        private ReportSettings MakeSettings()
+        {
+            var oSettings = new ReportSettings { MlangID = E_LanguageId.E_Lang_English };
+            oSettings.CertificateFormat.ReportFormat = "A.xlsx";
+            oSettings.SavingFolderInfo = new SavingFolderData
+            {
+                SavingFolder = msOutDir,
+                FileSavingType = E_FileSavingType.Numbering,
+                SavingNumberFileData = new SavingNumberingFileData { Number = "00001", SavingFileName = "Cert" },
+            };
+            oSettings.ExcelVersion = moController.GetExcelVersion();
+            oSettings.ExcelExtention = moController.GetExcelExtention(oSettings);
+            oSettings.OutputItems.OutputCurveInfo.CurveInfos.Add(new CurveInfo(E_CurveType.ProfileCurve, E_CurveString.Profile, E_DataOrChara.DataCurve, true, true));
+            oSettings.OutputItems.OutputCurveInfo.CurveInfos.Add(new CurveInfo(E_CurveType.RoughnessCurve, E_CurveString.Roughness, E_DataOrChara.DataCurve, true, true));
+            return oSettings;
+        }
+
+        private static Axis GetAxis(Worksheet wsResult, string sChart, XlAxisType eType)
+        {
+            return (Axis)((ChartObject)wsResult.ChartObjects(sChart)).Chart.Axes(eType);
+        }
+
+        [Fact]
+        public void ResultTextBecomesCertificateWithScaledChartsAndIsPrinted()
+        {
+            // 装置 (DUMMY_550) の結果テキストの形: 単位, 曲線名, 評価長さ, 点数, データ…
+            var oData = new ResultData { Unit = "MM" };
+            oData.MeasEtc.MeasType = "Profile measurement";
+            oData.MeasEtc.CalcStd = "(ISO1997/2009)";
+            oData.lstMeasData.AddRange(new[] { "Date=2016/01/12", "Eval. len.=12.50mm", "Cutoff value=2.5mm", "Filter Type=Gaussian", "Meas. range=400.0um" });
+            oData.lstMeasResult.Add("MM");
+            oData.lstMeasResult.Add("Ra,3.974");
+            oData.lstDataCurvelist.Add(new List<string> { "MM", "P", "12.50", "10", "-12.400", "-12.274", "-11.883", "-11.658", "-11.089", "-10.712", "-10.332", "-9.834", "-9.417", "-8.860" });
+            oData.lstDataCurvelist.Add(new List<string> { "MM", "R", "12.50", "10", "-3.487", "-3.370", "-2.988", "-2.771", "-2.212", "-1.843", "-1.473", "-0.983", "-0.574", "-0.024" });
+            oData.OutputCurveType.Add(E_CurveType.ProfileCurve, "P");
+            oData.OutputCurveType.Add(E_CurveType.RoughnessCurve, "R");
+            var oSettings = MakeSettings();
+            oSettings.AutoPrint = true;
+
+            var oAppender = new log4net.Appender.MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(oAppender);
+            try
+            {
+                moController.OutPutExcelFile(oData, oSettings);
+                Assert.Contains(oAppender.GetEvents(), e => e.RenderedMessage.Contains("ExcelPrintOut"));
+            }
+            finally
+            {
+                log4net.LogManager.GetRepository().ResetConfiguration();
+            }
+
+            var oExcel = new Application();
+            Workbook wbReport = oExcel.Workbooks.Open(Path.Combine(msOutDir, "Cert00001.xlsx"), ReadOnly: true);
+            try
+            {
+                var wsData = (Worksheet)wbReport.Worksheets["Data"];
+                var wsResult = (Worksheet)wbReport.Worksheets["Result"];
+                Func<int, int, object> Cell = (r, c) => ((Range)wsData.Cells[r, c]).Value2;
+
+                // 測定条件 (A,B)、結果 (C,D)、測定タイプ・規格 (AX,AY)、単位 (AU)
+                Assert.Equal(new object[] { "Eval. len.", "12.50mm" }, new[] { Cell(2, 1), Cell(2, 2) });
+                Assert.Equal(new object[] { "Ra", "3.974" }, new[] { Cell(2, 3), Cell(2, 4) });
+                Assert.Equal(new object[] { "Profile measurement", "(ISO1997/2009)", "MM" }, new[] { Cell(1, 50), Cell(1, 51), Cell(1, 47) });
+                // P 曲線 (E,F): 3行目 評価長さ、4行目 点数とピッチ 12.5/(10-1)、5行目から データと位置
+                Assert.Equal(new object[] { "P", 12.5, 10d, -12.4, 0d, -8.86 }, new[] { Cell(2, 5), Cell(3, 5), Cell(4, 5), Cell(5, 5), Cell(5, 6), Cell(14, 5) });
+                Assert.Equal(12.5, (double)Cell(14, 6), 9);
+                Assert.Equal(-0.024, Cell(14, 7));
+
+                // 縦軸: P の 最大 -8.86/1.1→-8.1、最小 -12.4*1.1→-13.6、絶対値の大きい方を 0.3 の倍数に切り上げ ±13.8 (R も同じ)、目盛 6
+                // 横軸: 0～評価長さ 12.5、目盛 10
+                foreach (var sChart in new[] { "Chart P", "Chart R" })
+                {
+                    Axis oY = GetAxis(wsResult, sChart, XlAxisType.xlValue), oX = GetAxis(wsResult, sChart, XlAxisType.xlCategory);
+                    Assert.Equal(new[] { 13.8, -13.8, 4.6, 12.5, 0, 1.25 },
+                        new[] { oY.MaximumScale, oY.MinimumScale, oY.MajorUnit, oX.MaximumScale, oX.MinimumScale, oX.MajorUnit }.Select(d => Math.Round(d, 9)));
+                }
+                Assert.Equal("Profile curve", ((ChartObject)wsResult.ChartObjects("Chart P")).Chart.ChartTitle.Text);
+                Assert.Equal("Roughness curve", ((ChartObject)wsResult.ChartObjects("Chart R")).Chart.ChartTitle.Text);
+                // データの無い特性曲線のグラフはテンプレートのまま
+                Assert.True(GetAxis(wsResult, "Chart BAC1", XlAxisType.xlValue).MaximumScaleIsAuto);
+            }
+            finally
+            {
+                wbReport.Close(false);
+            }
+        }
+
+        [Fact]
+        public void CurveWithoutDataIsNotedAndItsChartLeftAsIs()
+        {
+            var oData = new ResultData { Unit = "MM" };
+            moController.OutPutExcelFile(oData, MakeSettings());
+
+            Workbook wbReport = new Application().Workbooks.Open(Path.Combine(msOutDir, "Cert00001.xlsx"), ReadOnly: true);
+            try
+            {
+                var wsData = (Worksheet)wbReport.Worksheets["Data"];
+                // データの無い曲線 (AW列): 逆順に並ぶ
+                Assert.Equal("Roughness curve: no data for this curve", ((Range)wsData.Cells[1, 49]).Value2);
+                Assert.Equal("Profile curve: no data for this curve", ((Range)wsData.Cells[2, 49]).Value2);
+                var wsResult = (Worksheet)wbReport.Worksheets["Result"];
+                Assert.Equal("P", ((ChartObject)wsResult.ChartObjects("Chart P")).Chart.ChartTitle.Text);
+                Assert.True(GetAxis(wsResult, "Chart P", XlAxisType.xlValue).MaximumScaleIsAuto);
+            }
+            finally
+            {
+                wbReport.Close(false);
+            }
+        }
+
+        [Fact]
+        public void MissingTemplateIsReported()
+        {
+            var oSettings = MakeSettings();
+            oSettings.CertificateFormat.ReportFormat = "NoSuch.xlsx";
+            var oEx = Assert.Throws<SupportWareErrorException>(() => moController.OutPutExcelFile(new ResultData(), oSettings));
+            Assert.Equal("E3000004", oEx.ErrorId);
+            Assert.Empty(Directory.GetFiles(msOutDir));
+        }
+    }
+}
