@@ -72,6 +72,9 @@ namespace SupportWareII.Tests
             oData.lstDataCurvelist.Add(new List<string> { "MM", "R", "12.50", "10", "-3.487", "-3.370", "-2.988", "-2.771", "-2.212", "-1.843", "-1.473", "-0.983", "-0.574", "-0.024" });
             oData.OutputCurveType.Add(E_CurveType.ProfileCurve, "P");
             oData.OutputCurveType.Add(E_CurveType.RoughnessCurve, "R");
+            // 負荷曲線: 単位, 曲線名, PP, -, 切断レベルの単位 (ABS), 切断レベル[%],負荷長さ率[%]…
+            oData.lstCharacterCurvelist.Add(new List<string> { "MM", "BAC1", "4.0", "-", "ABS", "0,0", "20,5", "60,40", "100,100" });
+            oData.OutputCurveType.Add(E_CurveType.BAC_P, "BAC1");
             var oSettings = MakeSettings();
             oSettings.AutoPrint = true;
 
@@ -103,6 +106,8 @@ namespace SupportWareII.Tests
                 Assert.Equal(new object[] { "P", 12.5, 10d, -12.4, 0d, -8.86 }, new[] { Cell(2, 5), Cell(3, 5), Cell(4, 5), Cell(5, 5), Cell(5, 6), Cell(14, 5) });
                 Assert.Equal(12.5, (double)Cell(14, 6), 9);
                 Assert.Equal(-0.024, Cell(14, 7));
+                // 負荷曲線 (AA,AB): 6行目から 切断レベル PP×%/100 と 負荷長さ率
+                Assert.Equal(new object[] { "ABS", 0.8, 5d, 4d, 100d }, new[] { Cell(5, 27), Cell(7, 27), Cell(7, 28), Cell(9, 27), Cell(9, 28) });
 
                 // 縦軸: P の 最大 -8.86/1.1→-8.1、最小 -12.4*1.1→-13.6、絶対値の大きい方を 0.3 の倍数に切り上げ ±13.8 (R も同じ)、目盛 6
                 // 横軸: 0～評価長さ 12.5、目盛 10
@@ -114,8 +119,11 @@ namespace SupportWareII.Tests
                 }
                 Assert.Equal("Profile curve", ((ChartObject)wsResult.ChartObjects("Chart P")).Chart.ChartTitle.Text);
                 Assert.Equal("Roughness curve", ((ChartObject)wsResult.ChartObjects("Chart R")).Chart.ChartTitle.Text);
-                // データの無い特性曲線のグラフはテンプレートのまま
-                Assert.True(GetAxis(wsResult, "Chart BAC1", XlAxisType.xlValue).MaximumScaleIsAuto);
+                // 負荷曲線: 縦軸 0～PP 4.0 (反転)、目盛 10; 横軸 0～100%、目盛 10
+                Axis oBacY = GetAxis(wsResult, "Chart BAC1", XlAxisType.xlValue), oBacX = GetAxis(wsResult, "Chart BAC1", XlAxisType.xlCategory);
+                Assert.Equal(new[] { 4, 0, 0.4, 100, 0, 10 },
+                    new[] { oBacY.MaximumScale, oBacY.MinimumScale, oBacY.MajorUnit, oBacX.MaximumScale, oBacX.MinimumScale, oBacX.MajorUnit }.Select(d => Math.Round(d, 9)));
+                Assert.True(oBacY.ReversePlotOrder);
             }
             finally
             {
