@@ -77,7 +77,8 @@ namespace SupportWareII.Common.Controller
                         if (sPortName == null)
                             continue;
 
-                        if (sDeviceId.Contains(oMachine.VendorId) && sDeviceId.Contains(oMachine.ProductId))
+                        // プラグイン以外の機種名は探さない
+                        if (oMachine != null && sDeviceId.Contains(oMachine.VendorId) && sDeviceId.Contains(oMachine.ProductId))
                         {
                             oSetting.Port = sPortName;
 
@@ -101,7 +102,7 @@ namespace SupportWareII.Common.Controller
                 .Where(oCommSetting => oCommSetting.TypeText != PREFIX_COM)
                 .Select(oCommSetting =>
                 {
-                    var oDao = CommManager.GetInstance().GetDao(oCommSetting).Clone();
+                    var oDao = CommManager.GetInstance().GetDao(oCommSetting)?.Clone();
                     var oMachine = MachineManager.GetInstance().GetPluginByMachineTypeName(oCommSetting.MachineTypeName);
                     var oResult = GetPhysicalMachine(oMachine, oCommSetting, oDao);
                     InvokeProgressUpdate(iProgress += iAddVal);

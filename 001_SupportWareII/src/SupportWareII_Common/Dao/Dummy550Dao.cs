@@ -224,6 +224,7 @@ namespace SupportWareII.Common.Dao
 			// システム条件設定情報
 			Add("SSYSC,5,0", "SSYSC80\r");
 			// センサ接続情報
+			Add("RSVCK,0", "RSVCK,1111000000,000000000,000000000\r");
 			Add("RSVCK,1", "RSVCK,1111000000,000000000,000000000\r");
 			// フォーマット切替
 			Add("SFOMT,1", "SFOMT80\r");
@@ -277,6 +278,16 @@ namespace SupportWareII.Common.Dao
 
 			// データ
 			Add("RMDTX,0,DF00", StripLineFeed(resData()));
+
+			// 010 の CmdRMDTX が組み立てるコード (1:測定日 4:測定条件 8:演算条件 100:P曲線 200:R曲線)
+			var asCurves = StripLineFeed(resData()).Split(new[] { "\r\r" }, StringSplitOptions.None);
+			Add("RMDTX,0,8", StripLineFeed(resMeasCond()));
+			Add("RMDTX,0,C", StripLineFeed(resMeasCond()));
+			Add("RMDTX,0,9", StripLineFeed(resMeasData()));
+			Add("RMDTX,0,D", StripLineFeed(resMeasData()));
+			Add("RMDTX,0,100", asCurves[0] + "\r");
+			Add("RMDTX,0,200", "RMDTX80\r" + asCurves[1]);
+			Add("RMDTX,0,300", StripLineFeed(resData()));
 
 			//-------------------------------------
 			// ＴＰ用メソッド

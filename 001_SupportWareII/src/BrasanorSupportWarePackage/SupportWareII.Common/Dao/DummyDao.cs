@@ -147,6 +147,7 @@ namespace SupportWareII.Common.Dao
 
             Add("RBATY", "RBATY,1,2\r");
             Add("SSYSC,5,0", "SSYSC80\r");
+            Add("RSVCK,0", "RSVCK,1111000000,000000000,000000000\r");
             Add("RSVCK,1", "RSVCK,1111000000,000000000,000000000\r");
             Add("SFOMT,1", "SFOMT80\r");
             AddWithAction("SREAD,1,1", "SREAD80\r", () => Update("SDATA,0", resSDATA(E_MeasType.PCurve, E_CalcStd.ISO_97_09)));
@@ -166,6 +167,15 @@ namespace SupportWareII.Common.Dao
             Add("RMDTX,0,5", StripLineFeed(resMeasData()));
             Add("RMDTX,0,30", StripLineFeed(resParameter()));
             Add("RMDTX,0,DF00", StripLineFeed(resData()));
+            // 010 の CmdRMDTX が組み立てるコード (1:測定日 4:測定条件 8:演算条件 100:P曲線 200:R曲線)
+            var asCurves = StripLineFeed(resData()).Split(new[] { "\r\r" }, StringSplitOptions.None);
+            Add("RMDTX,0,8", StripLineFeed(resMeasCond()));
+            Add("RMDTX,0,C", StripLineFeed(resMeasCond()));
+            Add("RMDTX,0,9", StripLineFeed(resMeasData()));
+            Add("RMDTX,0,D", StripLineFeed(resMeasData()));
+            Add("RMDTX,0,100", asCurves[0] + "\r");
+            Add("RMDTX,0,200", "RMDTX80\r" + asCurves[1]);
+            Add("RMDTX,0,300", StripLineFeed(resData()));
             Add("RAPID", "RAPID,9999\r");
             Add("RSTYP", "RSTYP,0\r");
             Add("RJPMD", "RJPMD,2\r");
@@ -173,7 +183,8 @@ namespace SupportWareII.Common.Dao
 
         private string StripLineFeed(string s)
         {
-            return s.Replace("\n", "");
+            // 応答文の改行はソースの改行 (CRLF でも LF だけでも) を CR にする
+            return s.Replace("\r\n", "\r").Replace("\n", "\r");
         }
 
         private string resSDATA(E_MeasType eMeasType, E_CalcStd eCalcStd)

@@ -15,6 +15,7 @@ namespace SupportWareII.Common.Data.Settings
     [KnownType(typeof(SerialSettingData))]
     [KnownType(typeof(WifiSettingData))]
     [KnownType(typeof(DummySettingData))] // 2.0.0.4 通信可否の判定にIntefaceを使っていたのをシリアライズするためのチェック処理入れる
+    [KnownType(typeof(OfflineSettingData))]
     public class SettingData
     {
         /// <summary>
