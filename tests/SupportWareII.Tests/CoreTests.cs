@@ -35,7 +35,8 @@ namespace SupportWareII.Tests
             string sPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "swii-core-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sPath);
             Directory.SetCurrentDirectory(sPath);
-            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            // xunit.console はテストを別の AppDomain で動かす: その終わりに消す
+            AppDomain.CurrentDomain.DomainUnload += (s, e) =>
             {
                 try { Directory.SetCurrentDirectory(System.IO.Path.GetTempPath()); Directory.Delete(sPath, true); } catch { }
             };
