@@ -273,8 +273,9 @@ namespace SupportWareII.Tests
             var oLines = CommandConverter.GetRSDataList(new[] { oDao.SendSyncMultiLine(new TextCommand("RMDTX,0,D")) });
             string sFile = Path.Combine(CoreFolder.Path, "measdata.txt");
 
-            // ResManager は初期状態で日本語: Shift_JIS で書き、読む
-            Assert.Equal(E_LanguageId.E_Lang_Japanese, ResManager.LangId);
+            // 日本語: Shift_JIS で書き、読む
+            ResManager.InitManager(E_LanguageResource.E_Res_File);
+            ResManager.LangId = E_LanguageId.E_Lang_Japanese;
             new FileController().WriteFile(oLines, "\r\n", sFile);
             Assert.Equal(Encoding.GetEncoding("shift_jis").GetBytes(string.Join("\r\n", oLines) + "\r\n"), File.ReadAllBytes(sFile));
             var oRead = new FileController().ReadFile(sFile);
