@@ -25,6 +25,7 @@ namespace SupportWareII.Tests
         {
             // 本体と同じく bin/ をカレントにする (テンプレート・設定ファイルの場所)
             ResManagerTests.Init(E_LanguageResource.E_Res_File);
+            CoreFolder.Settings();
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             Directory.CreateDirectory(msOutDir);
         }

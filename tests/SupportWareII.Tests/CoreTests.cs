@@ -35,6 +35,8 @@ namespace SupportWareII.Tests
             string sPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "swii-core-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sPath);
             Directory.SetCurrentDirectory(sPath);
+            // 本体と同じく SettingManager より先に言語リソースを読む (帳票のシート名が設定に入る)
+            ResManagerTests.Init(E_LanguageResource.E_Res_File);
             // xunit.console はテストを別の AppDomain で動かす: その終わりに消す
             AppDomain.CurrentDomain.DomainUnload += (s, e) =>
             {
