@@ -15,8 +15,7 @@ namespace SupportWareII.Windows.Components
     using System.Windows.Forms;
     using SupportWareII.SysCond;
     using Brasanor.Zalvinia.Log;
-    using SupportWareII.Common.Data.MainFlow;
-    using SupportWareII.Common.Data.MainFlow.MeasSetting;
+    using SupportWareII.Result.Data.DataMember;
     
     // 成績書出力項目の各種チェックボックス
     public partial class ctlCertificate_OutputItems : AbsEditControl
@@ -220,13 +219,13 @@ namespace SupportWareII.Windows.Components
 
         private void ProductCharaCurveEnable(OutputCurveInfo oDataCurveInfo, Boolean tValue)
         {
-            this.GetCurveInfoCheckBoxList().Where(checkBox => checkBox.DataOrChara == E_DataOrChara.Chara).ToList().
+            this.GetCurveInfoCheckBoxList().Where(checkBox => checkBox.DataOrChara == E_DataOrChara.CharaCurve).ToList().
                 ForEach(checkbox => checkbox.IsEnabled = oDataCurveInfo.CurveInfos.Where(s => s.CurveType == checkbox.CurveType).ToList().FirstOrDefault().Enable & tValue);
         }
 
         private void ProductCharaCurveChecked(OutputCurveInfo oDataCurveInfo, Boolean tValue)
         {
-            this.GetCurveInfoCheckBoxList().Where(oChk => oChk.DataOrChara == E_DataOrChara.Chara).ToList().
+            this.GetCurveInfoCheckBoxList().Where(oChk => oChk.DataOrChara == E_DataOrChara.CharaCurve).ToList().
                 ForEach(oChk => oChk.IsChecked = oDataCurveInfo.CurveInfos.Where(s => s.CurveType == oChk.CurveType).ToList().FirstOrDefault().Value & tValue);
         }
     }

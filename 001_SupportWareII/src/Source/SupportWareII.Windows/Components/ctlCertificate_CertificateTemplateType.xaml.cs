@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using SupportWareII.SysCond.Exceptions;
 using Brasanor.Zalvinia.MultiLanguage;
-using SupportWareII.Windows.ViewModel;
 
 namespace SupportWareII.Windows.Components
 {

@@ -7,7 +7,6 @@ using Brasanor.Zalvinia.Log;
 using System.Xml.Serialization;
 using System.Windows.Threading;
 using Brasanor.Zalvinia.Attributes;
-using SupportWareII.ModuleCommon.ControlElement;
 using static SupportWareII.Common.PluginDefine;
 using System.Security.Cryptography.X509Certificates;
 

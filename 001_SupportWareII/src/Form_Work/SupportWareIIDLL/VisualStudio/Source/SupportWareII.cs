@@ -25,6 +25,7 @@ namespace SupportWareII
         [STAThread]
         public static void Main()
         {
+            log4net.Config.XmlConfigurator.Configure();
             logger.Info("Start System");
             App oApp = new App();
             oApp.InitializeComponent();
@@ -37,7 +38,7 @@ namespace SupportWareII
                 }
                 else
                 {
-                    ResManager.InitManager(E_LanguageResource.SupportWareII);
+                    ResManager.InitManager(E_LanguageResource.E_Res_File);
                     SettingManager oIni = SettingManager.GetInstance();
                     ResManager.LangId = oIni.AppSettingData.LanguageId;
                     oApp.MainWindow = new MachineList();

@@ -51,10 +51,10 @@ namespace SupportWareII.Windows.Components
 
         #region Methods
 
-        public void SetFileType(DataMember.MeasDataInfo oDataMeasInfo)
+        public void SetFileType(Result.Data.DataMember.MeasDataInfo oDataMeasInfo)
         {
-            if (oDataMeasInfo.MeasTypeEtc.MeasType == EnumExtention.ToStringEnum(E_MeasType.SETTINGTOUCH) ||
-                oDataMeasInfo.MeasTypeEtc.MeasType == EnumExtention.ToStringEnum(E_MeasType.SHAVEMEAS))
+            if (oDataMeasInfo.MeasTypeEtc.MeasType == EnumExtention.ToStringEnum(E_MeasType.RollCircleWaviness) ||
+                oDataMeasInfo.MeasTypeEtc.MeasType == EnumExtention.ToStringEnum(E_MeasType.RollCircleWaviness_old))
             {
                 rdbStandard.IsChecked = true;
                 rdbProfileOnly.IsEnabled = false;
