@@ -20,6 +20,10 @@ namespace SupportWareII.Windows.Components
         public ctlCommon_LanguageMenu()
         {
             this.InitializeComponent();
+
+            // 利用可能な言語をメニュー項目にする (Tag に言語ID)
+            var miLanguage = this.menuLang.Items[0] as MenuItem;
+            ResManager.AvailableIDList.ForEach(id => miLanguage.Items.Add(new MenuItem() { Tag = id }));
         }
 
         #endregion

@@ -39,6 +39,7 @@ namespace SupportWareII.Windows
                 // オフラインパネルは機種を選んで開く
                 oPanel.cmbMachineType.ItemsSource = MachineManager.GetInstance().GetMachineTypeNameList;
                 oPanel.cmbMachineType.Visibility = oModel.IsOnline ? Visibility.Collapsed : Visibility.Visible;
+                oPanel.cmbMachineType.SelectedIndex = 0;
 
                 oPanel.Click += new EventHandler<EventArgs>(MachinePanel_Click);
                 this.pnlMachines.Children.Add(oPanel);

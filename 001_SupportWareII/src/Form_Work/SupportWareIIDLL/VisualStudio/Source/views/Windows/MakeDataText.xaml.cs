@@ -77,7 +77,7 @@ namespace SupportWareII.Windows
         public MakeDataText(PhysicalMachine oPhysicalMachine, bool tSettingOnly)
         {
             InitializeComponent();
-            InitData(oPhysicalMachine, false);
+            InitData(oPhysicalMachine, tSettingOnly);
         }
         #endregion
 
