@@ -182,9 +182,9 @@ namespace SupportWareII.Machine.STouch550.Commands
             {
                 switch (o)
                 {
-                    case E_CurveType.Profile_curve:
+                    case E_CurveType.ProfileCurve:
                         return EOutputItem.ProfileCurve;
-                    case E_CurveType.Roughness_curve:
+                    case E_CurveType.RoughnessCurve:
                         return EOutputItem.RoughnessCurve;
                     case E_CurveType.BAC_P:
                         return EOutputItem.BAC_P;
@@ -198,17 +198,17 @@ namespace SupportWareII.Machine.STouch550.Commands
                         return EOutputItem.ADF_R;
                     case E_CurveType.ADF_WC:
                         return EOutputItem.ADF_WC;
-                    case E_CurveType.Waviness_curve:
+                    case E_CurveType.Waviness:
                         return EOutputItem.Waviness;
-                    case E_CurveType.PowerGraph_Profile:
+                    case E_CurveType.FilteredWaviness:
                         return EOutputItem.Waviness;
-                    case E_CurveType.W_Profile_curve:
+                    case E_CurveType.WE:
                         return EOutputItem.ProfileCurve;
-                    case E_CurveType.W_BAC_W:
+                    case E_CurveType.WEC:
                         return EOutputItem.Waviness;
-                    case E_CurveType.RMotif:
+                    case E_CurveType.R_Curve:
                         return EOutputItem.ProfileCurve;
-                    case E_CurveType.WMotif:
+                    case E_CurveType.P_Curve:
                         return EOutputItem.ProfileCurve;
                     default:
                         throw new SupportWareErrorException("E10033");

@@ -31,13 +31,13 @@ namespace SupportWareII.Machine.STouch550.Commands
             switch (AryRes[0])
             {
                 case "0":
-                    return E_SystemType.Surfcordercz.ToStringEnum();
+                    return E_SystemType.STouch.ToStringEnum();
 
                 case "1":
-                    return E_SystemType.Surfcorder.ToStringEnum();
+                    return E_SystemType.STouch550.ToStringEnum();
 
                 case "2":
-                    return E_SystemType.SaType.ToStringEnum();
+                    return E_SystemType.HANDYPlus.ToStringEnum();
 
                 default:
                     throw new SupportWareErrorException("E10033");

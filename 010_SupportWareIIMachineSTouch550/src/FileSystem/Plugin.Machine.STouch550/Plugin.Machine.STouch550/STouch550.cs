@@ -80,7 +80,7 @@ namespace SupportWareII.Machine.STouch550 {
         public string ProductId { get { return PLUGIN_PRODUCT_ID; } }
 
         /// <summary>装置種別名</summary>
-        public string MachineTypeName { get { return PluginDefine.E_SystemType.STouchS550.ToStringEnum(); } }
+        public string MachineTypeName { get { return PluginDefine.E_SystemType.STouch550.ToStringEnum(); } }
 
         /// <summary>機種情報</summary>
         public IMachineInfos Infos { get { return moInfos; } }
@@ -134,7 +134,7 @@ namespace SupportWareII.Machine.STouch550 {
         {
             var sUniqueId = dao.GetUniqueSettingId();
             var sDirName = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            return Path.Combine(sDirName, PluginDefine.E_SystemType.STouchS550.ToStringEnum() + "_" + sUniqueId);
+            return Path.Combine(sDirName, PluginDefine.E_SystemType.STouch550.ToStringEnum() + "_" + sUniqueId);
         }
 
     }

@@ -1,4 +1,5 @@
 using Brasanor.Zalvinia.Log;
+using SupportWareII.Common;
 using SupportWareII.Common.Controller;
 using SupportWareII.Common.Data;
 using SupportWareII.Common.Interface;
@@ -76,7 +77,7 @@ namespace SupportWareII.Machine.STouch550.Machine.MakeText
             string sLineFeed = string.Empty;
             switch (moData.FileType)
             {
-                case E_FileType.tx1:
+                case E_FileType.ProfileOnly:
                     measResultList = oTextList.GetOutputListForPrfile(moData.OutputItems, 0);
                     moData.SavingFolderInfo.Extension = ".tx1";
                     sLineFeed = "\r\n";

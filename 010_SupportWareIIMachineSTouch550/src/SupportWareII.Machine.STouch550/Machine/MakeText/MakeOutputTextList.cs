@@ -66,7 +66,7 @@ namespace SupportWareII.Machine.STouch550.Machine.MakeText
 
                 rowAry.RemoveAll(s => s == string.Empty);
                 // "Prifile curve = 1"が格納されているか
-                if (0 >= rowAry.FindIndex(s => s == SupportWareII.Result.Data.E_CurveString.Prifile_curve.ToStringEnum()))
+                if (0 >= rowAry.FindIndex(s => s == SupportWareII.Result.Data.E_CurveString.Profile.ToStringEnum()))
                 {
                     throw new SupportWareErrorException("E10046");
                 }

@@ -151,9 +151,9 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
             //証明書にチェックがある場合
             if (oData.OutputItems.CertificateInfo)
             {
-                oTxtLineList.Add(E_ConditionMember.SerialNumber.ToStringEnum() + "=" + oData.CertificateInfo.SerialNumber);
+                oTxtLineList.Add(E_ConditionMember.SerialNum.ToStringEnum() + "=" + oData.CertificateInfo.SerialNumber);
                 oTxtLineList.Add(E_ConditionMember.WorkName.ToStringEnum() + "=" + oData.CertificateInfo.WorkName);
-                oTxtLineList.Add(E_ConditionMember.Machine.ToStringEnum() + "=" + oData.CertificateInfo.Machine);
+                oTxtLineList.Add(E_ConditionMember.Inspector.ToStringEnum() + "=" + oData.CertificateInfo.Machine);
                 oTxtLineList.Add(E_ConditionMember.Comment.ToStringEnum() + "=" + oData.CertificateInfo.Comment);
             }
 
@@ -173,8 +173,8 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
         private ResultData MakeReadDataList(List<string> oTxtLineList, OutputItems oOutputItem)
         {
             ResultData oReadData = new ResultData();
-            String sMeasurementDataStart = E_Unit.Metric.ToStringEnum();
-            String sMeasurementDataEnd = E_Unit.Inch.ToStringEnum();
+            String sMeasurementDataStart = E_Unit.MM.ToStringEnum();
+            String sMeasurementDataEnd = E_Unit.INCH.ToStringEnum();
             int iIndex = 0;
             int iCount = 0;
             string sAdd = string.Empty;
@@ -357,7 +357,7 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
             CurveInfo oExtraction = JudgeBACADF2(sJudge, oReportData, oExtractionList);
 
             oReportData.OutputCurveType.Add(oExtraction.CurveType, sJudge);
-            if (oExtraction.DataOrChara == E_DataOrChara.CharaData)
+            if (oExtraction.DataOrChara == E_DataOrChara.CharaCurve)
             {
                 oReportData.lstCharacterCurvelist.Add(new List<string>());
                 return E_Datakind.CharacterCurve;
@@ -382,20 +382,20 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
                 return oList.Where(x => x.Value).FirstOrDefault();
             }
 
-            if (oReportData.MeasEtc.MeasType == E_MeasType.SurfExInR.ToStringEnum())
+            if (oReportData.MeasEtc.MeasType == E_MeasType.RCurve.ToStringEnum())
             {
-                if (sJudge == E_CurveString.AddProBRight.ToStringEnum() || sJudge == E_CurveString.AddProFRight.ToStringEnum())
+                if (sJudge == E_CurveString.ADF2.ToStringEnum() || sJudge == E_CurveString.ADC2.ToStringEnum())
                 {
-                    return oList.Where(z => z.CurveType == E_CurveType.ExInRight).FirstOrDefault();
+                    return oList.Where(z => z.CurveType == E_CurveType.ADF_R).FirstOrDefault();
                 }
-                return oList.Where(z => z.CurveType == E_CurveType.ExInLeft).FirstOrDefault();
+                return oList.Where(z => z.CurveType == E_CurveType.BAC_R).FirstOrDefault();
             }
 
-            if (sJudge == E_CurveString.AddProBRight.ToStringEnum() || sJudge == E_CurveString.AddProFRight.ToStringEnum())
+            if (sJudge == E_CurveString.ADF2.ToStringEnum() || sJudge == E_CurveString.ADC2.ToStringEnum())
             {
-                return oList.Where(z => z.CurveType == E_CurveType.ECRight).FirstOrDefault();
+                return oList.Where(z => z.CurveType == E_CurveType.ADF_WC).FirstOrDefault();
             }
-            return oList.Where(x => x.CurveType == E_CurveType.ECLeft).FirstOrDefault();
+            return oList.Where(x => x.CurveType == E_CurveType.BAC_WC).FirstOrDefault();
         }
 
         /// <summary>
@@ -430,16 +430,16 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
                 {
                     switch (CommandConverter.GetMeasType(oMeasDataInfo.MeasTypeEtc.MeasType))
                     {
-                        case E_MeasType.SurfExIn:
+                        case E_MeasType.PCurve:
                             FLEX_PType(oMeasDataInfo); break;
-                        case E_MeasType.SurfExInR:
+                        case E_MeasType.RCurve:
                             FLEX_RType(oMeasDataInfo); break;
-                        case E_MeasType.Helix:
+                        case E_MeasType.WCurve:
                             FLEX_WType(oMeasDataInfo); break;
-                        case E_MeasType.FastHelix:
+                        case E_MeasType.FilteredWaviness:
                             FLEX_FWType(oMeasDataInfo); break;
-                        case E_MeasType.Gear90Line:
-                        case E_MeasType.Gear90Skew:
+                        case E_MeasType.RollCircleWaviness:
+                        case E_MeasType.RollCircleWaviness_old:
                             FLEX_RCWType(oMeasDataInfo); break;
                         default:
                             throw new ArgumentException();
@@ -457,14 +457,14 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
                             FLEX_JIS82Calc(oMeasDataInfo); break;
                         case E_CalcStd.JIS94:
                             FLEX_JIS94Calc(oMeasDataInfo); break;
-                        case E_CalcStd.JISB0621_2013:
+                        case E_CalcStd.JIS01_13:
                             FLEX_JIS01_13(oMeasDataInfo); break;
-                        case E_CalcStd.ISO1328_1_1997:
+                        case E_CalcStd.ISO_97_09:
                             FLEX_ISO_97_09(oMeasDataInfo); break;
-                        case E_CalcStd.ASME_Y14_5M_1994:
+                        case E_CalcStd.ASME_95:
                             FLEX_ASME_95(oMeasDataInfo); break;
-                        case E_CalcStd.TSForV:
-                        case E_CalcStd.TSForK:
+                        case E_CalcStd.DIN_90:
+                        case E_CalcStd.ASME_02_09:
                             break;
                         default:
                             oMeasDataInfo.FileError();
@@ -513,10 +513,10 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
         /// <param name="oMeasDataInfo">測定条件等</param>
         private void FLEX_ASME_95(MeasDataInfo oMeasDataInfo)
         {
-            if (oMeasDataInfo.MeasTypeEtc.MeasType == E_MeasType.Helix.ToStringEnum())
+            if (oMeasDataInfo.MeasTypeEtc.MeasType == E_MeasType.WCurve.ToStringEnum())
             {
                 //シグマ3ｆｆ(μｍ)-曲線を無効にする
-                oMeasDataInfo.SetEnabledAndValue(false, E_CurveType.AS3ff);
+                oMeasDataInfo.SetEnabledAndValue(false, E_CurveType.BAC_WC);
             }
         }
 
@@ -534,9 +534,9 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
         /// <param name="oMeasDataInfo">測定条件等</param>
         private void FLEX_PType(MeasDataInfo oMeasDataInfo)
         {
-            oMeasDataInfo.SetEnabledAndValue(true, E_CurveType.AE,
-                                                   E_CurveType.AP,
-                                                   E_CurveType.AP500);
+            oMeasDataInfo.SetEnabledAndValue(true, E_CurveType.ProfileCurve,
+                                                   E_CurveType.BAC_P,
+                                                   E_CurveType.ADF_P);
         }
 
         /// <summary>
@@ -545,8 +545,8 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
         /// <param name="oMeasDataInfo">測定条件等</param>
         private void FLEX_RCWType(MeasDataInfo oMeasDataInfo)
         {
-            oMeasDataInfo.SetEnabledAndValue(true, E_CurveType.GLine,
-                                                   E_CurveType.GSkew);
+            oMeasDataInfo.SetEnabledAndValue(true, E_CurveType.WE,
+                                                   E_CurveType.WEC);
         }
 
 

@@ -10,13 +10,21 @@ using SupportWareII.Result.Data.DataMember;
 
 namespace SupportWareII.Machine.STouch550.Machine
 {
-    internal class MeasData : IMachineMeasData
+    public class MeasData : IMachineMeasData
     {
         #region Const
         private const string LAMBDA_OFF = "OFF";
         #endregion
 
         #region IMachineMeasData メンバ
+
+        /// <summary>
+        /// 測定データリストの取得 (通信インスタンスを受け取らないため装置からは取得しない。一覧は GetMemorySaveStatus)
+        /// </summary>
+        public MachinesDataList GetList()
+        {
+            throw new NotSupportedException();
+        }
 
         /// <summary>
         /// 測定データ情報の取得
@@ -75,60 +83,60 @@ namespace SupportWareII.Machine.STouch550.Machine
                                       {
                                           switch (e)
                                           {
-                                              case E_CurveType.Texture:
+                                              case E_CurveType.ProfileCurve:
                                                   axis.CurveInfos.Add(
                                                       new CurveInfo(
                                                               e,//[0]
-                                                              E_CurveString.Record,
-                                                              E_DataOrChara.Data, //電気系
+                                                              E_CurveString.Profile,
+                                                              E_DataOrChara.DataCurve, //電気系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
                                                       );
                                                   break;
 
-                                              case E_CurveType.Profile:
+                                              case E_CurveType.RoughnessCurve:
                                                   axis.CurveInfos.Add(
                                                       new CurveInfo(
                                                               e,//[1]
-                                                              E_CurveString.f,
-                                                              E_DataOrChara.Data, //電気系
+                                                              E_CurveString.Roughness,
+                                                              E_DataOrChara.DataCurve, //電気系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
                                                       );
                                                   break;
 
-                                              case E_CurveType.Waveness:
+                                              case E_CurveType.BAC_P:
                                                   axis.CurveInfos.Add(
                                                       new CurveInfo(
                                                               e,//[2]
-                                                              E_CurveString.Wf,
-                                                              E_DataOrChara.Chara, //物理系
+                                                              E_CurveString.BAC1,
+                                                              E_DataOrChara.CharaCurve, //物理系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
                                                       );
                                                   break;
 
-                                              case E_CurveType.RefliectFilm_Vertical:
+                                              case E_CurveType.BAC_R:
                                                   axis.CurveInfos.Add(
                                                       new CurveInfo(
                                                               e,//[3]
-                                                              E_CurveString.RefliectFilm,
-                                                              E_DataOrChara.Chara, //物理系
+                                                              E_CurveString.BAC2,
+                                                              E_DataOrChara.CharaCurve, //物理系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
                                                       );
                                                   break;
                                               
-                                              case E_CurveType.RefliectFilm_Parallel:
+                                              case E_CurveType.BAC_WC:
                                                   axis.CurveInfos.Add(
                                                           new CurveInfo(
                                                                   e,//[4]
-                                                                  E_CurveString.RefliectFilm,
-                                                                  E_DataOrChara.Chara, //物理系
+                                                                  E_CurveString.BAC2,
+                                                                  E_DataOrChara.CharaCurve, //物理系
                                                                   true,//対表選択可能かどうか
                                                                   true //tilt有無選択可能かどうか
                                                               )
@@ -136,24 +144,24 @@ namespace SupportWareII.Machine.STouch550.Machine
                                                   break;
 
                                               
-                                              case E_CurveType.Profile_Waviness:
+                                              case E_CurveType.ADF_P:
                                                   axis.CurveInfos.Add(
                                                        new CurveInfo(
                                                               e,//[5]
-                                                              new List<E_CurveString> { E_CurveString.Pf, E_CurveString.FWA_W },
-                                                              E_DataOrChara.Chara, //物理系
+                                                              new List<E_CurveString> { E_CurveString.ADF1, E_CurveString.ADC1 },
+                                                              E_DataOrChara.CharaCurve, //物理系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
                                                       );
                                                   break;
 
-                                              case E_CurveType.Profile_Texture:
+                                              case E_CurveType.ADF_R:
                                                   axis.CurveInfos.Add(
                                                       new CurveInfo(
                                                               e,//[6]
-                                                              new List<E_CurveString> { E_CurveString.Tf, E_CurveString.FTA_R },
-                                                              E_DataOrChara.Chara, //物理系
+                                                              new List<E_CurveString> { E_CurveString.ADF2, E_CurveString.ADC2 },
+                                                              E_DataOrChara.CharaCurve, //物理系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
@@ -161,12 +169,12 @@ namespace SupportWareII.Machine.STouch550.Machine
                                                   break;
 
 
-                                              case E_CurveType.Waviness_Texture:
+                                              case E_CurveType.ADF_WC:
                                                   axis.CurveInfos.Add(
                                                       new CurveInfo(
                                                               e,//[7]
-                                                              new List<E_CurveString> { E_CurveString.Tf, E_CurveString.FTA_R },
-                                                              E_DataOrChara.Chara, //物理系
+                                                              new List<E_CurveString> { E_CurveString.ADF2, E_CurveString.ADC2 },
+                                                              E_DataOrChara.CharaCurve, //物理系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
@@ -174,12 +182,12 @@ namespace SupportWareII.Machine.STouch550.Machine
                                                   break;
 
 
-                                              case E_CurveType.RoughnessCurve:
+                                              case E_CurveType.Waviness:
                                                   axis.CurveInfos.Add(
                                                       new CurveInfo(
                                                               e,//[8]
-                                                              E_CurveString.RoughnessCurve,
-                                                              E_DataOrChara.Data, //電気系
+                                                              E_CurveString.Waviness,
+                                                              E_DataOrChara.DataCurve, //電気系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
@@ -187,36 +195,36 @@ namespace SupportWareII.Machine.STouch550.Machine
                                                   break;
 
                                               
-                                              case E_CurveType.ContourCurve:
+                                              case E_CurveType.FilteredWaviness:
                                                   axis.CurveInfos.Add(
                                                        new CurveInfo(
                                                               e,//[9]
-                                                              E_CurveString.ContourCurve,
-                                                              E_DataOrChara.Data, //電気系
+                                                              E_CurveString.FilteredWaviness,
+                                                              E_DataOrChara.DataCurve, //電気系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
                                                       );
                                                   break;
 
-                                              case E_CurveType.WavinessCurve:
+                                              case E_CurveType.WE:
                                                   axis.CurveInfos.Add(
                                                        new CurveInfo(
                                                               e,//[10]
-                                                              E_CurveString.WavinessCurve,
-                                                              E_DataOrChara.Data, //電気系
+                                                              E_CurveString.WE,
+                                                              E_DataOrChara.DataCurve, //電気系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )
                                                       );
                                                   break;
 
-                                              case E_CurveType.ProfileCurve:
+                                              case E_CurveType.WEC:
                                                   axis.CurveInfos.Add(
                                                        new CurveInfo(
                                                               e,//[11]
-                                                              E_CurveString.ProfileCurve,
-                                                              E_DataOrChara.Data, //電気系
+                                                              E_CurveString.WEC,
+                                                              E_DataOrChara.DataCurve, //電気系
                                                               true,//対表選択可能かどうか
                                                               true //tilt有無選択可能かどうか
                                                           )

@@ -249,7 +249,7 @@ namespace SupportWareII.Machine.STouch550.Machine
         {
             string sPost = string.Empty;
             string sAnalysisData = CommandConverter.SearchKeyword(oTxtLineList,
-                                                                  E_CalcCondMember.LeftDeleteLength
+                                                                  E_CalcCondMember.LeftDelLength
                                                                         .ToStringEnum());
 
             return CommandConverter.SeprateValue(sAnalysisData).Replace(MM, "")
@@ -266,7 +266,7 @@ namespace SupportWareII.Machine.STouch550.Machine
         {
             string sPost = string.Empty;
             string sAnalysisData = CommandConverter.SearchKeyword(oTxtLineList,
-                                                                  E_CalcCondMember.RightDeleteLength
+                                                                  E_CalcCondMember.RightDelLength
                                                                         .ToStringEnum());
 
             return CommandConverter.SeprateValue(sAnalysisData).Replace(MM, "")

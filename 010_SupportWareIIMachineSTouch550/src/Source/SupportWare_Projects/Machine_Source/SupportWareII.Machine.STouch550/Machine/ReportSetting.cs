@@ -52,16 +52,12 @@ namespace SupportWareII.Machine.STouch550.Machine
 
             switch (oCertificateSetting.InFileType)
             {
-                case E_InFileType.SurfcomFlex:
-                    fileInfo.DataSelectRadioButton = E_DataSelect.SurfcomFlex;
+                case E_InFileType.Machine:
+                    fileInfo.DataSelectRadioButton = E_DataSelect.SFLEX;
                     break;
 
-                case E_InFileType.LegacyFile:
+                case E_InFileType.TextFile:
                     fileInfo.DataSelectRadioButton = E_DataSelect.TextFile;
-                    break;
-
-                case E_InFileType.MachineData:
-                    fileInfo.DataSelectRadioButton = E_DataSelect.MachineData;
                     break;
 
                 default:
@@ -108,12 +104,12 @@ namespace SupportWareII.Machine.STouch550.Machine
 
             switch (oCertificateSetting.OutFileNameType)
             {
-                case E_FileNameType.Numbering:
+                case E_FileNameType.Continuous:
                     folder.FileSavingType = E_FileSavingType.Numbering;
                     break;
 
-                case E_FileNameType.Auto:
-                    folder.FileSavingType = E_FileSavingType.Automatic;
+                case E_FileNameType.DateTime:
+                    folder.FileSavingType = E_FileSavingType.DateTime;
                     break;
             }
 
@@ -152,11 +148,19 @@ namespace SupportWareII.Machine.STouch550.Machine
         private GraphScaleSettings GetGraphScaleSettings(ICertificateSetting oCertificateSetting)
         {
             var graphScaleSettings = new GraphScaleSettings {
-                GraphScale = oCertificateSetting.GraphScaleType == E_GraphScaleType.Auto ? E_GraphScale.Auto : E_GraphScale.Spec,
+                GraphScale = oCertificateSetting.GraphScaleType == E_GraphScaleType.Max ? E_GraphScale.Default : E_GraphScale.SettingValue,
                 ScaleValue = oCertificateSetting.GraphScaleValue.ToString()
             };
 
             return graphScaleSettings;
+        }
+
+        /// <summary>
+        /// 帳票設定の装置固有の修正 (修正する項目はない)
+        /// </summary>
+        /// <param name="oReportSettings">帳票設定</param>
+        public void ModifyData(ReportSettings oReportSettings)
+        {
         }
 
         public IOperation GetMakeReport_RS(IMachineSetting oMachineSetting, IMachine oMachine, ICommDao oDao)
