@@ -5,30 +5,14 @@ using System.Linq;
 using Brasanor.Zalvinia.Log;
 using SupportWareII.SysCond.Exceptions;
 using SupportWareII.Result.Data.DataMember;
-using SupportWareII.Common.Data.Machine.Setting;
 using SupportWareII.Common.Manager;
 using SupportWareII.Common.Interface;
-using SupportWareII.Common.Data.Result;
-using SupportWareII.Common.Data.Machine.Information;
-using SupportWareII.Common.Data.Machine;
 using SupportWareII.Common.Data;
 using SupportWareII.Common.Data.Report;
-using SupportWareII.Common.Report.Manager;
-using SupportWareII.Common.Report;
-using SupportWareII.Common.Lib;
-using SupportWareII.Common.Report.Print;
-using SupportWareII.Common.Data.Result;
-using SupportWareII.Common.Data.Machine.Condition;
-using SupportWareII.Common.Data.Machine.Message;
-using SupportWareII.Common.Print;
 using SupportWareII.Result.Data;
-using SupportWareII.Common.Message;
 
-using SupportWareII.Common.Data.Machine;
-using SupportWareII.Machine.HANDYPlus.Commands;
-using SupportWareII.Machine.HANDYPlus.Form;
-using SupportWareII.Machine.HANDYPlus.Machine;
-using SupportWareII.Machine.HANDYPlus.Setting;
+using SupportWareII.Machine.STouch550.Commands;
+using SupportWareII.Machine.STouch550.Machine;
 using static SupportWareII.Common.PluginDefine;
 
 

@@ -9,25 +9,13 @@ using SupportWareII.SysCond.Exceptions;
 using SupportWareII.Result.Data.DataMember;
 using SupportWareII.Common.Manager;
 using SupportWareII.Common.Interface;
-using SupportWareII.Common.Data.Result;
-using SupportWareII.Common.Data.Message;
 using static SupportWareII.Common.PluginDefine;
-using SupportWareII.Common.Lib;
-using SupportWareII.Common.Data.DataMember;
-using SupportWareII.Common.Data.Print.Settings;
-using SupportWareII.Common.Data.Result;
 
-using SupportWareII.Common.Data.Machine;
-using SupportWareII.Common.Data.Machine.Condition;
-using SupportWareII.Common.Data.Machine.Setting;
-using SupportWareII.Common.Data.SubWindow;
 using SupportWareII.Common.Interface.Machine;
-using SupportWareII.Machine.HANDYPlus.Commands;
 using SupportWareII.Machine.HANDYPlus.Machine;
-using SupportWareII.Machine.HANDYPlus.Setting;
+using SupportWareII.Machine.STouch550.Setting;
 
 using Brasanor.Zalvinia.Attributes;
-using SupportWareII.Common.Data.Machine.Information;
 
 namespace SupportWareII.Machine.HANDYPlus
 {
@@ -116,7 +104,7 @@ namespace SupportWareII.Machine.HANDYPlus
         /// </summary>
         public string MachineTypeName
         {
-           get { return E_SystemType.FSXi100.ToStringEnum(); }
+           get { return E_SystemType.HANDYPlus.ToStringEnum(); }
         }
 
         /// <summary>
@@ -129,7 +117,7 @@ namespace SupportWareII.Machine.HANDYPlus
         {
             try
             {
-                var settings = new HANDYPlusSetting();
+                var settings = new STouch550Setting();
                 settings.Load(GetFolderName(dao));
                 return settings;
             }
@@ -193,15 +181,15 @@ namespace SupportWareII.Machine.HANDYPlus
         //プラグイン状態情報
         private IMachineInfos moInfos = new Machine.Infos();
         //プラグインフォーム情報
-        private IMachineForms moForms = new Machine.Forms();
+        private IMachineForms moForms = new STouch550.Machine.Forms();
         //プラグイン測定データ情報
-        private IMachineMeasData moMeasData = new Machine.MeasData();
+        private IMachineMeasData moMeasData = new STouch550.Machine.MeasData();
         //プラグイン測定条件情報
-        private IMachineMeasCond moMeasCond = new Machine.MeasCond();
+        private IMachineMeasCond moMeasCond = new STouch550.Machine.MeasCond();
         //プラグインテキスト作成情報
-        private IMachineCreateText moCreateText = new Machine.CreateText();
+        private IMachineCreateText moCreateText = new STouch550.Machine.CreateText();
         //プラグインレポート情報
-        private IMachineReportSetting moReportSetting = new Machine.ReportSetting();
+        private IMachineReportSetting moReportSetting = new STouch550.Machine.ReportSetting();
         #endregion
 
         #endregion

@@ -1,6 +1,6 @@
 using Brasanor.Zalvinia.Attributes;
 using SupportWareII.SysCond.Exceptions;
-using SupportWareII.Machine.STouch.Setting;
+using SupportWareII.Machine.STouch550.Setting;
 using static SupportWareII.Common.PluginDefine;
 using SupportWareII.Common.Interface;
 using SupportWareII.Common.Interface.Machine;
@@ -40,19 +40,19 @@ namespace SupportWareII.Machine.STouch
 		private IMachineInfos moInfos = new Machine.Infos();
 
 		/// <summary>表示パネル情報  メンバ変数</summary>
-		private IMachineForms moForms = new Machine.Forms();
+		private IMachineForms moForms = new STouch550.Machine.Forms();
 
 		/// <summary>測定データ情報  メンバ変数</summary>
-		private IMachineMeasData moMeasData = new Machine.MeasData();
+		private IMachineMeasData moMeasData = new STouch550.Machine.MeasData();
 
 		/// <summary>測定条件情報  メンバ変数</summary>
-		private IMachineMeasCond moMeasCond = new Machine.MeasCond();
+		private IMachineMeasCond moMeasCond = new STouch550.Machine.MeasCond();
 
 		/// <summary>テキスト生成  メンバ変数</summary>
-		private IMachineCreateText moCreateText = new Machine.CreateText();
+		private IMachineCreateText moCreateText = new STouch550.Machine.CreateText();
 
 		/// <summary>レポート設定情報  メンバ変数</summary>
-		private IMachineReportSetting moReportSetting = new Machine.ReportSetting();
+		private IMachineReportSetting moReportSetting = new STouch550.Machine.ReportSetting();
 
 		/// <summary>機種依存の共通設定変数格納</summary>
 		private SettingManager moSettingManager;
@@ -170,7 +170,7 @@ namespace SupportWareII.Machine.STouch
 		{
 			try
 			{
-				var setting = new STouchSetting();
+				var setting = new STouch550Setting();
 				setting.Load(GetFolderName(dao));
 
 				return setting;

@@ -1,4 +1,4 @@
-using SupportWareII.Machine.STouch.Commands;
+using SupportWareII.Machine.STouch550.Commands;
 using SupportWareII.Result.Data.DataMember;
 using System;
 using System.Collections.Generic;

@@ -13,12 +13,12 @@ namespace SupportWareII.Machine.STouch550.Machine
     {
         #region IMachineInfos メンバ
 
-        public Bitmap GetImage()
+        public virtual Bitmap GetImage()
         {
             return Resources.MachineImage;
         }
 
-        public string GetMachineName()
+        public virtual string GetMachineName()
         {
             return "Surfcom Touch (550)";
         }

@@ -1,0 +1,27 @@
+using System.Drawing;
+using SupportWareII.Machine.STouch.Properties;
+
+namespace SupportWareII.Machine.STouch.Machine
+{
+	/// <summary>
+	/// 機能固有の情報 (名前・画像)。通信は S-TOUCH(550) と同じコマンドで行う。
+	/// </summary>
+	public class Infos : STouch550.Machine.Infos
+	{
+		/// <summary>
+		/// 装置画像
+		/// </summary>
+		public override Bitmap GetImage()
+		{
+			return Resources.MachineImage;
+		}
+
+		/// <summary>
+		/// 機種名
+		/// </summary>
+		public override string GetMachineName()
+		{
+			return Common.MACHINE_NAME;
+		}
+	}
+}
