@@ -1,10 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 
 using SupportWareII.Common.Data;
 using SupportWareII.Common.Interface;
@@ -47,30 +45,12 @@ namespace SupportWareII.Common.Manager
 
             var scContainer = new CompositionContainer(
                             new AggregateCatalog(
-                                sPaths.SelectMany(sPath => new DirectoryCatalog(sPath).LoadedFiles)
-                                      .Select(sFile => new TypeCatalog(GetLoadableTypes(sFile))).ToList()
+                                sPaths.Select(sPath => new DirectoryCatalog(sPath)).ToList()
                                 ));
             scContainer.ComposeParts(this);
 
 
             this.EnablePlugins();
-        }
-
-        /// <summary>
-        /// DLL の型を返す。型を読み込めない DLL (ネイティブ DLL、Mono に無い WPF を参照するプログラム本体など) からはプラグインを探さない。
-        /// </summary>
-        /// <param name="sFile">DLL のパス</param>
-        /// <returns>DLL の型</returns>
-        private static IEnumerable<Type> GetLoadableTypes(string sFile)
-        {
-            try
-            {
-                return Assembly.LoadFrom(sFile).GetTypes();
-            }
-            catch (Exception ex) when (ex is BadImageFormatException || ex is ReflectionTypeLoadException)
-            {
-                return Type.EmptyTypes;
-            }
         }
 
         /// <summary>
