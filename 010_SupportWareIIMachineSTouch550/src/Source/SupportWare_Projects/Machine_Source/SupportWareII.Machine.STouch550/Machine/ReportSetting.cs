@@ -60,6 +60,10 @@ namespace SupportWareII.Machine.STouch550.Machine
                     fileInfo.DataSelectRadioButton = E_DataSelect.TextFile;
                     break;
 
+                case E_InFileType.Config:
+                    fileInfo.DataSelectRadioButton = E_DataSelect.OnlySet;
+                    break;
+
                 default:
                     throw new System.ArgumentException();
             }
