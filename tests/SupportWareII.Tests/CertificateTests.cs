@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Brasanor.Zalvinia.Attributes;
 using Brasanor.Zalvinia.MultiLanguage;
 using Microsoft.Office.Interop.Excel;
+using SupportWareII.Common;
 using SupportWareII.Common.Data;
 using SupportWareII.Common.Data.Report;
+using SupportWareII.Common.Interface;
 using SupportWareII.Report.ExcelReport;
 using SupportWareII.Result.Data;
 using SupportWareII.Result.Data.DataMember;
@@ -20,6 +23,8 @@ namespace SupportWareII.Tests
         private readonly string msCurrentDir = Directory.GetCurrentDirectory();
         private readonly string msOutDir = Path.Combine(Path.GetTempPath(), "swcert-" + Guid.NewGuid().ToString("N"));
         private readonly ExcelController moController = new ExcelController();
+        // 010 のプラグイン: MachineManager がカレントを変えて bin/ から読むので、カレントを bin/ にする前に取る
+        private readonly IMachine moMachine = Plugins.Get("S-TOUCH(550)");
 
         public CertificateTests()
         {
@@ -52,6 +57,23 @@ namespace SupportWareII.Tests
             oSettings.OutputItems.OutputCurveInfo.CurveInfos.Add(new CurveInfo(E_CurveType.ProfileCurve, E_CurveString.Profile, E_DataOrChara.DataCurve, true, true));
             oSettings.OutputItems.OutputCurveInfo.CurveInfos.Add(new CurveInfo(E_CurveType.RoughnessCurve, E_CurveString.Roughness, E_DataOrChara.DataCurve, true, true));
             return oSettings;
+        }
+
+        /// <summary>010 の装置設定: 入力 meas00001.txt または装置、連番 Cert00001.xlsx、P・R を出力</summary>
+        private IMachineSetting MakeMachineSetting(ICommDao oDao, E_InFileType eInFileType)
+        {
+            var oSetting = moMachine.LoadSetting(oDao);
+            var oCertificate = oSetting.CertificateSetting;
+            oCertificate.InFileType = eInFileType;
+            oCertificate.InFileDir = oCertificate.OutFileDir = msOutDir;
+            oCertificate.InFileFileName = "meas00001.txt";
+            oCertificate.ReportName = "A.xlsx";
+            oCertificate.OutFileNameType = E_FileNameType.Continuous;
+            oCertificate.OutFileNameBaseC = "Cert";
+            oCertificate.OutFileNameBaseN = 1;
+            oCertificate.OutputMeasCond = oCertificate.OutputMeasResult = true;
+            oCertificate.SetOutputCurveInfo(Plugins.ProfileAndRoughness(moMachine));
+            return oSetting;
         }
 
         private static Axis GetAxis(Worksheet wsResult, string sChart, XlAxisType eType)
@@ -153,6 +175,93 @@ namespace SupportWareII.Tests
             {
                 wbReport.Close(false);
             }
+        }
+
+        [Fact]
+        public void ThePluginMakesTheCertificateOfAResultTextFileAndPrintsIt()
+        {
+            var oDao = Plugins.Dao("DUMMY_550");
+            var oSetting = MakeMachineSetting(oDao, E_InFileType.TextFile);
+            oSetting.CertificateSetting.SerialNumber = "SN-7";
+            oSetting.CertificateSetting.OutputReportInfo = oSetting.CertificateSetting.AutoPrint = true;
+            // プラグインのテキスト出力 (CR 区切り) の形: 測定条件、単位とパラメータ、単位・曲線名・評価長さ・点数・データ
+            File.WriteAllText(Path.Combine(msOutDir, "meas00001.txt"), string.Join("\r", "Date=2016/01/12", E_MeasType.RCurve.ToStringEnum(), E_CalcStd.ISO_97_09.ToStringEnum(),
+                "Eval. len.=4.00mm", "", "MM", "Ra,0.512", "", "MM", "P", "4.00", "5", "0.8", "1.6", "-2.7", "0.2", "1.0", "", "MM", "R", "4.00", "5", "0.1", "0.5", "-0.9", "0.3", "0.0"));
+
+            var oAppender = new log4net.Appender.MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(oAppender);
+            try
+            {
+                moMachine.ReportSetting.GetMakeReport(oSetting, moMachine, oDao).Execute();
+                Assert.Contains(oAppender.GetEvents(), e => e.RenderedMessage.Contains("ExcelPrintOut"));
+            }
+            finally
+            {
+                log4net.LogManager.GetRepository().ResetConfiguration();
+            }
+
+            Workbook wbReport = new Application().Workbooks.Open(Path.Combine(msOutDir, "Cert00001.xlsx"), ReadOnly: true);
+            try
+            {
+                var wsData = (Worksheet)wbReport.Worksheets["Data"];
+                Func<int, int, object> Cell = (r, c) => ((Range)wsData.Cells[r, c]).Value2;
+                // 証明書情報 (No. から 4 行) に続く測定条件、結果、P 曲線の最小値、測定タイプ
+                Assert.Equal(new object[] { "No.", "SN-7", "Eval. len.", "4.00mm", "Ra", "0.512", "P", -2.7, E_MeasType.RCurve.ToStringEnum() },
+                    new[] { Cell(1, 1), Cell(1, 2), Cell(8, 1), Cell(8, 2), Cell(2, 3), Cell(2, 4), Cell(2, 5), Cell(7, 5), Cell(1, 50) });
+
+                // 縦軸: P の 最大 1.6*1.1→1.8、最小 -2.7*1.1→-2.9、絶対値の大きい方を 0.3 の倍数に切り上げ ±3.0、目盛 6; 横軸: 0～評価長さ 4、目盛 10
+                var wsResult = (Worksheet)wbReport.Worksheets["Result"];
+                Axis oY = GetAxis(wsResult, "Chart P", XlAxisType.xlValue), oX = GetAxis(wsResult, "Chart P", XlAxisType.xlCategory);
+                Assert.Equal(new[] { 3, -3, 1, 4, 0, 0.4 },
+                    new[] { oY.MaximumScale, oY.MinimumScale, oY.MajorUnit, oX.MaximumScale, oX.MinimumScale, oX.MajorUnit }.Select(d => Math.Round(d, 9)));
+            }
+            finally
+            {
+                wbReport.Close(false);
+            }
+        }
+
+        [Fact]
+        public void ThePluginMakesTheCertificateOfTheMachinesMeasurement()
+        {
+            var oDao = Plugins.Dao("DUMMY_550");
+            moMachine.ReportSetting.GetMakeReport_RS(MakeMachineSetting(oDao, E_InFileType.Machine), moMachine, oDao).Execute();
+
+            Workbook wbReport = new Application().Workbooks.Open(Path.Combine(msOutDir, "Cert00001.xlsx"), ReadOnly: true);
+            try
+            {
+                var wsData = (Worksheet)wbReport.Worksheets["Data"];
+                Func<int, int, object> Cell = (r, c) => ((Range)wsData.Cells[r, c]).Value2;
+                // DUMMY_550 の測定 (RMDTX): 断面測定、Ra 3.974、P 曲線 10 点の 1 点目 -12.4
+                Assert.Equal(new object[] { E_MeasType.PCurve.ToStringEnum(), "Ra", "3.974", "P", 10d, -12.4 },
+                    new[] { Cell(1, 50), Cell(2, 3), Cell(2, 4), Cell(2, 5), Cell(4, 5), Cell(5, 5) });
+            }
+            finally
+            {
+                wbReport.Close(false);
+            }
+        }
+
+        [Theory]
+        // 帳票フォーマットが選ばれていない
+        [InlineData("", "Eval. len.=4.00mm", "E10011")]
+        // 結果テキストファイルが無い
+        [InlineData("A.xlsx", null, "E10012")]
+        // 単位の行で切れた結果テキストファイル
+        [InlineData("A.xlsx", "Eval. len.=4.00mm\rMM", "E10014")]
+        public void ThePluginMakesNoCertificateWithoutFormatOrOfAMissingOrCutResultFile(string sReportName, string sText, string sErrorId)
+        {
+            var oDao = Plugins.Dao("DUMMY_550");
+            var oSetting = MakeMachineSetting(oDao, E_InFileType.TextFile);
+            oSetting.CertificateSetting.ReportName = sReportName;
+            if (sText != null)
+            {
+                File.WriteAllText(Path.Combine(msOutDir, "meas00001.txt"), sText);
+            }
+
+            var oEx = Assert.Throws<SupportWareErrorException>(() => moMachine.ReportSetting.GetMakeReport(oSetting, moMachine, oDao).Execute());
+            Assert.Equal(sErrorId, oEx.ErrorId);
+            Assert.Empty(Directory.GetFiles(msOutDir, "*.xlsx"));
         }
 
         [Fact]
