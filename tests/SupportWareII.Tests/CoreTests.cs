@@ -120,7 +120,7 @@ namespace SupportWareII.Tests
         /// <summary>
         /// 測定機の代役 (bin/DeviceStandIn.exe) を起動し、待ち受けを始めるまで待つ
         /// </summary>
-        static Process StartDeviceStandIn(int iPort, string sDummy)
+        internal static Process StartDeviceStandIn(int iPort, string sDummy)
         {
             string sExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
             bool tMono = Type.GetType("Mono.Runtime") != null;

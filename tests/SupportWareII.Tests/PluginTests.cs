@@ -109,6 +109,33 @@ namespace SupportWareII.Tests
             Assert.All(oFound, o => Assert.NotNull(o.MachineSetting));
         }
 
+        [Fact]
+        public void InitMachinesFindsTheMachineOverWifiAndReadsItsMeasurement()
+        {
+            int iPort = CommTests.FreePort();
+            using (var oProcess = CommTests.StartDeviceStandIn(iPort, "DUMMY_550"))
+            {
+                try
+                {
+                    var oSettings = CoreFolder.Settings().CommSettingData;
+                    oSettings.Clear();
+                    oSettings.Add(new WifiSettingData { Name = "W", MachineTypeName = "S-TOUCH(550)", MachineId = 9999, IpAddress = "127.0.0.1", Port = iPort, Timeout = 5000 });
+                    var oController = Controller.GetInstance().InitMachines();
+                    var oFound = oController.Machines.Single(o => o.Machine == Plugins.Get("S-TOUCH(550)"));
+
+                    Assert.Equal("Wifi", oFound.Dao.TypeText);
+                    Assert.Equal(new[] { 1, 2, 3, 4 }, oFound.Machine.MeasData.GetMemorySaveStatus(oFound.Dao).Where(o => o.Value).Select(o => o.Key));
+                    var oInfo = oFound.Machine.MeasData.Get(oFound.Dao, 2, oFound.Machine.MeasData.GetDefaultMachineCurve());
+                    Assert.Equal(E_MeasType.RCurve.ToStringEnum(), oInfo.MeasTypeEtc.MeasType);
+                    oController.ClearMachines();
+                }
+                finally
+                {
+                    oProcess.Kill();
+                }
+            }
+        }
+
         [Theory]
         [InlineData("S-TOUCH", "DUMMY")]
         [InlineData("S-TOUCH(550)", "DUMMY_550")]
