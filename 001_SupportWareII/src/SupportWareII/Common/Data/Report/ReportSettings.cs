@@ -194,16 +194,7 @@ namespace SupportWareII.Common.Data.Report
         /// <exception cref="ArgumentException">証明書設定の値が範囲外</exception>
         public void Apply(IMachineSetting oMachineSetting)
         {
-            if (oMachineSetting == null)
-            {
-                throw new ArgumentNullException("oMachineSetting");
-            }
-
             ICertificateSetting oCertificateSetting = oMachineSetting.CertificateSetting;
-            if (oCertificateSetting == null)
-            {
-                throw new ArgumentNullException("oMachineSetting", "CertificateSetting is null.");
-            }
 
             this.ApplyCertificateInfo(oCertificateSetting);
             this.ApplySelectReadFileInfo(oCertificateSetting);
@@ -223,11 +214,6 @@ namespace SupportWareII.Common.Data.Report
         /// <param name="oCertificateSetting">証明書設定</param>
         private void ApplyCertificateInfo(ICertificateSetting oCertificateSetting)
         {
-            if (moCertificateInfo == null)
-            {
-                moCertificateInfo = new ReportInfo();
-            }
-
             moCertificateInfo.SerialNumber = oCertificateSetting.SerialNumber;
             moCertificateInfo.WorkName = oCertificateSetting.WorkName;
             moCertificateInfo.Machine = oCertificateSetting.MachineName;
@@ -240,11 +226,6 @@ namespace SupportWareII.Common.Data.Report
         /// <param name="oCertificateSetting">証明書設定</param>
         private void ApplySelectReadFileInfo(ICertificateSetting oCertificateSetting)
         {
-            if (moSelectReadFileInfo == null)
-            {
-                moSelectReadFileInfo = new ResultFileSelection();
-            }
-
             string sInFileDir = oCertificateSetting.InFileDir ?? string.Empty;
             string sInFileName = oCertificateSetting.InFileFileName ?? string.Empty;
 
@@ -252,10 +233,6 @@ namespace SupportWareII.Common.Data.Report
             moSelectReadFileInfo.RefFolder = sInFileDir;
             moSelectReadFileInfo.ReadFile = Path.Combine(sInFileDir, sInFileName);
 
-            if (moSelectReadFileInfo.SurfcomFlexData == null)
-            {
-                moSelectReadFileInfo.SurfcomFlexData = new MachinesDataList();
-            }
             moSelectReadFileInfo.SurfcomFlexData.SelectedDataNo = oCertificateSetting.InFileDataNum;
         }
 
@@ -265,11 +242,6 @@ namespace SupportWareII.Common.Data.Report
         /// <param name="oCertificateSetting">証明書設定</param>
         private void ApplyOutputItems(ICertificateSetting oCertificateSetting)
         {
-            if (moOutputItems == null)
-            {
-                moOutputItems = new OutputItems();
-            }
-
             moOutputItems.CertificateInfo = oCertificateSetting.OutputReportInfo;
             moOutputItems.MeasCondition = oCertificateSetting.OutputMeasCond;
             moOutputItems.MeasResult = oCertificateSetting.OutputMeasResult;
@@ -282,11 +254,6 @@ namespace SupportWareII.Common.Data.Report
         /// <param name="oCertificateSetting">証明書設定</param>
         private void ApplyCertificateFormat(ICertificateSetting oCertificateSetting)
         {
-            if (moCertificateFormat == null)
-            {
-                moCertificateFormat = new ReportFormatSetting();
-            }
-
             moCertificateFormat.ReportFormat = oCertificateSetting.ReportName ?? string.Empty;
         }
 
@@ -296,19 +263,10 @@ namespace SupportWareII.Common.Data.Report
         /// <param name="oCertificateSetting">証明書設定</param>
         private void ApplySavingFolderInfo(ICertificateSetting oCertificateSetting)
         {
-            if (moSavingFolderInfo == null)
-            {
-                moSavingFolderInfo = new SavingFolderData();
-            }
-
             moSavingFolderInfo.SavingFolder = oCertificateSetting.OutFileDir;
             moSavingFolderInfo.FileSavingType = GetFileSavingType(oCertificateSetting.OutFileNameType);
             moSavingFolderInfo.SavingFileName = oCertificateSetting.OutFileNameBaseD;
 
-            if (moSavingFolderInfo.SavingNumberFileData == null)
-            {
-                moSavingFolderInfo.SavingNumberFileData = new SavingNumberingFileData();
-            }
             moSavingFolderInfo.SavingNumberFileData.Number =
                 oCertificateSetting.OutFileNameBaseN.ToString().PadLeft(NUMBERING_DIGIT, '0');
             moSavingFolderInfo.SavingNumberFileData.SavingFileName = oCertificateSetting.OutFileNameBaseC;
@@ -320,11 +278,6 @@ namespace SupportWareII.Common.Data.Report
         /// <param name="oCertificateSetting">証明書設定</param>
         private void ApplyGraphScaleSettings(ICertificateSetting oCertificateSetting)
         {
-            if (moGraphScaleSettings == null)
-            {
-                moGraphScaleSettings = new GraphScaleSettings();
-            }
-
             moGraphScaleSettings.GraphScale = GetGraphScale(oCertificateSetting.GraphScaleType);
             moGraphScaleSettings.ScaleValue = oCertificateSetting.GraphScaleValue.ToString();
         }
