@@ -80,11 +80,11 @@ namespace SupportWareII.Tests
         }
 
         [Theory]
-        [InlineData("S-TOUCH", "DUMMY", "Surfcom Touch", "S-TOUCH", E_JPMode.BRASANOR_J, true)]
-        [InlineData("S-TOUCH(550)", "DUMMY_550", "Surfcom Touch (550)", "S-TOUCH(550)", E_JPMode.BRASANOR, true)]
+        [InlineData("S-TOUCH", "DUMMY", "Surfcom Touch", "S-TOUCH", E_JPMode.BRASANOR_J, true, BatteryInfo.EBatteryLevel.Level2, BatteryInfo.EChargeState.CHARGING)]
+        [InlineData("S-TOUCH(550)", "DUMMY_550", "Surfcom Touch (550)", "S-TOUCH(550)", E_JPMode.BRASANOR, true, BatteryInfo.EBatteryLevel.ZERO, BatteryInfo.EChargeState.LOWCHARGING)]
         // どちらのダミーも HANDYSURF+ ではない (RSTYP,0 / 1): 機種名が違うので見つからない
-        [InlineData("HANDYSURF+", "DUMMY", "HANDYSURF+", "S-TOUCH", E_JPMode.BRASANOR_J, false)]
-        public void IdentifiesTheMachineAndInitMachinesFindsItBySetting(string sType, string sDao, string sName, string sReported, E_JPMode eJPMode, bool tFound)
+        [InlineData("HANDYSURF+", "DUMMY", "HANDYSURF+", "S-TOUCH", E_JPMode.BRASANOR_J, false, BatteryInfo.EBatteryLevel.Level2, BatteryInfo.EChargeState.CHARGING)]
+        public void IdentifiesTheMachineAndInitMachinesFindsItBySetting(string sType, string sDao, string sName, string sReported, E_JPMode eJPMode, bool tFound, BatteryInfo.EBatteryLevel eLevel, BatteryInfo.EChargeState eCharge)
         {
             var oMachine = Plugins.Get(sType);
             var oDao = Plugins.Dao(sDao);
@@ -93,7 +93,7 @@ namespace SupportWareII.Tests
             Assert.Equal(9999, oMachine.Infos.GetMachineId(oDao));
             Assert.Equal(eJPMode, oMachine.Infos.GetJPMode(oDao));
             var oBattery = oMachine.Infos.GetBatteryInfo(oDao);
-            Assert.Equal(new object[] { BatteryInfo.EBatteryLevel.ZERO, BatteryInfo.EChargeState.LOWCHARGING }, new object[] { oBattery.BatteryLevel, oBattery.ChargeState });
+            Assert.Equal(new object[] { eLevel, eCharge }, new object[] { oBattery.BatteryLevel, oBattery.ChargeState });
             Assert.Equal(sName, oMachine.Infos.GetMachineName());
             Assert.NotNull(oMachine.Infos.GetImage());
 

@@ -1,4 +1,6 @@
 using System.Drawing;
+using SupportWareII.Common.Data.Report;
+using SupportWareII.Common.Interface;
 using SupportWareII.Machine.STouch.Properties;
 
 namespace SupportWareII.Machine.STouch.Machine
@@ -22,6 +24,14 @@ namespace SupportWareII.Machine.STouch.Machine
 		public override string GetMachineName()
 		{
 			return Common.MACHINE_NAME;
+		}
+
+		/// <summary>
+		/// バッテリー情報 (RBATY)
+		/// </summary>
+		public override BatteryInfo GetBatteryInfo(ICommDao oDao)
+		{
+			return Controller.ConnectionState(oDao);
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace SupportWareII.Machine.STouch550.Machine
         /// </summary>
         /// <param name="oDao"></param>
         /// <returns></returns>
-        public BatteryInfo GetBatteryInfo(ICommDao oDao)
+        public virtual BatteryInfo GetBatteryInfo(ICommDao oDao)
         {
             Controller.ConnectionState(oDao);
 
