@@ -220,11 +220,13 @@ namespace SupportWareII.Tests
         }
 
         [Fact]
-        public void ProgressDialogShowsAndCloses()
+        public void ProgressDialogShowsCancelsAndCloses()
         {
             ResManagerTests.Init(E_LanguageResource.E_Res_File);
             using (var oManager = new ProgressDialogManager(null, "Res_SystemTitle", "Res_Communicating", "Res_Confirm_Cancel"))
             {
+                int iCanceled = 0;
+                oManager.ProgressCancel += (s, e) => iCanceled++;
                 oManager.Start();
                 FrmProgressDialog oDialog = null;
                 for (int i = 0; i < 100 && oDialog == null; i++)
@@ -237,6 +239,9 @@ namespace SupportWareII.Tests
                 Assert.Equal("SupportWare II", oDialog.Text);
                 Assert.Contains(oDialog.Controls.Cast<Control>(), c => c.Text == "Communicating with the machine...");
                 Assert.Equal(40, oDialog.Controls.OfType<ProgressBar>().Single().Value);
+                // 表示されたダイアログのキャンセルで ProgressCancel が一度だけ起きる
+                oDialog.Invoke(new MethodInvoker(() => oDialog.Controls.OfType<Button>().Single().PerformClick()));
+                Assert.Equal(1, iCanceled);
                 oManager.Stop();
                 Assert.True(oDialog.IsDisposed || !oDialog.Visible);
             }

@@ -93,7 +93,6 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
             moProgressDialog = new FrmProgressDialog(msTitleResKey, msStatusResKey, msCancelResKey);
             oThread = new Thread(new ThreadStart(StartForm));
             oThread.Priority = ThreadPriority.Highest;
-            moProgressDialog.ProgressCancel += new EventHandler(Cancel);
             oThread.Start();
         }
 
@@ -141,6 +140,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
         {
             //オブジェクト作成が先
             moProgressDialog = new FrmProgressDialog(msTitleResKey, msStatusResKey, msCancelResKey);
+            moProgressDialog.ProgressCancel += new EventHandler(Cancel);
             if (moParentForm != null)
             {
                 moProgressDialog.StartPosition = FormStartPosition.Manual;
