@@ -58,6 +58,23 @@ namespace SupportWareII.Tests
         }
 
         [Fact]
+        public void ShownMenuButtonKeepsItsRoundedRegion()
+        {
+            using (var oForm = new Form())
+            {
+                var oButton = new MenuButton { Size = new Size(120, 40), Text = "Menu" };
+                oForm.Controls.Add(oButton);
+                oForm.Show();
+                using (var g = oButton.CreateGraphics())
+                {
+                    Assert.False(oButton.Region.IsEmpty(g));
+                }
+                Assert.True(oButton.Region.IsVisible(60, 20));
+                Assert.False(oButton.Region.IsVisible(0, 0));
+            }
+        }
+
+        [Fact]
         public void DataTableSavesAndLoadsCsv()
         {
             string sPath = Path.GetTempFileName();

@@ -335,6 +335,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
             path.AddArc(rect.Left, rect.Bottom - roundEdgeSize.Height, roundEdgeSize.Width, roundEdgeSize.Height, 90.0f, 90.0f);
             path.AddLine(rect.Left, rect.Bottom - roundEdgeSize.Height / 2, rect.Left, rect.Top + roundEdgeSize.Height / 2);
             path.AddArc(rect.Left, rect.Top, roundEdgeSize.Width, roundEdgeSize.Height, 180.0f, 90.0f);
+            path.CloseFigure();
 
             return path;
         }
