@@ -34,7 +34,7 @@ namespace MultiLanguageExample
             oTab.TabPages.Add(new MLangTabPage { ResKey = "Res_SheetName_Result" });
             oTab.TabPages[0].Controls.Add(new MLangCheckBox { ResKey = "Res_CurveNameRoughness", Location = new Point(8, 10), AutoSize = true, Checked = true });
             var oLanguage = new MLangEnumComboBox { Location = new Point(12, 205), Width = 180 };
-            var oButton = new MLangButton { ResKey = "Language", Location = new Point(200, 203), Width = 120 };
+            var oButton = new MLangButton { ResKey = "Language", Location = new Point(200, 203), Size = new Size(120, 35) };
             oForm.Controls.AddRange(new Control[] { oLabel, oCombo, oGroup, oTab, oLanguage, oButton, oTitle });
 
             oCombo.ResKeyList(new ResKeyCollection { { "Res_SP_Parity_None", 0 }, { "Res_SP_Parity_Even", 2 }, { "Res_SP_Parity_Odd", 1 } });
