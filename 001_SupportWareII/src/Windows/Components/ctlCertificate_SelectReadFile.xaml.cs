@@ -255,6 +255,9 @@ namespace SupportWareII.Windows.Components
         /// <param name="e">イベント初期化に渡されたデータ</param>
         private void lstTextData_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // 選択解除 (null) は設定に書き戻さない
+            var bindingExpression = this.lstTextData.GetBindingExpression(System.Windows.Controls.ListBox.SelectedItemProperty);
+            if (bindingExpression != null && this.lstTextData.SelectedItem != null) bindingExpression.UpdateSource();
             this.RaiseStateChanged(StateChanged_StateChanged2_Event, sender, e);               
         }
 

@@ -18,7 +18,8 @@ namespace SupportWareII.Windows.Validator
         public override bool ValidateCore(object value, CultureInfo cultureInfo)
         {
             IPAddress result;
-            return IPAddress.TryParse(value as string, out result);
+            // 設定 (WifiSettingData.IpAddress) は "a.b.c.d" の4つに分けて保存する: "127.0.1" も TryParse は通す
+            return IPAddress.TryParse(value as string, out result) && (value as string).Split('.').Length == 4;
         }
     }
 }
