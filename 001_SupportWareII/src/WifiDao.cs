@@ -33,6 +33,10 @@ namespace SupportWareII.Common.Dao
 
         public void Open(ICommSetting oCommSetting)
         {
+            if (moPort == null)
+            {
+                moPort = new TcpClient();
+            }
             moCommSetting = oCommSetting as WifiSettingData;
             SetCommSetting(moCommSetting);
             SetWriteTimeout(moCommSetting);
@@ -301,7 +305,7 @@ namespace SupportWareII.Common.Dao
 
                 while (moPort.Available == 0)
                 {
-                    if (iTimeoutCount * TIMEOUT_INTERVAL_MSEC > iTimeout)
+                    if (iTimeout > 0 && iTimeoutCount * TIMEOUT_INTERVAL_MSEC > iTimeout)
                     {
                         moLog.Debug("ReadReceived timeout (1)");
                         throw new TimeoutException();
@@ -328,7 +332,7 @@ namespace SupportWareII.Common.Dao
                         break;
                     }
 
-                    if (iTimeoutCount * TIMEOUT_INTERVAL_MSEC > iTimeout)
+                    if (iTimeout > 0 && iTimeoutCount * TIMEOUT_INTERVAL_MSEC > iTimeout)
                     {
                         moLog.Debug("ReadReceived timeout (2)");
                         throw new TimeoutException();

@@ -161,6 +161,10 @@ namespace SupportWareII.Tests
                     Assert.Equal("NOSUCH81\r", oDao.SendSync(new TextCommand("NOSUCH,1")));
                     oDao.Close();
                     Assert.False(oDao.IsOpen);
+                    // 閉じた接続を開き直せる
+                    oDao.Open(oSetting);
+                    Assert.Equal("RBATY,1,2\r", oDao.SendSync(new TextCommand("RBATY")));
+                    oDao.Close();
                 }
                 finally
                 {
@@ -181,6 +185,23 @@ namespace SupportWareII.Tests
                 oDao.Open(oSetting);
                 var oEx = Assert.Throws<ConnectSerialAccessException>(() => oDao.SendSync(new TextCommand("RBATY"), 300));
                 Assert.Equal(E_ConnectSerialAccessErrorReason.Timeout, oEx.ConnectSerialAccessErrorReason);
+                oDao.Close();
+
+                // タイムアウト 0 は無制限: 遅い応答も待つ
+                oListener.AcceptTcpClient().Close();
+                oSetting.Timeout = 0;
+                oDao.Open(oSetting);
+                using (var oClient = oListener.AcceptTcpClient())
+                {
+                    var oReply = System.Threading.Tasks.Task.Run(() =>
+                    {
+                        System.Threading.Thread.Sleep(500);
+                        var bReply = Encoding.ASCII.GetBytes("RBATY,1,2\r\x04");
+                        oClient.GetStream().Write(bReply, 0, bReply.Length);
+                    });
+                    Assert.Equal("RBATY,1,2\r", oDao.SendSync(new TextCommand("RBATY")));
+                    oReply.Wait();
+                }
                 oDao.Close();
             }
             finally

@@ -95,7 +95,8 @@ namespace SupportWareII.Common.Dao
 
 			string lsRecv = _sendSync(oCommand, iTimeout);
 
-			moLog.Debug("RECV: " + lsRecv.TrimEnd("\r\n \t".ToCharArray()).Substring(0, Math.Min(lsRecv.Length, 200) - 1));
+			string lsTrimRecv = lsRecv.TrimEnd("\r\n \t".ToCharArray());
+			moLog.Debug("RECV: " + lsTrimRecv.Substring(0, Math.Min(lsTrimRecv.Length, 199)));
 
 			return lsRecv;
 		}
@@ -113,7 +114,8 @@ namespace SupportWareII.Common.Dao
 			string lsRecv = _sendSync(oCommand, iTimeout);
 
 
-			moLog.Debug("RECV: " + lsRecv.TrimEnd("\r\n \t".ToCharArray()).Substring(0, Math.Min(lsRecv.Length, 200) - 1));
+			string lsTrimRecv = lsRecv.TrimEnd("\r\n \t".ToCharArray());
+			moLog.Debug("RECV: " + lsTrimRecv.Substring(0, Math.Min(lsTrimRecv.Length, 199)));
 
 			return lsRecv;
 		}

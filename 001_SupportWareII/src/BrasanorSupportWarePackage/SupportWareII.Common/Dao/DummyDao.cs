@@ -63,14 +63,16 @@ namespace SupportWareII.Common.Dao
         {
             moLog.Debug("SEND: " + oCommand.GetCommandString());
             string res = _sendSync(oCommand, iTimeout);
-            moLog.Debug("RECV: " + res.TrimEnd('\r', '\n', ' ', '\t').Substring(0, Math.Min(res.Length, 200) - 1));
+            string sRecv = res.TrimEnd('\r', '\n', ' ', '\t');
+            moLog.Debug("RECV: " + sRecv.Substring(0, Math.Min(sRecv.Length, 199)));
             return res;
         }
         public string SendSyncMultiLine(AbstractCommand oCommand, int? iTimeout = null)
         {
             moLog.Debug("SEND: " + oCommand.GetCommandString() + " - 0x04");
             string res = _sendSync(oCommand, iTimeout);
-            moLog.Debug("RECV: " + res.TrimEnd('\r', '\n', ' ', '\t').Substring(0, Math.Min(res.Length, 200) - 1));
+            string sRecv = res.TrimEnd('\r', '\n', ' ', '\t');
+            moLog.Debug("RECV: " + sRecv.Substring(0, Math.Min(sRecv.Length, 199)));
             return res;
         }
         private string _sendSync(AbstractCommand oCommand, int? iTimeout = null)

@@ -466,7 +466,7 @@ namespace SupportWareII.Common.Dao
 
                 while (moPort.BytesToRead == 0)
                 {
-                    if (iTimeoutCounter > iTimeout)
+                    if (iTimeout != SerialPort.InfiniteTimeout && iTimeoutCounter > iTimeout)
                     {
                         moLog.Debug("ReadReceived timeout (1)");
                         throw new TimeoutException();
@@ -490,7 +490,7 @@ namespace SupportWareII.Common.Dao
                         break;
                     }
 
-                    if (iTimeoutCounter > iTimeout)
+                    if (iTimeout != SerialPort.InfiniteTimeout && iTimeoutCounter > iTimeout)
                     {
                         moLog.Debug("ReadReceived timeout (2)");
                         throw new TimeoutException();
