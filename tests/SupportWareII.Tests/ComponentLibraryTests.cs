@@ -95,6 +95,15 @@ namespace SupportWareII.Tests
 
                 oTable.SaveCsv(sPath, "# end", ';');
                 Assert.Equal("名前;値\r\n粗さ;1.5\r\nうねり;2\r\n# end", File.ReadAllText(sPath, Encoding.GetEncoding(932)));
+
+                // 区切り文字・引用符・改行を含む値は引用符で囲まれ、読み返すと同じ値になる
+                oTable.Rows.Add("Ra,Rz", "5\" \"max\"\r\n2行目");
+                oTable.SaveCsv(sPath);
+                Assert.Equal("名前,値\r\n粗さ,1.5\r\nうねり,2\r\n\"Ra,Rz\",\"5\"\" \"\"max\"\"\r\n2行目\"\r\n", File.ReadAllText(sPath, Encoding.GetEncoding(932)));
+                oLoaded = new DataTableExZalvinia();
+                oLoaded.LoadCsv(sPath);
+                Assert.Equal(3, oLoaded.Rows.Count);
+                Assert.Equal(new object[] { "Ra,Rz", "5\" \"max\"\r\n2行目" }, oLoaded.Rows[2].ItemArray);
             }
             finally
             {
@@ -110,6 +119,8 @@ namespace SupportWareII.Tests
             {
                 string sExpected = string.Concat(oMd5.ComputeHash(Encoding.ASCII.GetBytes("SupportWare II")).Select(b => b.ToString("x2")));
                 Assert.Equal(sExpected, Md5Cript.MD5Hash("SupportWare II"));
+                // ASCII 以外の文字も UTF-8 のバイトで数える (別の文字は別のハッシュ)
+                Assert.Equal(string.Concat(oMd5.ComputeHash(Encoding.UTF8.GetBytes("粗さ")).Select(b => b.ToString("x2"))), Md5Cript.MD5Hash("粗さ"));
             }
         }
 

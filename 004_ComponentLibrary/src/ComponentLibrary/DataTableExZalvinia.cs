@@ -1,6 +1,7 @@
 namespace Brasanor.Zalvinia.Forms.Component.Data
 {
     using System;
+    using System.Collections.Generic;
     using System.Data;
     using System.ComponentModel;
     using System.IO;
@@ -134,7 +135,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
 
                     if (!blnIsHeader)
                     {
-                        foreach (string sColumnValue in sDataLine.Split(cDelimiter))
+                        foreach (string sColumnValue in SplitCsvRecord(rdr, sDataLine, cDelimiter))
                         {
                             this.Columns.Add(sColumnValue);
                         }
@@ -145,7 +146,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
                     {
                         DataRow clsDataRow = this.NewRow();
                         int iColIndex = 0;
-                        foreach (string sColumnValue in sDataLine.Split(cDelimiter))
+                        foreach (string sColumnValue in SplitCsvRecord(rdr, sDataLine, cDelimiter))
                         {
                             clsDataRow[iColIndex] = sColumnValue;
 
@@ -305,7 +306,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
                 {
                     string sData = this.Columns[i].Caption;
 
-                    wtr.Write(sData);
+                    wtr.Write(QuoteCsvValue(sData, cDelimiter));
 
                     if (iLastCol > i)
                     {
@@ -321,7 +322,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
                     {
                         string sData = clsRow[i].ToString();
 
-                        wtr.Write(sData);
+                        wtr.Write(QuoteCsvValue(sData, cDelimiter));
 
                         if (iLastCol > i)
                         {
@@ -335,6 +336,73 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
                 if (!string.IsNullOrEmpty(sEndComment))
                 {
                     wtr.Write(sEndComment);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 区切り文字・引用符・改行を含む値を引用符で囲みます。(値の中の引用符は二重にします)
+        /// </summary>
+        private static string QuoteCsvValue(string sData, char cDelimiter)
+        {
+            if (sData.IndexOfAny(new[] { cDelimiter, '"', '\r', '\n' }) < 0)
+            {
+                return sData;
+            }
+            return "\"" + sData.Replace("\"", "\"\"") + "\"";
+        }
+
+        /// <summary>
+        /// CSVの1レコードを値に分けます。引用符で囲まれた値の区切り文字・改行・二重の引用符は値として読みます。
+        /// </summary>
+        private static List<string> SplitCsvRecord(TextReader rdr, string sDataLine, char cDelimiter)
+        {
+            var lstValues = new List<string>();
+            var sbValue = new StringBuilder();
+            bool tQuoted = false;
+
+            for (int i = 0; ; i++)
+            {
+                if (i == sDataLine.Length)
+                {
+                    if (!tQuoted || rdr.Peek() < 0)
+                    {
+                        lstValues.Add(sbValue.ToString());
+                        return lstValues;
+                    }
+                    // 引用符の中の改行: 次の行も同じ値
+                    sbValue.Append("\r\n");
+                    sDataLine = rdr.ReadLine();
+                    i = -1;
+                }
+                else if (tQuoted)
+                {
+                    if (sDataLine[i] != '"')
+                    {
+                        sbValue.Append(sDataLine[i]);
+                    }
+                    else if (i + 1 < sDataLine.Length && sDataLine[i + 1] == '"')
+                    {
+                        sbValue.Append('"');
+                        i++;
+                    }
+                    else
+                    {
+                        tQuoted = false;
+                    }
+                }
+                else if (sDataLine[i] == '"' && sbValue.Length == 0)
+                {
+                    tQuoted = true;
+                }
+                else if (sDataLine[i] == cDelimiter)
+                {
+                    lstValues.Add(sbValue.ToString());
+                    sbValue.Clear();
+                }
+                else
+                {
+                    sbValue.Append(sDataLine[i]);
                 }
             }
         }

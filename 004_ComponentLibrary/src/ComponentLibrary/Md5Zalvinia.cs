@@ -10,7 +10,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Security.MD5
         {
             using (var md5 = new MD5CryptoServiceProvider())
             {
-                byte[] bSrcData = Encoding.ASCII.GetBytes(sData);
+                byte[] bSrcData = Encoding.UTF8.GetBytes(sData);
 
                 byte[] bDestData = md5.ComputeHash(bSrcData);
 
