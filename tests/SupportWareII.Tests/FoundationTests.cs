@@ -105,6 +105,10 @@ namespace SupportWareII.Tests
             Assert.True("TRUE".ToBool());
             Assert.Null("maybe".ToBoolOrNull());
             Assert.False("0".ToBoolOrNull());
+            // 失敗・値なしは null、空の数値は範囲の判定を通る
+            Assert.Null(((string)null).ToBoolOrNull());
+            Assert.Null("x".ToIntOrNullExceptZero());
+            Assert.Equal(eCheckDecimalStringResult.Valid, ((string)null).CheckDecimalString(0m, 10m, 2, 2));
             // 列挙の数値はラベルから読む
             Assert.Equal(7, Sample.Seven.ToInt());
             Assert.Equal(0, Sample.NoLabel.ToIntOrZero());
@@ -119,6 +123,9 @@ namespace SupportWareII.Tests
             Assert.Equal(-2.34m, (-2.345m).ToRoundDown(2));
             Assert.Equal(2.5, 2.45.ToRound(1), 10);
             Assert.Equal("3", 2.5.ToRoundString(0));
+            // その桁ちょうどの値は切り捨て・切り上げても変わらない (0.29*100 は 28.999…、1.1*100 は 110.000…1)
+            Assert.Equal(new[] { 0.29, -0.29, 1.1, -1.1 }, new[] { 0.29.ToRoundDown(2), (-0.29).ToRoundDown(2), 1.1.ToRoundUp(2), (-1.1).ToRoundUp(2) });
+            Assert.Equal(new[] { 0.29, 1.1 }, new[] { SupportWareII.SysCond.Extentions.DoubleExtensions.ToRoundDown(0.29, 2), SupportWareII.SysCond.Extentions.DoubleExtensions.ToRoundUp(1.1, 2) });
         }
 
         [Fact]
@@ -126,6 +133,7 @@ namespace SupportWareII.Tests
         {
             Assert.Equal("'O''Neil'", "O'Neil".EscapeForSingleN());
             Assert.Equal("''", ((string)null).EscapeForSingleN());
+            Assert.Equal(new[] { "'ab%'", "'%ab'" }, new[] { "ab".EscapeForPrefMatch(), "ab".EscapeForBackMatch() });
             Assert.Equal("ab", "<p>a&nbsp;<b>b</b></p>".HtmlToText());
             Assert.Throws<ValueChangerException>(() => "<p>a".HtmlToText());
         }

@@ -585,11 +585,11 @@ namespace Brasanor.Zalvinia.ValueChanger
             
 				if (v != sValue)
 				{
-					v	= "'%" + v + "' ESCAPE '|' ";
+					v	= "'" + v + "%' ESCAPE '|' ";
 				}
 				else
 				{
-					v	= "'%" + v + "'";
+					v	= "'" + v + "%'";
 				}
             
 				return v;
@@ -627,11 +627,11 @@ namespace Brasanor.Zalvinia.ValueChanger
             
 				if (v != sValue)
 				{
-					v	= "'" + v + "%' ESCAPE '|' ";
+					v	= "'%" + v + "' ESCAPE '|' ";
 				}
 				else
 				{
-					v	= "'" + v + "%'";
+					v	= "'%" + v + "'";
 				}
             
 				return v;

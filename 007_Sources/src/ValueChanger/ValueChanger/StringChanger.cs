@@ -631,7 +631,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <remarks>数値と小数点のみ対象</remarks>
 		public static bool CheckDecimalDigits(this string sValue, int iIntegerDigitsNumber, int iDecimalDigitsNumber)
 		{
-			if (String.IsNullOrEmpty(sValue.Trim()))
+			if (String.IsNullOrWhiteSpace(sValue))
 			{
 				return true;
 			}
@@ -1012,8 +1012,8 @@ namespace Brasanor.Zalvinia.ValueChanger
 		{
 			try
 			{
-				var iValue	= Int32.Parse(sValue);
-				if (iValue > 0)
+				int iValue;
+				if (Int32.TryParse(sValue, out iValue) && iValue > 0)
 				{
 					return iValue;
 				}
@@ -1347,11 +1347,11 @@ namespace Brasanor.Zalvinia.ValueChanger
 			try
 			{
 				bool? bResult;
-				if (sValue == "1" || sValue.ToLower() == "true")
+				if (sValue == "1" || sValue?.ToLower() == "true")
 				{
 					bResult	= true;
 				}
-				else if (sValue == "0" || sValue.ToLower() == "false")
+				else if (sValue == "0" || sValue?.ToLower() == "false")
 				{
 					bResult	= false;
 				}

@@ -57,11 +57,11 @@ namespace SupportWareII.SysCond.Extentions
 
             if (dValue > 0)
             {
-                return Math.Floor(dValue * dRound) / dRound;
+                return (double)(Math.Floor((decimal)dValue * (decimal)dRound) / (decimal)dRound);
             }
             else
             {
-                return Math.Ceiling(dValue * dRound) / dRound;
+                return (double)(Math.Ceiling((decimal)dValue * (decimal)dRound) / (decimal)dRound);
             }
         }
 
@@ -126,11 +126,11 @@ namespace SupportWareII.SysCond.Extentions
 
             if (dValue > 0)
             {
-                return Math.Ceiling(dValue * dRound) / dRound;
+                return (double)(Math.Ceiling((decimal)dValue * (decimal)dRound) / (decimal)dRound);
             }
             else
             {
-                return Math.Floor(dValue * dRound) / dRound;
+                return (double)(Math.Floor((decimal)dValue * (decimal)dRound) / (decimal)dRound);
             }
         }
 

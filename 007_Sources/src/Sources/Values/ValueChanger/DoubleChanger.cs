@@ -220,11 +220,11 @@ namespace Brasanor.Zalvinia.ValueChanger
 
                 if (dValue > 0)
                 {
-                    return Math.Floor(dValue * i10) / i10;
+                    return (double)(Math.Floor((decimal)dValue * (decimal)i10) / (decimal)i10);
                 }
                 else
                 {
-                    return Math.Ceiling(dValue * i10) / i10;
+                    return (double)(Math.Ceiling((decimal)dValue * (decimal)i10) / (decimal)i10);
                 }
             }
             catch (Exception ex)
@@ -313,11 +313,11 @@ namespace Brasanor.Zalvinia.ValueChanger
 
                 if (dValue > 0)
                 {
-                    return Math.Ceiling(dValue * i10) / i10;
+                    return (double)(Math.Ceiling((decimal)dValue * (decimal)i10) / (decimal)i10);
                 }
                 else
                 {
-                    return Math.Floor(dValue * i10) / i10;
+                    return (double)(Math.Floor((decimal)dValue * (decimal)i10) / (decimal)i10);
                 }
             }
             catch (Exception ex)
