@@ -104,6 +104,7 @@ namespace SupportWareII.Tests
 
         class LangMenuItem : MenuItemBase
         {
+            public LangMenuItem() { }
             public LangMenuItem(string sResKey, string sHotKey, string sTooltipReskey) : base(sResKey, sHotKey, sTooltipReskey, "") { }
             public override void ExecuteCommand(object sender) { }
         }
@@ -133,7 +134,13 @@ namespace SupportWareII.Tests
                 var oCheckedList = new MLangCheckedListBox { Left = 400 };
                 var oMenu = new MenuStrip();
                 oMenu.Items.Add(new LangMenuItem("Language", "L", "Res_SystemTitle"));
-                oForm.Controls.AddRange(new Control[] { oButton, oLabel, oCheck, oGroup, oTab, oCombo, oList, oEnumCombo, oTree, oCheckedList, oMenu });
+                // キーの無いメニュー、データソースでなく項目を直に入れたリストもある
+                oMenu.Items.Add(new LangMenuItem { Text = "Plain" });
+                var oPlainCombo = new MLangComboBox { Top = 260 };
+                oPlainCombo.Items.Add("A");
+                var oPlainList = new MLangListBox { Top = 290 };
+                oPlainList.Items.Add("B");
+                oForm.Controls.AddRange(new Control[] { oButton, oLabel, oCheck, oGroup, oTab, oCombo, oList, oEnumCombo, oTree, oCheckedList, oMenu, oPlainCombo, oPlainList });
                 oCombo.ResKeyList(new ResKeyCollection { { "Res_SP_Parity_None", 0 }, { "Res_SP_Parity_Odd", 1 } });
                 oList.ResKeyList(new ResKeyCollection { { "Res_SheetName_Data", 0 } });
                 oEnumCombo.InitData(typeof(E_LanguageId));
@@ -177,6 +184,8 @@ namespace SupportWareII.Tests
                 Assert.Equal(E_LanguageId.E_Lang_German, oEnumCombo.SelectedValue);
                 Assert.Equal("粗さ曲線", oTree.Nodes[0].Text);
                 Assert.Equal("言語(&L)", oMenu.Items[0].Text);
+                Assert.Equal("Plain", oMenu.Items[1].Text);
+                Assert.Equal("A", oPlainCombo.Items[0]);
                 Assert.Equal("SupportWare II", oMenu.Items[0].ToolTipText);
                 Assert.Equal(11f, oButton.Font.Size);
             }
@@ -228,6 +237,9 @@ namespace SupportWareII.Tests
                 int iCanceled = 0;
                 oManager.ProgressCancel += (s, e) => iCanceled++;
                 oManager.Start();
+                // 表示される前に設定した値と形も、表示されたダイアログに出る
+                oManager.Value = 30;
+                oManager.ProgressStyle = ProgressBarStyle.Continuous;
                 FrmProgressDialog oDialog = null;
                 for (int i = 0; i < 100 && oDialog == null; i++)
                 {
@@ -235,6 +247,10 @@ namespace SupportWareII.Tests
                     oDialog = Application.OpenForms.OfType<FrmProgressDialog>().FirstOrDefault(f => f.Visible);
                 }
                 Assert.NotNull(oDialog);
+                var oBar = oDialog.Controls.OfType<ProgressBar>().Single();
+                Assert.Equal(new object[] { 30, ProgressBarStyle.Continuous }, new object[] { oBar.Value, oBar.Style });
+                oManager.ProgressStyle = ProgressBarStyle.Marquee;
+                Assert.Equal(ProgressBarStyle.Marquee, oBar.Style);
                 oManager.Value = 40;
                 Assert.Equal("SupportWare II", oDialog.Text);
                 Assert.Contains(oDialog.Controls.Cast<Control>(), c => c.Text == "Communicating with the machine...");

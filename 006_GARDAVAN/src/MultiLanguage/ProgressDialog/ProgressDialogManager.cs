@@ -20,6 +20,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
         private volatile int miMax = 100;
         private volatile int miValue = 0;
         private volatile bool mtCanceled = false;
+        private volatile ProgressBarStyle meStyle = ProgressBarStyle.Blocks;
         private Form moParentForm = null;
 
         [Using]
@@ -33,7 +34,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
             set
             {
                 miMin = value;
-                if (moProgressDialog != null)
+                if (moProgressDialog != null && moProgressDialog.IsHandleCreated)
                 {
                     moProgressDialog.Invoke(new MethodInvoker(SetProgressMinimum));
                 }
@@ -45,7 +46,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
             set
             {
                 miMax = value;
-                if (moProgressDialog != null)
+                if (moProgressDialog != null && moProgressDialog.IsHandleCreated)
                 {
                     moProgressDialog.Invoke(new MethodInvoker(SetProgressMaximun));
                 }
@@ -57,7 +58,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
             set
             {
                 miValue = value;
-                if (moProgressDialog != null)
+                if (moProgressDialog != null && moProgressDialog.IsHandleCreated)
                 {
                     moProgressDialog.Invoke(new MethodInvoker(SetProgressValue));
                 }
@@ -68,7 +69,11 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
         {
             set
             {
-                moProgressDialog.prbStatus.Style = value;
+                meStyle = value;
+                if (moProgressDialog != null && moProgressDialog.IsHandleCreated)
+                {
+                    moProgressDialog.Invoke(new MethodInvoker(SetProgressStyle));
+                }
             }
         }
 
@@ -136,11 +141,21 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
             }
         }
 
+        private void SetProgressStyle()
+        {
+            if (moProgressDialog != null && !moProgressDialog.IsDisposed)
+            {
+                moProgressDialog.prbStatus.Style = meStyle;
+            }
+        }
+
         private void StartForm()
         {
             //オブジェクト作成が先
             moProgressDialog = new FrmProgressDialog(msTitleResKey, msStatusResKey, msCancelResKey);
             moProgressDialog.ProgressCancel += new EventHandler(Cancel);
+            // 表示前に設定された値を、ウィンドウができたところで反映する
+            moProgressDialog.Load += (s, e) => { SetProgressMinimum(); SetProgressMaximun(); SetProgressValue(); SetProgressStyle(); };
             if (moParentForm != null)
             {
                 moProgressDialog.StartPosition = FormStartPosition.Manual;

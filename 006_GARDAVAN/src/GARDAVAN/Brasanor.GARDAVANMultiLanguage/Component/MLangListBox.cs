@@ -24,7 +24,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component
             {
                 SuspendLayout();
                 object val = SelectedValue;
-                DataManager.Refresh();
+                DataManager?.Refresh();
                 SelectedValue = val;
                 ResumeLayout(true);
             }

@@ -31,7 +31,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component
             {
                 SuspendLayout();
                 object val = SelectedValue;
-                DataManager.Refresh();
+                DataManager?.Refresh();
 
                 // イベント処理を止める
                 mtEventStop = true;

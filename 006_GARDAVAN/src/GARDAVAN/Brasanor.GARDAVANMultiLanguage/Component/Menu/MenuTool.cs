@@ -63,13 +63,13 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.Menu
             string sWord = string.Empty;
 
             // テキストの設定
-            if (oMenuStrip.ResKey.Length > 0)
+            if (!string.IsNullOrEmpty(oMenuStrip.ResKey))
             {
                 sWord = ResManager.GetString(oMenuStrip.ResKey);
             }
 
             // ホットキーのテキストを付ける
-            if (oMenuStrip.HotKey.Length > 0)
+            if (!string.IsNullOrEmpty(oMenuStrip.HotKey))
             {
                 sWord = sWord + "(&" + oMenuStrip.HotKey + ")";
             }
@@ -80,7 +80,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.Menu
             }
 
             // Tooltipのテキストの設定
-            if (oMenuStrip.TooltipReskey.Length > 0)
+            if (!string.IsNullOrEmpty(oMenuStrip.TooltipReskey))
             {
                 oMenuStrip.SetTooltipText(ResManager.GetString(oMenuStrip.TooltipReskey));
             }
