@@ -91,6 +91,8 @@ namespace SupportWareII.Tests
             oData.lstMeasData.AddRange(new[] { "Date=2016/01/12", "Eval. len.=12.50mm", "Cutoff value=2.5mm", "Filter Type=Gaussian", "Meas. range=400.0um" });
             oData.lstMeasResult.Add("MM");
             oData.lstMeasResult.Add("Ra,3.974");
+            // 名前の単位は除かれ、名前ごとの桁数 (Vo は 4 桁) で書かれる
+            oData.lstMeasResult.Add("Vo(um3),0.12346");
             oData.lstDataCurvelist.Add(new List<string> { "MM", "P", "12.50", "10", "-12.400", "-12.274", "-11.883", "-11.658", "-11.089", "-10.712", "-10.332", "-9.834", "-9.417", "-8.860" });
             oData.lstDataCurvelist.Add(new List<string> { "MM", "R", "12.50", "10", "-3.487", "-3.370", "-2.988", "-2.771", "-2.212", "-1.843", "-1.473", "-0.983", "-0.574", "-0.024" });
             oData.OutputCurveType.Add(E_CurveType.ProfileCurve, "P");
@@ -124,6 +126,7 @@ namespace SupportWareII.Tests
                 // 測定条件 (A,B)、結果 (C,D)、測定タイプ・規格 (AX,AY)、単位 (AU)
                 Assert.Equal(new object[] { "Eval. len.", "12.50mm" }, new[] { Cell(2, 1), Cell(2, 2) });
                 Assert.Equal(new object[] { "Ra", "3.974" }, new[] { Cell(2, 3), Cell(2, 4) });
+                Assert.Equal(new object[] { "Vo", "0.1235" }, new[] { Cell(3, 3), Cell(3, 4) });
                 Assert.Equal(new object[] { "Profile measurement", "(ISO1997/2009)", "MM" }, new[] { Cell(1, 50), Cell(1, 51), Cell(1, 47) });
                 // P 曲線 (E,F): 3行目 評価長さ、4行目 点数とピッチ 12.5/(10-1)、5行目から データと位置
                 Assert.Equal(new object[] { "P", 12.5, 10d, -12.4, 0d, -8.86 }, new[] { Cell(2, 5), Cell(3, 5), Cell(4, 5), Cell(5, 5), Cell(5, 6), Cell(14, 5) });
@@ -157,7 +160,9 @@ namespace SupportWareII.Tests
         [Fact]
         public void CurveWithoutDataIsNotedAndItsChartLeftAsIs()
         {
-            var oData = new ResultData { Unit = "MM" };
+            // 小数点も桁も変えない「名前,値」の行 (単位) も値が書かれる
+            var oData = new ResultData { Unit = "Metric,MM" };
+            oData.lstMeasData.AddRange(Enumerable.Repeat("Date=2016/01/12", 5));
             moController.OutPutExcelFile(oData, MakeSettings());
 
             Workbook wbReport = new Application().Workbooks.Open(Path.Combine(msOutDir, "Cert00001.xlsx"), ReadOnly: true);
@@ -167,6 +172,7 @@ namespace SupportWareII.Tests
                 // データの無い曲線 (AW列): 逆順に並ぶ
                 Assert.Equal("Roughness curve: no data for this curve", ((Range)wsData.Cells[1, 49]).Value2);
                 Assert.Equal("Profile curve: no data for this curve", ((Range)wsData.Cells[2, 49]).Value2);
+                Assert.Equal(new[] { "Metric", "MM" }, new[] { ((Range)wsData.Cells[1, 47]).Value2, ((Range)wsData.Cells[1, 48]).Value2 });
                 var wsResult = (Worksheet)wbReport.Worksheets["Result"];
                 Assert.Equal("P", ((ChartObject)wsResult.ChartObjects("Chart P")).Chart.ChartTitle.Text);
                 Assert.True(GetAxis(wsResult, "Chart P", XlAxisType.xlValue).MaximumScaleIsAuto);

@@ -416,7 +416,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
 
         private string MakeSetValueString(string sValue, bool tChangeDecimalPoint, bool tWrapping)
         {
-            var s = string.Empty;
+            var s = sValue;
 
             if (!tChangeDecimalPoint & tWrapping)		//ラップのみ
                 return sValue;
@@ -432,7 +432,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
 
         private string MakeSetValueString(string sValue, bool tChangeDecimalPoint, bool tWrapping, string sKey)
         {
-            var s = string.Empty;
+            var s = sValue;
 
             if (!tChangeDecimalPoint & tWrapping)		//ラップのみ
                 return sValue;

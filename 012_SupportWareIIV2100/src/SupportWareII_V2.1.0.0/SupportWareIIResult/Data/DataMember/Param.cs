@@ -82,8 +82,9 @@ namespace SupportWareII.Result.Data.DataMember
 							strParamName = strParamName.Substring(0, strParamName.IndexOf(cHyphen));
 						}
 					}
+					strAdjustedParam = strParamName + cComma + strUnit;
 					ParamValues.Add(sParam);
-					ParamList.Add(sParam + strAdjustedParam);
+					ParamList.Add(strAdjustedParam);
 				}
 			}
 			#region Exception
