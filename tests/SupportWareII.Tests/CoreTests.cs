@@ -37,6 +37,7 @@ namespace SupportWareII.Tests
             Directory.SetCurrentDirectory(sPath);
             // 本体と同じく SettingManager より先に言語リソースを読む (帳票のシート名が設定に入る)
             ResManagerTests.Init(E_LanguageResource.E_Res_File);
+            SettingManager.GetInstance();
             // xunit.console はテストを別の AppDomain で動かす: その終わりに消す
             AppDomain.CurrentDomain.DomainUnload += (s, e) =>
             {
