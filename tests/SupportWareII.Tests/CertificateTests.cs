@@ -93,6 +93,8 @@ namespace SupportWareII.Tests
             oData.lstMeasResult.Add("Ra,3.974");
             // 名前の単位は除かれ、名前ごとの桁数 (Vo は 4 桁) で書かれる
             oData.lstMeasResult.Add("Vo(um3),0.12346");
+            // 単位の無い名前 (測定ごとの値) はそのまま
+            oData.lstMeasResult.Add("Ra-1,3.973");
             oData.lstDataCurvelist.Add(new List<string> { "MM", "P", "12.50", "10", "-12.400", "-12.274", "-11.883", "-11.658", "-11.089", "-10.712", "-10.332", "-9.834", "-9.417", "-8.860" });
             oData.lstDataCurvelist.Add(new List<string> { "MM", "R", "12.50", "10", "-3.487", "-3.370", "-2.988", "-2.771", "-2.212", "-1.843", "-1.473", "-0.983", "-0.574", "-0.024" });
             oData.OutputCurveType.Add(E_CurveType.ProfileCurve, "P");
@@ -127,6 +129,7 @@ namespace SupportWareII.Tests
                 Assert.Equal(new object[] { "Eval. len.", "12.50mm" }, new[] { Cell(2, 1), Cell(2, 2) });
                 Assert.Equal(new object[] { "Ra", "3.974" }, new[] { Cell(2, 3), Cell(2, 4) });
                 Assert.Equal(new object[] { "Vo", "0.1235" }, new[] { Cell(3, 3), Cell(3, 4) });
+                Assert.Equal(new object[] { "Ra-1", "3.973" }, new[] { Cell(4, 3), Cell(4, 4) });
                 Assert.Equal(new object[] { "Profile measurement", "(ISO1997/2009)", "MM" }, new[] { Cell(1, 50), Cell(1, 51), Cell(1, 47) });
                 // P 曲線 (E,F): 3行目 評価長さ、4行目 点数とピッチ 12.5/(10-1)、5行目から データと位置
                 Assert.Equal(new object[] { "P", 12.5, 10d, -12.4, 0d, -8.86 }, new[] { Cell(2, 5), Cell(3, 5), Cell(4, 5), Cell(5, 5), Cell(5, 6), Cell(14, 5) });

@@ -82,7 +82,8 @@ namespace SupportWareII.Result.Data.DataMember
 							strParamName = strParamName.Substring(0, strParamName.IndexOf(cHyphen));
 						}
 					}
-					strAdjustedParam = strParamName + cComma + strUnit;
+					//単位 (括弧) のある名前だけ調整した名前にする
+					strAdjustedParam = strParamValue.Contains(cBracket) ? strParamName + cComma + strUnit : sParam;
 					ParamValues.Add(sParam);
 					ParamList.Add(strAdjustedParam);
 				}
