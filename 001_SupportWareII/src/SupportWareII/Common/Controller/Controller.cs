@@ -22,7 +22,7 @@ namespace SupportWareII.Common.Controller
 
         private const string PREFIX_COM = "COM";
         private const string MANAGEMENT_OBJECT_PROPERTY_NAME = "Name";
-        private Regex re = new Regex(@"(COM\d+)");
+        private Regex moComPortRegex = new Regex(@"(COM\d+)");
 
         // Constructor
         private Controller()
@@ -68,10 +68,10 @@ namespace SupportWareII.Common.Controller
                     var oDao = CommManager.GetInstance().GetDao(oSetting).Clone();
                     var oMachine = MachineManager.GetInstance().GetPluginByMachineTypeName(oSetting.MachineTypeName);
 
-                    foreach (var v in oPorts)
+                    foreach (var oPort in oPorts)
                     {
-                        var sDeviceId = v.ToString();
-                        var sPortName = GetComPortName(v);
+                        var sDeviceId = oPort.ToString();
+                        var sPortName = GetComPortName(oPort);
 
                         moLog.Debug(string.Format("deviceId:{0} portName:{1}", sDeviceId, sPortName));
                         if (sPortName == null)
@@ -201,12 +201,12 @@ namespace SupportWareII.Common.Controller
         {
             var sName = oManagement.GetPropertyValue(MANAGEMENT_OBJECT_PROPERTY_NAME).ToString();
 
-            if (!re.IsMatch(sName))
+            if (!moComPortRegex.IsMatch(sName))
             {
                 return null;
             }
 
-            return re.Matches(sName)[0].ToString();
+            return moComPortRegex.Matches(sName)[0].ToString();
         }
 
         /// <summary>

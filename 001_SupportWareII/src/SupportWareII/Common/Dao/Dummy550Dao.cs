@@ -131,15 +131,15 @@ namespace SupportWareII.Common.Dao
 		/// <returns>受信情報</returns>
 		private string _sendSync(AbstractCommand oCommand, int? iTimeout = null)
 		{
-			string lsMoja = oCommand.GetCommandString();
-			if(moActionList.Keys.Contains(lsMoja))
+			string lsSend = oCommand.GetCommandString();
+			if(moActionList.Keys.Contains(lsSend))
 			{
-				moActionList[lsMoja]();
+				moActionList[lsSend]();
 			}
 
-			if(moCommandList.Keys.Contains(lsMoja))
+			if(moCommandList.Keys.Contains(lsSend))
 			{
-				return moCommandList[lsMoja];
+				return moCommandList[lsSend];
 			}
 			else
 			{

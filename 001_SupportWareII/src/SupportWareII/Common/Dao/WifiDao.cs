@@ -221,9 +221,9 @@ namespace SupportWareII.Common.Dao
 
                     return sResult;
                 }
-                catch (ConnectSerialAccessException sex)
+                catch (ConnectSerialAccessException accessEx)
                 {
-                    throw sex;
+                    throw accessEx;
                 }
                 catch (Exception ex)
                 {
