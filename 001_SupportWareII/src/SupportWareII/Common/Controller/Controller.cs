@@ -114,8 +114,7 @@ namespace SupportWareII.Common.Controller
             if (SettingManager.GetInstance().AppSettingData.IsShowUnconnectedPanel)
             {
                 //　オフライン用プローバーを追加
-                var oOfflineProber = new PhysicalMachine(new OfflineSettingData(), null, new OfflineDao(), null, null);
-                Machines.Add(oOfflineProber);
+                Machines.Add(new PhysicalMachine(new OfflineSettingData(), null, new OfflineDao(), null, null));
             }
 
             InvokeProgressUpdate(100);

@@ -184,9 +184,7 @@ namespace SupportWareII.Common.Controller
                 {
                     foreach (string str in oWriteList)
                     {
-                        var sWrite = str + sSparator;
-
-                        oStream.Write(sWrite);
+                        oStream.Write(str + sSparator);
                     }
                 }
             }

@@ -112,8 +112,7 @@ namespace SupportWareII.Common.Manager
 
         private string GetFilename()
         {
-            string currenyDirectory = Directory.GetCurrentDirectory();
-            return Path.Combine(currenyDirectory, SETTING_FILENAME); ;
+            return Path.Combine(Directory.GetCurrentDirectory(), SETTING_FILENAME);
         }
     }
 }

@@ -455,9 +455,7 @@ namespace SupportWareII.Common.Data.Settings
         /// <returns>デフォルト 初期選択曲線上位</returns>
         private List<string> GetDefaultCurvePriority()
         {
-            var oValue = new List<string>() { "P", "R", "W", "WC", "WE", "WEC", "BAC1", "BAC2", "BAC3", "ADC1", "ADC2", "ADC3", "PS", "PT" };
-
-            return oValue;
+            return new List<string>() { "P", "R", "W", "WC", "WE", "WEC", "BAC1", "BAC2", "BAC3", "ADC1", "ADC2", "ADC3", "PS", "PT" };
         }
 
         /// <summary>
@@ -466,9 +464,7 @@ namespace SupportWareII.Common.Data.Settings
         /// <returns>デフォルト データホルダに小数点以下の桁数を変更しない項目リスト</returns>
         private List<string> GetDefaultNoChangeDecimalPointList()
         {
-            var oValue = new List<string>() { "Date", "Time", "No.", "Work", "Inspector", "Comment", };
-
-            return oValue;
+            return new List<string>() { "Date", "Time", "No.", "Work", "Inspector", "Comment", };
         }
 
         /// <summary>
@@ -477,9 +473,7 @@ namespace SupportWareII.Common.Data.Settings
         /// <returns>デフォルト データホルダに小数点以下の桁数を変更しない項目リスト且つ変更を確認する項目リスト</returns>
         private List<string> GetDefaultNoCheckChangeDecimalPointList()
         {
-            var oValue = new List<string>() { "Cutoff value" };
-
-            return oValue;
+            return new List<string>() { "Cutoff value" };
         }
         #endregion// メソッド
     }
