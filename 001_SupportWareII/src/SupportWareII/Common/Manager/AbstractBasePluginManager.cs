@@ -73,7 +73,7 @@ namespace SupportWareII.Common.Manager
             this.moPlugins.ForEach(o => o.Enabled = false);
 
             // プラグイン名(重複除外)をキーにグルーピングし、バージョン降順に並べたときの先頭を有効化する
-            (from string s in moPlugins.Select(o => o.PluginName).Distinct()
+            (from s in moPlugins.Select(o => o.PluginName).Distinct()
              select moPlugins.Where(o => o.PluginName == s)).ToList().ForEach(oPlugins =>
              {
                  var oMaxVersionPlugin = oPlugins.Where(o => o.PluginVersion
