@@ -81,16 +81,16 @@ namespace SupportWareII.SysCond.Extentions
         /// <returns>10진수 값</returns>
         public static decimal ToRoundDown(this decimal dValue, int iDigit)
         {
-            decimal iRound = new decimal(10);
-            iRound = iRound.ToPow(iDigit);
+            decimal dRound = new decimal(10);
+            dRound = dRound.ToPow(iDigit);
 
             if (dValue > decimal.Zero)
             {
-                return Math.Floor(dValue * iRound) / iRound;
+                return Math.Floor(dValue * dRound) / dRound;
             }
             else
             {
-                return Math.Ceiling(dValue * iRound) / iRound;
+                return Math.Ceiling(dValue * dRound) / dRound;
             }
         }
 
@@ -151,16 +151,16 @@ namespace SupportWareII.SysCond.Extentions
         /// <returns>10진수 값</returns>
         public static decimal ToRoundUp(this decimal dValue, int iDigit)
         {
-            decimal iRound = new decimal(10);
-            iRound = iRound.ToPow(iDigit);
+            decimal dRound = new decimal(10);
+            dRound = dRound.ToPow(iDigit);
 
             if (dValue > decimal.Zero)
             {
-                return Math.Ceiling(dValue * iRound) / iRound;
+                return Math.Ceiling(dValue * dRound) / dRound;
             }
             else
             {
-                return Math.Floor(dValue * iRound) / iRound;
+                return Math.Floor(dValue * dRound) / dRound;
             }
         }
 

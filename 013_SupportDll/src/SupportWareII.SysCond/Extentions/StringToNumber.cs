@@ -9,11 +9,11 @@ namespace SupportWareII.SysCond.Extentions
         {
             StringBuilder builder = new StringBuilder();
 
-            foreach (char j in sString)
+            foreach (char c in sString)
             {
-                if (0 <= j.CompareTo('0') && j.CompareTo('9') <= 0)
+                if (0 <= c.CompareTo('0') && c.CompareTo('9') <= 0)
                 {
-                    builder.Append(j);
+                    builder.Append(c);
                 }
             }
 
