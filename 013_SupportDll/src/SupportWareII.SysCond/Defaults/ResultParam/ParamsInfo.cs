@@ -42,7 +42,6 @@ namespace SupportWareII.SysCond.Defaults.ResultParam
 
         public string GetDecimalCount(string sParamName)
         {
-            string sDecimalCount = string.Empty;
             ParamDecimal foundParam = SpecialDecimalParams.Where(x => x.ParamName.ToUpper() == sParamName.ToUpper()).FirstOrDefault();
 
             if (foundParam != null)
