@@ -48,8 +48,8 @@ namespace SupportWareII.Result.Data.DataMember
 					// パラメータ名から単位を除去.
 					char cComma = ',';
 					string strParamName = sParam.Substring(0, sParam.LastIndexOf(cComma));
-					string strParamValue = sParam.Substring(0, sParam.LastIndexOf(cComma));
-					strParamValue = strParamValue.ToUpper();
+					string strUpperParamName = sParam.Substring(0, sParam.LastIndexOf(cComma));
+					strUpperParamName = strUpperParamName.ToUpper();
 					string strUnit = sParam.Substring(sParam.LastIndexOf(cComma) + 1);
 					//単位がない場合処理終了
 					if (string.IsNullOrEmpty(strUnit.ExtractDoubleFromString(false)))
@@ -76,14 +76,14 @@ namespace SupportWareII.Result.Data.DataMember
 					if (strParamName.Contains(cHyphen))
 					{
 						int iHyphenPos = strParamName.IndexOf(cHyphen) + 1;
-						int iNumPos;
-						if (int.TryParse(strParamName[iHyphenPos].ToString(), out iNumPos))
+						int iDigit;
+						if (int.TryParse(strParamName[iHyphenPos].ToString(), out iDigit))
 						{
 							strParamName = strParamName.Substring(0, strParamName.IndexOf(cHyphen));
 						}
 					}
 					//単位 (括弧) のある名前だけ調整した名前にする
-					strAdjustedParam = strParamValue.Contains(cBracket) ? strParamName + cComma + strUnit : sParam;
+					strAdjustedParam = strUpperParamName.Contains(cBracket) ? strParamName + cComma + strUnit : sParam;
 					ParamValues.Add(sParam);
 					ParamList.Add(strAdjustedParam);
 				}
