@@ -302,7 +302,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
                 oRange = CommonExcel.DoRetryCOM<Range>(
                          // Excel背闘業
-                         () => (Range)oSheet.Range[oSheet.Cells[iRowNum, iCurveDataColNum], oSheet.Cells[iRowCount, (iCurveDataColNum + 1)]],
+                         () => oSheet.Range[oSheet.Cells[iRowNum, iCurveDataColNum], oSheet.Cells[iRowCount, (iCurveDataColNum + 1)]],
 
                          // 巒送
                          "E10015");

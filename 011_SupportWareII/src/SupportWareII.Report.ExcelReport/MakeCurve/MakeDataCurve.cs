@@ -81,7 +81,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                     }
                 }
                 CommonExcel.ReleaseComObject(oRange);
-                oRange = CommonExcel.DoRetryCOM<Range>(() => (Range)oSheet.Range[oSheet.Cells[num, iCurveDataColNum], oSheet.Cells[count, iCurveDataColNum + 1]], "E10015");
+                oRange = CommonExcel.DoRetryCOM<Range>(() => oSheet.Range[oSheet.Cells[num, iCurveDataColNum], oSheet.Cells[count, iCurveDataColNum + 1]], "E10015");
                 bool oSetRange = CommonExcel.DoRetryCOM(delegate { return oRange != null; }, "E10015");
                 if (oSetRange)
                 {

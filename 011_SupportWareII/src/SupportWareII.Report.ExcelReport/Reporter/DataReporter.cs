@@ -27,7 +27,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
 
             foreach (ChartObject oChart in oCharts)
             {
-                oGraphTitleList.Add((string)oChart.Chart.ChartTitle.Text);
+                oGraphTitleList.Add(oChart.Chart.ChartTitle.Text);
             }
             //ユーザの出力曲線情報を確認
             foreach (var curveInfo in oReportDatas.Settings.OutputItems.OutputCurveInfo.CurveInfos)
@@ -72,7 +72,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                 CommonExcel.DoRetryCOM(() => { wsData.Select(Type.Missing); }, "E10015");
 
                 CommonExcel.ReleaseComObject(oRange);
-                oRange = CommonExcel.DoRetryCOM(() => (Range)wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoGraphCurveColNum], wsData.Cells[oCannotOutputCurveList.Count, oReportDatas.ReportDefaults.NoGraphCurveColNum]], "E10015");
+                oRange = CommonExcel.DoRetryCOM(() => wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoGraphCurveColNum], wsData.Cells[oCannotOutputCurveList.Count, oReportDatas.ReportDefaults.NoGraphCurveColNum]], "E10015");
                 if (CommonExcel.DoRetryCOM(() => oRange != null, "E10015")) CommonExcel.DoRetryCOM(() => { oRange.Value2 = sArray; }, "E10015");
                 #endregion
                 CommonExcel.DoRetryCOM(() => { wsResult.Select(Type.Missing); }, "E10015");
@@ -118,7 +118,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                 #region Excel COM オブジェクト　使用後の解放処理
                 CommonExcel.DoRetryCOM(() => { wsData.Select(Type.Missing); }, "E10015");
                 CommonExcel.ReleaseComObject(oRange);
-                oRange = CommonExcel.DoRetryCOM(() => (Range)wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoDataCurveColNum], wsData.Cells[oNoDataOutputCurveList.Count, oReportDatas.ReportDefaults.NoDataCurveColNum]], "E10015");
+                oRange = CommonExcel.DoRetryCOM(() => wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoDataCurveColNum], wsData.Cells[oNoDataOutputCurveList.Count, oReportDatas.ReportDefaults.NoDataCurveColNum]], "E10015");
                 if (CommonExcel.DoRetryCOM(() => oRange != null, "E10015")) CommonExcel.DoRetryCOM(() => { oRange.Value2 = sArray; }, "E10015");
                 #endregion
                 CommonExcel.DoRetryCOM(() => { wsResult.Select(Type.Missing); }, "E10015");
