@@ -220,9 +220,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                         break;
                     }
 
-                    int iRow = iRowNum;
-                    iRow++;
-                    iRowNum = iRow;
+                    iRowNum++;
 
                     #endregion
 

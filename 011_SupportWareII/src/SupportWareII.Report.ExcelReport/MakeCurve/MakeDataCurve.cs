@@ -34,8 +34,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                     }
                     CommonExcel.ReleaseComObject(oRange);
                     oRange = CommonExcel.DoRetryCOM<Range>(() => (Range)oSheet.Cells[num, iCurveDataColNum], "E10015");
-                    bool oSetData = CommonExcel.DoRetryCOM(delegate { return oRange != null; }, "E10015");
-                    if (oSetData)
+                    if (CommonExcel.DoRetryCOM(delegate { return oRange != null; }, "E10015"))
                     {
                         SetDataCell(oRange, current, true);
                     }
@@ -82,21 +81,18 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                 }
                 CommonExcel.ReleaseComObject(oRange);
                 oRange = CommonExcel.DoRetryCOM<Range>(() => oSheet.Range[oSheet.Cells[num, iCurveDataColNum], oSheet.Cells[count, iCurveDataColNum + 1]], "E10015");
-                bool oSetRange = CommonExcel.DoRetryCOM(delegate { return oRange != null; }, "E10015");
-                if (oSetRange)
+                if (CommonExcel.DoRetryCOM(delegate { return oRange != null; }, "E10015"))
                 {
                     CommonExcel.DoRetryCOM(delegate { oRange.Value2 = array; }, "E10015");
                 }
             }
             catch (FormatException ex)
             {
-                SupportWareErrorException fEx = new SupportWareErrorException("E10014", ex);
-                throw fEx;
+                throw new SupportWareErrorException("E10014", ex);
             }
             catch (ArgumentException ex2)
             {
-                SupportWareErrorException fEx2 = new SupportWareErrorException("E10014", ex2);
-                throw fEx2;
+                throw new SupportWareErrorException("E10014", ex2);
             }
             catch (SupportWareErrorException)
             {

@@ -377,8 +377,7 @@ namespace SupportWareII.Report.ExcelReport.Method
             do
             {
                 sCell = Convert.ToChar(iCol % ALPHABET_COUNT + 65).ToString() + sCell;
-                int Nagari = iCol / ALPHABET_COUNT - 1;
-                iCol = Nagari;
+                iCol = iCol / ALPHABET_COUNT - 1;
             } while (iCol != -1); // 1づつ小さくなり、-1になったらLoopをやめる
 
             iRow = iRow + 1;

@@ -89,8 +89,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve.CharaCurve
                         }
                         else
                         {
-                            SupportWareErrorException ex = new SupportWareErrorException("E10014");
-                            throw ex;
+                            throw new SupportWareErrorException("E10014");
                         }
                         if (!flag)
                         {
@@ -149,8 +148,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve.CharaCurve
                 }
                 else
                 {
-                    SupportWareErrorException ex2 = new SupportWareErrorException("E10014");
-                    throw ex2;
+                    throw new SupportWareErrorException("E10014");
                 }
             }
             catch (SupportWareErrorException)

@@ -86,8 +86,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve.CharaCurve
                         }
                         else
                         {
-                            SupportWareErrorException ex = new SupportWareErrorException("E10014");
-                            throw ex;
+                            throw new SupportWareErrorException("E10014");
                         }
                         if (!flag)
                         {
