@@ -20,7 +20,7 @@ namespace SupportWareII.Report.ExcelReport.Graph
         {
             Microsoft.Office.Interop.Excel.Axis GraphX = null;
             Microsoft.Office.Interop.Excel.Axis GraphY = null;
-            Microsoft.Office.Interop.Excel.AxisTitle p = null;
+            Microsoft.Office.Interop.Excel.AxisTitle oTitleX = null;
             
             try
             {
@@ -28,9 +28,9 @@ namespace SupportWareII.Report.ExcelReport.Graph
                     () => (Microsoft.Office.Interop.Excel.Axis)oChart.Chart.Axes(XlAxisType.xlCategory, XlAxisGroup.xlPrimary), "E10015");
                 GraphY = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.Axis>(
                     () => (Microsoft.Office.Interop.Excel.Axis)oChart.Chart.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary), "E10015");
-                p = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphX.AxisTitle, "E10015");
+                oTitleX = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphX.AxisTitle, "E10015");
 
-                if (p.Text == sUnitUM || p.Text == sUnitUINCH)
+                if (oTitleX.Text == sUnitUM || oTitleX.Text == sUnitUINCH)
                 {
                     CommonExcel.DoRetryCOM(() => { GraphY.MaximumScale = dPitchMax; }, "E10015");
                     CommonExcel.DoRetryCOM(() => { GraphY.MinimumScale = dPitchMin; }, "E10015"); 
@@ -83,8 +83,8 @@ namespace SupportWareII.Report.ExcelReport.Graph
                     CommonExcel.ReleaseComObject(GraphX);
                 if (GraphY != null)
                     CommonExcel.ReleaseComObject(GraphY);
-                if (p != null)
-                    CommonExcel.ReleaseComObject(p);
+                if (oTitleX != null)
+                    CommonExcel.ReleaseComObject(oTitleX);
             }
         }
 
@@ -108,8 +108,8 @@ namespace SupportWareII.Report.ExcelReport.Graph
 
             Microsoft.Office.Interop.Excel.Axis GraphX = null;
             Microsoft.Office.Interop.Excel.Axis GraphY = null;
-            Microsoft.Office.Interop.Excel.AxisTitle p = null;
-            Microsoft.Office.Interop.Excel.AxisTitle s = null;
+            Microsoft.Office.Interop.Excel.AxisTitle oTitleX = null;
+            Microsoft.Office.Interop.Excel.AxisTitle oTitleY = null;
 
             try
             {
@@ -117,8 +117,8 @@ namespace SupportWareII.Report.ExcelReport.Graph
                     () => (Microsoft.Office.Interop.Excel.Axis)oChart.Chart.Axes(XlAxisType.xlCategory, XlAxisGroup.xlPrimary), "E10015");
                 GraphY = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.Axis>(
                     () => (Microsoft.Office.Interop.Excel.Axis)oChart.Chart.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary), "E10015");
-                p = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphX.AxisTitle, "E10015");
-                s = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphY.AxisTitle, "E10015");
+                oTitleX = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphX.AxisTitle, "E10015");
+                oTitleY = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphY.AxisTitle, "E10015");
 
                 CommonExcel.DoRetryCOM(() => { oChart.Chart.ChartTitle.Text = sChartTitle; }, "E10015");
 
@@ -170,10 +170,10 @@ namespace SupportWareII.Report.ExcelReport.Graph
                     CommonExcel.ReleaseComObject(GraphX);
                 if (GraphY != null)
                     CommonExcel.ReleaseComObject(GraphY);
-                if (p != null)
-                    CommonExcel.ReleaseComObject(p);
-                if (s != null)
-                    CommonExcel.ReleaseComObject(s);
+                if (oTitleX != null)
+                    CommonExcel.ReleaseComObject(oTitleX);
+                if (oTitleY != null)
+                    CommonExcel.ReleaseComObject(oTitleY);
             }
         }
 
@@ -220,8 +220,8 @@ namespace SupportWareII.Report.ExcelReport.Graph
 
             Microsoft.Office.Interop.Excel.Axis GraphX = null;
             Microsoft.Office.Interop.Excel.Axis GraphY = null;
-            Microsoft.Office.Interop.Excel.AxisTitle p = null;
-            Microsoft.Office.Interop.Excel.AxisTitle s = null;
+            Microsoft.Office.Interop.Excel.AxisTitle oTitleX = null;
+            Microsoft.Office.Interop.Excel.AxisTitle oTitleY = null;
 
             try
             {
@@ -230,8 +230,8 @@ namespace SupportWareII.Report.ExcelReport.Graph
                     () => (Microsoft.Office.Interop.Excel.Axis)oChart.Chart.Axes(XlAxisType.xlCategory, XlAxisGroup.xlPrimary), "E10015");
                 GraphY = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.Axis>(
                     () => (Microsoft.Office.Interop.Excel.Axis)oChart.Chart.Axes(XlAxisType.xlValue, XlAxisGroup.xlPrimary), "E10015");
-                p = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphX.AxisTitle, "E10015");
-                s = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphY.AxisTitle, "E10015");
+                oTitleX = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphX.AxisTitle, "E10015");
+                oTitleY = CommonExcel.DoRetryCOM<Microsoft.Office.Interop.Excel.AxisTitle>(() => GraphY.AxisTitle, "E10015");
 
                 // Y軸反転
                 CommonExcel.DoRetryCOM(() => { GraphY.ReversePlotOrder = true; }, "E10015");
@@ -304,10 +304,10 @@ namespace SupportWareII.Report.ExcelReport.Graph
                     CommonExcel.ReleaseComObject(GraphX);
                 if (GraphY != null)
                     CommonExcel.ReleaseComObject(GraphY);
-                if (p != null)
-                    CommonExcel.ReleaseComObject(p);
-                if (s != null)
-                    CommonExcel.ReleaseComObject(s);
+                if (oTitleX != null)
+                    CommonExcel.ReleaseComObject(oTitleX);
+                if (oTitleY != null)
+                    CommonExcel.ReleaseComObject(oTitleY);
             }
         }
 

@@ -184,21 +184,21 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                             "E10015"
                             ) == true)
                     {
-                        String saText = string.Empty;
+                        String sText = string.Empty;
 
                         if (sLine.Trim() == this.msUnit_Rel_S130A)
                         {
-                            saText = msUnit_Rel;
+                            sText = msUnit_Rel;
                         }
                         else if (sLine.Trim() == this.msUnit_Abs_S130A)
                         {
-                            saText = msUnit_Abs;
+                            sText = msUnit_Abs;
                         }
                         else
                         {
-                            saText = sLine;
+                            sText = sLine;
                         }
-                        SetDataCell(oRange, saText, true);
+                        SetDataCell(oRange, sText, true);
                     }
 
                     #endregion

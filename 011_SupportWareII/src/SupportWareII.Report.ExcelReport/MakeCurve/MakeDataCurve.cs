@@ -22,77 +22,77 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
         {
             try
             {
-                int num = oWorkbookSettings.RowNum;
+                int iRowNum = oWorkbookSettings.RowNum;
                 int count = oCurveDataList.Count;
-                foreach (string current in oCurveDataList)
+                foreach (string sLine in oCurveDataList)
                 {
-                    double flag;
-                    if (ToMultilingual.MultilingualDoubleTryParseBasedOnOS(current, out flag))
+                    double dValue;
+                    if (ToMultilingual.MultilingualDoubleTryParseBasedOnOS(sLine, out dValue))
                     {
-                        num = oWorkbookSettings.DataCurveRowNum;
+                        iRowNum = oWorkbookSettings.DataCurveRowNum;
                         break;
                     }
                     CommonExcel.ReleaseComObject(oRange);
-                    oRange = CommonExcel.DoRetryCOM<Range>(() => (Range)oSheet.Cells[num, iCurveDataColNum], "E10015");
+                    oRange = CommonExcel.DoRetryCOM<Range>(() => (Range)oSheet.Cells[iRowNum, iCurveDataColNum], "E10015");
                     if (CommonExcel.DoRetryCOM(delegate { return oRange != null; }, "E10015"))
                     {
-                        SetDataCell(oRange, current, true);
+                        SetDataCell(oRange, sLine, true);
                     }
-                    num++;
+                    iRowNum++;
                 }
-                double[,] array = new double[count, 2];
-                double num2 = 0.0;
-                double num3 = 0.0;
-                double num8 = 0.0;
-                int num4 = 0;
-                foreach (string current2 in oCurveDataList)
+                double[,] dCurveData = new double[count, 2];
+                double dMeasLength = 0.0;
+                double dDataCount = 0.0;
+                double dPitch = 0.0;
+                int iDataIndex = 0;
+                foreach (string sLine in oCurveDataList)
                 {
-                    double num5;
-                    if (ToMultilingual.MultilingualDoubleTryParseBasedOnOS(current2, out num5))
+                    double dValue;
+                    if (ToMultilingual.MultilingualDoubleTryParseBasedOnOS(sLine, out dValue))
                     {
-                        if (num4 < 1)
+                        if (iDataIndex < 1)
                         {
-                            num2 = ToMultilingual.MultilingualDoubleParseBasedOnOS(current2);
-                            array[num4, 1] = 0.0;
-                            double num6;
-                            double num7;
-                            if (ToMultilingual.MultilingualDoubleTryParseBasedOnOS(oMeasEtc.LeftDelLength, out num6) && ToMultilingual.MultilingualDoubleTryParseBasedOnOS(oMeasEtc.RightDelLength, out num7))
+                            dMeasLength = ToMultilingual.MultilingualDoubleParseBasedOnOS(sLine);
+                            dCurveData[iDataIndex, 1] = 0.0;
+                            double dLeft;
+                            double dRight;
+                            if (ToMultilingual.MultilingualDoubleTryParseBasedOnOS(oMeasEtc.LeftDelLength, out dLeft) && ToMultilingual.MultilingualDoubleTryParseBasedOnOS(oMeasEtc.RightDelLength, out dRight))
                             {
-                                num2 += num7 + num6;
+                                dMeasLength += dRight + dLeft;
                             }
                         }
-                        else if (num4 < 2)
+                        else if (iDataIndex < 2)
                         {
-                            num3 = ToMultilingual.MultilingualDoubleParseBasedOnOS(current2);
-                            num8 = num2 / (num3 - 1.0);
-                            array[num4, 1] = num8;
+                            dDataCount = ToMultilingual.MultilingualDoubleParseBasedOnOS(sLine);
+                            dPitch = dMeasLength / (dDataCount - 1.0);
+                            dCurveData[iDataIndex, 1] = dPitch;
                         }
-                        else if (num4 < 3)
+                        else if (iDataIndex < 3)
                         {
-                            array[num4, 1] = 0.0;
+                            dCurveData[iDataIndex, 1] = 0.0;
                         }
                         else
                         {
-                            array[num4, 1] = array[num4 - 1, 1] + num8;
+                            dCurveData[iDataIndex, 1] = dCurveData[iDataIndex - 1, 1] + dPitch;
                         }
-                        array[num4, 0] = ToMultilingual.MultilingualDoubleParseBasedOnOS(current2);
-                        num4++;
+                        dCurveData[iDataIndex, 0] = ToMultilingual.MultilingualDoubleParseBasedOnOS(sLine);
+                        iDataIndex++;
                     }
                 }
                 CommonExcel.ReleaseComObject(oRange);
-                oRange = CommonExcel.DoRetryCOM<Range>(() => oSheet.Range[oSheet.Cells[num, iCurveDataColNum], oSheet.Cells[count, iCurveDataColNum + 1]], "E10015");
+                oRange = CommonExcel.DoRetryCOM<Range>(() => oSheet.Range[oSheet.Cells[iRowNum, iCurveDataColNum], oSheet.Cells[count, iCurveDataColNum + 1]], "E10015");
                 if (CommonExcel.DoRetryCOM(delegate { return oRange != null; }, "E10015"))
                 {
-                    CommonExcel.DoRetryCOM(delegate { oRange.Value2 = array; }, "E10015");
+                    CommonExcel.DoRetryCOM(delegate { oRange.Value2 = dCurveData; }, "E10015");
                 }
             }
             catch (FormatException ex)
             {
                 throw new SupportWareErrorException("E10014", ex);
             }
-            catch (ArgumentException ex2)
+            catch (ArgumentException ex)
             {
-                throw new SupportWareErrorException("E10014", ex2);
+                throw new SupportWareErrorException("E10014", ex);
             }
             catch (SupportWareErrorException)
             {

@@ -409,9 +409,9 @@ namespace SupportWareII.Report.ExcelReport.Method
                 -----------------------------*/
                 int iCount = 0;
                 StringChanger sc = new StringChanger();
-                foreach (char sfirst in sCell)
+                foreach (char c in sCell)
                 {
-                    if (sc.IsNumeric(sfirst.ToString()))
+                    if (sc.IsNumeric(c.ToString()))
                         break;
 
                     iCount++;

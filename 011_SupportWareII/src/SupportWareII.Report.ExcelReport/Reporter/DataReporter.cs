@@ -162,23 +162,23 @@ namespace SupportWareII.Report.ExcelReport.Reporter
             }
 
             //データ曲線の検索
-            var tCurveDataColStart = 0;
+            var iCurveDataColOffset = 0;
             foreach (var oCurveList in oReportDatas.ResultData.lstDataCurvelist)
             {
-                SetDataCurveData(oCurveList, oReportDatas.ReportDefaults.CurveDataColNum + tCurveDataColStart, oReportDatas, wsData, wsResult, oRange, wbReport);
-                ++tCurveDataColStart;
-                ++tCurveDataColStart;
+                SetDataCurveData(oCurveList, oReportDatas.ReportDefaults.CurveDataColNum + iCurveDataColOffset, oReportDatas, wsData, wsResult, oRange, wbReport);
+                ++iCurveDataColOffset;
+                ++iCurveDataColOffset;
             }
 
             //特性曲線の検索
-            var tCharacterCurveStart = 0;
+            var iCharacterCurveColOffset = 0;
             foreach (var oCurveList in oReportDatas.ResultData.lstCharacterCurvelist)
             {
                 SetCharacterCurveData(oCurveList, 
-                    oReportDatas.ReportDefaults.CharacterCurveColNum + tCharacterCurveStart,
+                    oReportDatas.ReportDefaults.CharacterCurveColNum + iCharacterCurveColOffset,
                     oReportDatas, wsData, wsResult, oRange, wbReport);
-                ++tCharacterCurveStart;
-                ++tCharacterCurveStart;
+                ++iCharacterCurveColOffset;
+                ++iCharacterCurveColOffset;
             }
         }
 
@@ -368,17 +368,17 @@ namespace SupportWareII.Report.ExcelReport.Reporter
         private void SetDataCell(Range oRange, string sLine, bool tChangeDecimalPoint, bool tSplit, bool tChangString,bool tWrapping)
         {            
             string[] sArray;
-            char word = ',';
-            char mark = '=';
+            char cComma = ',';
+            char cEqual = '=';
 
             if (!tSplit)
             {
                 CommonExcel.DoRetryCOM(() => { oRange.Value2 = MakeExcelString(sLine, tChangString).Trim(); }, "E10015");
                 return;
             }
-            if (sLine.Contains(mark))
+            if (sLine.Contains(cEqual))
             {
-                sArray = sLine.Split(mark);
+                sArray = sLine.Split(cEqual);
                 CommonExcel.DoRetryCOM(() => { oRange.Value2 = sArray[0].Trim(); }, "E10015");
                 if (SettingManager.GetInstance().AppSettingData.NoChangeDecimalPointList.Contains(sArray[0].Trim()))
                     CommonExcel.DoRetryCOM(() => { oRange.Columns.Next.Value2 =
@@ -389,15 +389,15 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                     CommonExcel.DoRetryCOM(() => { oRange.Columns.Next.Value2 =
                         MakeExcelString(MakeSetValueString(sArray[1], tChangeDecimalPoint),tChangString).Trim(); }, "E10015");
             }
-            else if (sLine.Contains(word))
+            else if (sLine.Contains(cComma))
             {
-                var s1 = sLine.Substring(0, sLine.LastIndexOf(word));
-                var s2 = sLine.Substring(sLine.LastIndexOf(word) + 1);
+                var sName = sLine.Substring(0, sLine.LastIndexOf(cComma));
+                var sValue = sLine.Substring(sLine.LastIndexOf(cComma) + 1);
 
-                CommonExcel.DoRetryCOM(() => { oRange.Value2 = s1.Trim(); }, "E10015");
+                CommonExcel.DoRetryCOM(() => { oRange.Value2 = sName.Trim(); }, "E10015");
 
                 CommonExcel.DoRetryCOM(() => { oRange.Columns.Next.Value2 =
-                    MakeExcelString(MakeSetValueString(s2.Trim(), tChangeDecimalPoint, tWrapping, s1.Trim()),tChangString); }, "E10015");
+                    MakeExcelString(MakeSetValueString(sValue.Trim(), tChangeDecimalPoint, tWrapping, sName.Trim()),tChangString); }, "E10015");
             }
             else
             {

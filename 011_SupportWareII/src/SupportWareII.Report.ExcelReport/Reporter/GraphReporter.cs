@@ -181,10 +181,10 @@ namespace SupportWareII.Report.ExcelReport.Reporter
 
                         // データ曲線
                         default:
-                            MakeDataCurve dataXdata = new MakeDataCurve();
+                            MakeDataCurve dataCurve = new MakeDataCurve();
                             //データ曲線
                             // グラフの最大・最小値取得
-                            dataXdata.GetMaxMin(GetDataCurvelst(eCurveType, oReportDatas), oPmm, oReportDatas.GraphDefaults, oReportDatas.ResultData.MeasEtc);
+                            dataCurve.GetMaxMin(GetDataCurvelst(eCurveType, oReportDatas), oPmm, oReportDatas.GraphDefaults, oReportDatas.ResultData.MeasEtc);
 
                             // 縦軸最大値設定
                             if (!tDataGraphMaxSet)
@@ -300,10 +300,10 @@ namespace SupportWareII.Report.ExcelReport.Reporter
 
                         // データ曲線
                         default:
-                            MakeDataCurve dataXdata = new MakeDataCurve();
+                            MakeDataCurve dataCurve = new MakeDataCurve();
                             //データ曲線
                             // グラフの最大・最小値取得
-                            dataXdata.GetMaxMin(GetDataCurvelst(eCurveType, oReportDatas), oPmm, oReportDatas.GraphDefaults, oReportDatas.ResultData.MeasEtc);
+                            dataCurve.GetMaxMin(GetDataCurvelst(eCurveType, oReportDatas), oPmm, oReportDatas.GraphDefaults, oReportDatas.ResultData.MeasEtc);
 
                             // 縦軸最大値設定
                             if (!tDataGraphMaxSet)

@@ -50,53 +50,53 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve.CharaCurve
         public override void GetMaxMin(List<string> oList, PointMaxMin oPointMaxMin, GraphDefaults oGraphDefaults, MeasEtc oMeasEtc)
         {
             MakeCharaCurve_BAC.moLog.Debug("GetMaxMin");
-            double num;
-            double num2 = 0.0;
-            int num3 = 0;
-            bool flag = false;
+            double dValue;
+            double dDataValue = 0.0;
+            int iLineCount = 0;
+            bool tMaxSet = false;
             this.moCharaCurve.JudgeRelative(oList);
-            List<string> list = new List<string>();
-            foreach (string current in oList)
+            List<string> oCurveData = new List<string>();
+            foreach (string sLine in oList)
             {
-                list.Add(current);
+                oCurveData.Add(sLine);
             }
-            list.Remove(list.Find((string x) => x.Contains("Z")));
+            oCurveData.Remove(oCurveData.Find((string x) => x.Contains("Z")));
             oPointMaxMin.DataMax = 0.0;
             oPointMaxMin.DataMin = 0.0;
             oPointMaxMin.PitchMin = 0.0;
             oPointMaxMin.PitchMax = 100.0;
             try
             {
-                foreach (string current2 in list)
+                foreach (string sLine in oCurveData)
                 {
-                    num3++;
-                    if (num3 > 5)
+                    iLineCount++;
+                    if (iLineCount > 5)
                     {
                         char separator = ',';
-                        if (current2.IndexOf(separator) > -1)
+                        if (sLine.IndexOf(separator) > -1)
                         {
-                            string[] array = current2.Split(new char[]
+                            string[] saValues = sLine.Split(new char[]
                             {
                                 separator
                             });
-                            if (ToMultilingual.MultilingualDoubleTryParseBasedOnOS(array[0].Trim(), out num))
+                            if (ToMultilingual.MultilingualDoubleTryParseBasedOnOS(saValues[0].Trim(), out dValue))
                             {
-                                num2 = num;
+                                dDataValue = dValue;
                             }
                         }
                         else
                         {
                             throw new SupportWareErrorException("E10014");
                         }
-                        if (!flag)
+                        if (!tMaxSet)
                         {
-                            oPointMaxMin.DataMax = num2;
+                            oPointMaxMin.DataMax = dDataValue;
                         }
-                        if (num2 > oPointMaxMin.DataMax)
+                        if (dDataValue > oPointMaxMin.DataMax)
                         {
-                            oPointMaxMin.DataMax = num2;
+                            oPointMaxMin.DataMax = dDataValue;
                         }
-                        flag = true;
+                        tMaxSet = true;
                     }
                 }
                 E_SPUNIT cutLevelUnit = this.moCharaCurve.CutLevelUnit;
