@@ -184,21 +184,21 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                             "E10015"
                             ) == true)
                     {
-                        String saText = string.Empty;
+                        String sText = string.Empty;
 
                         if (sLine.Trim() == this.msUnit_Rel_S130A)
                         {
-                            saText = msUnit_Rel;
+                            sText = msUnit_Rel;
                         }
                         else if (sLine.Trim() == this.msUnit_Abs_S130A)
                         {
-                            saText = msUnit_Abs;
+                            sText = msUnit_Abs;
                         }
                         else
                         {
-                            saText = sLine;
+                            sText = sLine;
                         }
-                        SetDataCell(oRange, saText, true);
+                        SetDataCell(oRange, sText, true);
                     }
 
                     #endregion
@@ -220,9 +220,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                         break;
                     }
 
-                    int iRow = iRowNum;
-                    iRow++;
-                    iRowNum = iRow;
+                    iRowNum++;
 
                     #endregion
 
@@ -302,7 +300,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
                 oRange = CommonExcel.DoRetryCOM<Range>(
                          // Excel背闘業
-                         () => (Range)oSheet.Range[oSheet.Cells[iRowNum, iCurveDataColNum], oSheet.Cells[iRowCount, (iCurveDataColNum + 1)]],
+                         () => oSheet.Range[oSheet.Cells[iRowNum, iCurveDataColNum], oSheet.Cells[iRowCount, (iCurveDataColNum + 1)]],
 
                          // 巒送
                          "E10015");

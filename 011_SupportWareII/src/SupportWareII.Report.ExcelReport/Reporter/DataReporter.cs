@@ -27,7 +27,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
 
             foreach (ChartObject oChart in oCharts)
             {
-                oGraphTitleList.Add((string)oChart.Chart.ChartTitle.Text);
+                oGraphTitleList.Add(oChart.Chart.ChartTitle.Text);
             }
             //ユーザの出力曲線情報を確認
             foreach (var curveInfo in oReportDatas.Settings.OutputItems.OutputCurveInfo.CurveInfos)
@@ -72,7 +72,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                 CommonExcel.DoRetryCOM(() => { wsData.Select(Type.Missing); }, "E10015");
 
                 CommonExcel.ReleaseComObject(oRange);
-                oRange = CommonExcel.DoRetryCOM(() => (Range)wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoGraphCurveColNum], wsData.Cells[oCannotOutputCurveList.Count, oReportDatas.ReportDefaults.NoGraphCurveColNum]], "E10015");
+                oRange = CommonExcel.DoRetryCOM(() => wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoGraphCurveColNum], wsData.Cells[oCannotOutputCurveList.Count, oReportDatas.ReportDefaults.NoGraphCurveColNum]], "E10015");
                 if (CommonExcel.DoRetryCOM(() => oRange != null, "E10015")) CommonExcel.DoRetryCOM(() => { oRange.Value2 = sArray; }, "E10015");
                 #endregion
                 CommonExcel.DoRetryCOM(() => { wsResult.Select(Type.Missing); }, "E10015");
@@ -118,7 +118,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                 #region Excel COM オブジェクト　使用後の解放処理
                 CommonExcel.DoRetryCOM(() => { wsData.Select(Type.Missing); }, "E10015");
                 CommonExcel.ReleaseComObject(oRange);
-                oRange = CommonExcel.DoRetryCOM(() => (Range)wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoDataCurveColNum], wsData.Cells[oNoDataOutputCurveList.Count, oReportDatas.ReportDefaults.NoDataCurveColNum]], "E10015");
+                oRange = CommonExcel.DoRetryCOM(() => wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoDataCurveColNum], wsData.Cells[oNoDataOutputCurveList.Count, oReportDatas.ReportDefaults.NoDataCurveColNum]], "E10015");
                 if (CommonExcel.DoRetryCOM(() => oRange != null, "E10015")) CommonExcel.DoRetryCOM(() => { oRange.Value2 = sArray; }, "E10015");
                 #endregion
                 CommonExcel.DoRetryCOM(() => { wsResult.Select(Type.Missing); }, "E10015");
@@ -162,23 +162,23 @@ namespace SupportWareII.Report.ExcelReport.Reporter
             }
 
             //データ曲線の検索
-            var tCurveDataColStart = 0;
+            var iCurveDataColOffset = 0;
             foreach (var oCurveList in oReportDatas.ResultData.lstDataCurvelist)
             {
-                SetDataCurveData(oCurveList, oReportDatas.ReportDefaults.CurveDataColNum + tCurveDataColStart, oReportDatas, wsData, wsResult, oRange, wbReport);
-                ++tCurveDataColStart;
-                ++tCurveDataColStart;
+                SetDataCurveData(oCurveList, oReportDatas.ReportDefaults.CurveDataColNum + iCurveDataColOffset, oReportDatas, wsData, wsResult, oRange, wbReport);
+                ++iCurveDataColOffset;
+                ++iCurveDataColOffset;
             }
 
             //特性曲線の検索
-            var tCharacterCurveStart = 0;
+            var iCharacterCurveColOffset = 0;
             foreach (var oCurveList in oReportDatas.ResultData.lstCharacterCurvelist)
             {
                 SetCharacterCurveData(oCurveList, 
-                    oReportDatas.ReportDefaults.CharacterCurveColNum + tCharacterCurveStart,
+                    oReportDatas.ReportDefaults.CharacterCurveColNum + iCharacterCurveColOffset,
                     oReportDatas, wsData, wsResult, oRange, wbReport);
-                ++tCharacterCurveStart;
-                ++tCharacterCurveStart;
+                ++iCharacterCurveColOffset;
+                ++iCharacterCurveColOffset;
             }
         }
 
@@ -368,17 +368,17 @@ namespace SupportWareII.Report.ExcelReport.Reporter
         private void SetDataCell(Range oRange, string sLine, bool tChangeDecimalPoint, bool tSplit, bool tChangString,bool tWrapping)
         {            
             string[] sArray;
-            char word = ',';
-            char mark = '=';
+            char cComma = ',';
+            char cEqual = '=';
 
             if (!tSplit)
             {
                 CommonExcel.DoRetryCOM(() => { oRange.Value2 = MakeExcelString(sLine, tChangString).Trim(); }, "E10015");
                 return;
             }
-            if (sLine.Contains(mark))
+            if (sLine.Contains(cEqual))
             {
-                sArray = sLine.Split(mark);
+                sArray = sLine.Split(cEqual);
                 CommonExcel.DoRetryCOM(() => { oRange.Value2 = sArray[0].Trim(); }, "E10015");
                 if (SettingManager.GetInstance().AppSettingData.NoChangeDecimalPointList.Contains(sArray[0].Trim()))
                     CommonExcel.DoRetryCOM(() => { oRange.Columns.Next.Value2 =
@@ -389,15 +389,15 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                     CommonExcel.DoRetryCOM(() => { oRange.Columns.Next.Value2 =
                         MakeExcelString(MakeSetValueString(sArray[1], tChangeDecimalPoint),tChangString).Trim(); }, "E10015");
             }
-            else if (sLine.Contains(word))
+            else if (sLine.Contains(cComma))
             {
-                var s1 = sLine.Substring(0, sLine.LastIndexOf(word));
-                var s2 = sLine.Substring(sLine.LastIndexOf(word) + 1);
+                var sName = sLine.Substring(0, sLine.LastIndexOf(cComma));
+                var sValue = sLine.Substring(sLine.LastIndexOf(cComma) + 1);
 
-                CommonExcel.DoRetryCOM(() => { oRange.Value2 = s1.Trim(); }, "E10015");
+                CommonExcel.DoRetryCOM(() => { oRange.Value2 = sName.Trim(); }, "E10015");
 
                 CommonExcel.DoRetryCOM(() => { oRange.Columns.Next.Value2 =
-                    MakeExcelString(MakeSetValueString(s2.Trim(), tChangeDecimalPoint, tWrapping, s1.Trim()),tChangString); }, "E10015");
+                    MakeExcelString(MakeSetValueString(sValue.Trim(), tChangeDecimalPoint, tWrapping, sName.Trim()),tChangString); }, "E10015");
             }
             else
             {

@@ -377,8 +377,7 @@ namespace SupportWareII.Report.ExcelReport.Method
             do
             {
                 sCell = Convert.ToChar(iCol % ALPHABET_COUNT + 65).ToString() + sCell;
-                int Nagari = iCol / ALPHABET_COUNT - 1;
-                iCol = Nagari;
+                iCol = iCol / ALPHABET_COUNT - 1;
             } while (iCol != -1); // 1づつ小さくなり、-1になったらLoopをやめる
 
             iRow = iRow + 1;
@@ -410,9 +409,9 @@ namespace SupportWareII.Report.ExcelReport.Method
                 -----------------------------*/
                 int iCount = 0;
                 StringChanger sc = new StringChanger();
-                foreach (char sfirst in sCell)
+                foreach (char c in sCell)
                 {
-                    if (sc.IsNumeric(sfirst.ToString()))
+                    if (sc.IsNumeric(c.ToString()))
                         break;
 
                     iCount++;
