@@ -396,9 +396,9 @@ namespace SupportWareII.Windows
 		}
 
 		/// <summary>状態変更時:TEXTFILE</summary>
-		private void ctlCertificate_SelectReadFile_StateChanged_StateChanged2(object sender, RoutedEventArgs e)
+		private void ctlCertificate_SelectReadFile_StateChanged_TextData(object sender, RoutedEventArgs e)
 		{
-			moLog.Info("ctlSelectReadFile_StateChanged_StateChanged2");
+			moLog.Info("ctlSelectReadFile_StateChanged_TextData");
 
 			string txtFileName = ctlSelectReadFile.GetTextFileName();
 

@@ -49,16 +49,16 @@ namespace SupportWareII.Windows.Components
         /// <summary>
         /// テキストデータ選択状態が変更時に呼ばれる処理を登録するイベント
         /// </summary>
-        public static readonly RoutedEvent StateChanged_StateChanged2_Event =
-        EventManager.RegisterRoutedEvent("StateChanged_StateChanged2", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ctlCertificate_SelectReadFile));
+        public static readonly RoutedEvent StateChanged_TextData_Event =
+        EventManager.RegisterRoutedEvent("StateChanged_TextData", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ctlCertificate_SelectReadFile));
 
         /// <summary>
         /// テキストデータ選択状態が変更時に呼ばれる処理を登録するイベント
         /// </summary>
-        public event RoutedEventHandler StateChanged_StateChanged2
+        public event RoutedEventHandler StateChanged_TextData
         {
-            add  { this.AddHandler(StateChanged_StateChanged2_Event, value); }
-            remove  { this.RemoveHandler(StateChanged_StateChanged2_Event, value); }
+            add  { this.AddHandler(StateChanged_TextData_Event, value); }
+            remove  { this.RemoveHandler(StateChanged_TextData_Event, value); }
         }
 
         /// <summary>
@@ -258,7 +258,7 @@ namespace SupportWareII.Windows.Components
             // 選択解除 (null) は設定に書き戻さない
             var bindingExpression = this.lstTextData.GetBindingExpression(System.Windows.Controls.ListBox.SelectedItemProperty);
             if (bindingExpression != null && this.lstTextData.SelectedItem != null) bindingExpression.UpdateSource();
-            this.RaiseStateChanged(StateChanged_StateChanged2_Event, sender, e);               
+            this.RaiseStateChanged(StateChanged_TextData_Event, sender, e);               
         }
 
         #endregion
