@@ -172,26 +172,26 @@ namespace SupportWareII.Windows
                 this.IsEnabled = false;
 
                 // 測定条件の設定へ
-                ReportSettings tSetting = this.moModel.Machine.ReportSetting.GetData(this.moModel.MachineSetting);
+                ReportSettings oReportSettings = this.moModel.Machine.ReportSetting.GetData(this.moModel.MachineSetting);
 
-                if (string.IsNullOrEmpty(tSetting.CertificateFormat.ReportFormat))
+                if (string.IsNullOrEmpty(oReportSettings.CertificateFormat.ReportFormat))
                 {
                     // 帳票フォーマットが指定されていない場合のエラー
                     throw new SupportWareErrorException("E10039");
                 }
 
-                List<IOperation> tIOperationList = new List<IOperation>();
-                tSetting.SelectReadFileInfo.SurfcomFlexData.SelectedDataNo = 0;
+                List<IOperation> oOperations = new List<IOperation>();
+                oReportSettings.SelectReadFileInfo.SurfcomFlexData.SelectedDataNo = 0;
 
-                tIOperationList.Add(this.moModel.Machine.ReportSetting.GetMakeReport_RS(this.moModel.MachineSetting, this.moModel.Machine, this.moModel.Dao));
+                oOperations.Add(this.moModel.Machine.ReportSetting.GetMakeReport_RS(this.moModel.MachineSetting, this.moModel.Machine, this.moModel.Dao));
 
-                WaitDialog oWaitDialog = new WaitDialog("Res_SystemTitle", "Res_CertificateMaking", tIOperationList);
+                WaitDialog oWaitDialog = new WaitDialog("Res_SystemTitle", "Res_CertificateMaking", oOperations);
 
 
                 // 測定確認ダイアログを起動する
-                bool? ttResult = oWaitDialog.ShowDialog();
+                bool? bResult = oWaitDialog.ShowDialog();
 
-                if (ttResult == true)
+                if (bResult == true)
                 {
                     MLangMessageBox.ShowInfomationDialog("Res_Title_Outputcomplete", "J00001");
 

@@ -38,15 +38,15 @@ namespace SupportWareII.Windows.Components
 
         public void LoadResource()
         {
-            var evn = this.GetBindingExpression(Window.TitleProperty);
-            if (evn != null)
+            var binding = this.GetBindingExpression(Window.TitleProperty);
+            if (binding != null)
             {
-                evn.UpdateTarget();
+                binding.UpdateTarget();
             }
-            evn = this.GetBindingExpression(Control.FontFamilyProperty);
-            if (evn != null)
+            binding = this.GetBindingExpression(Control.FontFamilyProperty);
+            if (binding != null)
             {
-                evn.UpdateTarget();
+                binding.UpdateTarget();
             }
         }
     }

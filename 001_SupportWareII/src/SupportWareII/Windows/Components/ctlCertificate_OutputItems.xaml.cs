@@ -167,7 +167,7 @@ namespace SupportWareII.Windows.Components
             this.GetCurveInfoCheckBoxList().ForEach(oChk => oChk.IsEnabled = oDataCurveInfo.CurveInfos.SingleOrDefault(s => s.CurveType == oChk.CurveType).Enable);
         }
 
-        private void GetXXX(OutputCurveInfo oDataCurveInfo, List<CurveInfo> oCurveInfos, Action<CurveInfo, CurveInfo> fn, Func<CurveInfo, CurveInfo, Boolean> cond = null)
+        private void ForEachMatchingCurveInfo(OutputCurveInfo oDataCurveInfo, List<CurveInfo> oCurveInfos, Action<CurveInfo, CurveInfo> fn, Func<CurveInfo, CurveInfo, Boolean> cond = null)
         {
             (oCurveInfos ?? this.GetCurveInfoList()).ForEach(o =>
             {
@@ -179,12 +179,12 @@ namespace SupportWareII.Windows.Components
 
         private void GetChecked(OutputCurveInfo oDataCurveInfo, List<CurveInfo> oCurveInfos = null)
         {
-            this.GetXXX(oDataCurveInfo, oCurveInfos, (o, s) => s.Value = o.Value);
+            this.ForEachMatchingCurveInfo(oDataCurveInfo, oCurveInfos, (o, s) => s.Value = o.Value);
         }
 
         private void GetEnable(OutputCurveInfo oDataCurveInfo, List<CurveInfo> oCurveInfos = null)
         {
-            this.GetXXX(oDataCurveInfo, oCurveInfos, (o, s) => s.Enable = o.Enable);
+            this.ForEachMatchingCurveInfo(oDataCurveInfo, oCurveInfos, (o, s) => s.Enable = o.Enable);
         }
         #endregion
 

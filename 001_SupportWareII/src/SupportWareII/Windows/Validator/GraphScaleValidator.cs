@@ -10,8 +10,8 @@ namespace SupportWareII.Windows.Validator
     {
         public override bool ValidateCore(object value, CultureInfo cultureInfo)
         {
-            decimal t;
-            string tVal = value.ToString();
+            decimal dValue;
+            string sValue = value.ToString();
 
             if (SettingManager.GetInstance().AppSettingData.LanguageId == E_LanguageId.E_Lang_German)
             {
@@ -24,39 +24,39 @@ namespace SupportWareII.Windows.Validator
                                      | NumberStyles.AllowThousands
                                      | NumberStyles.AllowExponent;
 
-                if (!Decimal.TryParse(tVal, tStyle, tGermanCulture, out t))
+                if (!Decimal.TryParse(sValue, tStyle, tGermanCulture, out dValue))
                 {
                     this.ErrMsgResKey = "E10027";
                     return false;
                 }
                 else
                 {
-                    tVal = t.ToString();
+                    sValue = dValue.ToString();
                 }
             }
             else
             {
-                if (!decimal.TryParse(tVal, out t))
+                if (!decimal.TryParse(sValue, out dValue))
                 {
                     this.ErrMsgResKey = "E10027";
                     return false;
                 }
             }
 
-            if (!decimal.TryParse(tVal, out t))
+            if (!decimal.TryParse(sValue, out dValue))
             {
                 this.ErrMsgResKey = "E10027";
                 return false;
             }
 
-            int sign = Math.Sign(t);
+            int sign = Math.Sign(dValue);
             if (sign != 1)
             {
                 this.ErrMsgResKey = "E10027";
                 return false;
             }
 
-            string[] tCountSplit = tVal.Split(new char[] { '.' });
+            string[] tCountSplit = sValue.Split(new char[] { '.' });
             if (tCountSplit.Length == 2 && tCountSplit[1].Length > 1)
             {
                 this.ErrMsgResKey = "E10038";

@@ -41,9 +41,9 @@ namespace SupportWareII.Windows.Components.Converter
             bool bIsOpen = (bool)values[0];
             string sTypeText = (string)values[1];
 
-            EConnection o = GetEnumValue(bIsOpen, sTypeText);
+            EConnection eConnection = GetEnumValue(bIsOpen, sTypeText);
 
-            Bitmap pImage = this.GetImage(o);
+            Bitmap pImage = this.GetImage(eConnection);
 
             var pConverter = new BitmapSourceFromBitmapConverter();
             
