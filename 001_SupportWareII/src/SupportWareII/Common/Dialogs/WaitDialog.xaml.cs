@@ -110,8 +110,8 @@ namespace SupportWareII.Common.Dialogs
             lblMessage.ResKey = moOperation.MessageResKey;
 
             // ストップボタンを表示するか
-            btnStop.Visibility = moOperation.StopButtonVisible ? ((Visibility)Visibility.Visible)
-                                                               : ((Visibility)Visibility.Collapsed);
+            btnStop.Visibility = moOperation.StopButtonVisible ? Visibility.Visible
+                                                               : Visibility.Collapsed;
         }
 
         private void CloseDialog(bool? tDialogResult, string sSupportWareExceptionCode)
