@@ -331,7 +331,7 @@ namespace SupportWareII.Windows
         /// </summary>
         private void ctl_OutputItemsEnabledControl()
         {
-            this.ctlOutputItems.IsEnabled = this.moMachineSetting.MakeTextSetting.FileType == 0;
+            this.ctlOutputItems.IsEnabled = this.moMachineSetting.MakeTextSetting.FileType == Common.E_FileType.Standard;
         }
 
         /// <summary>
