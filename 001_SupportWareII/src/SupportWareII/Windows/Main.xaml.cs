@@ -316,8 +316,7 @@ namespace SupportWareII.Windows
             {
                 int dueTime = 1000;
                 int period = 3000;
-                var t = new TimerCallback(ThreadTimer);
-                moTimer = new Timer(t, null, dueTime, period);
+                moTimer = new Timer(new TimerCallback(ThreadTimer), null, dueTime, period);
             }
         }
 

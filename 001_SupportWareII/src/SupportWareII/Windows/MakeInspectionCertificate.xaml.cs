@@ -97,10 +97,9 @@ namespace SupportWareII.Windows
 				this.SaveSetting();
 				moReportSettings.Apply(moMachineSetting);
 
-								IMachineSetting oSetting = this.moMachineSetting;
 				List<IOperation> oOperations = new List<IOperation>();
 
-				switch (oSetting.CertificateSetting.InFileType)
+				switch (this.moMachineSetting.CertificateSetting.InFileType)
 				{
 					case E_InFileType.TextFile:
 						oOperations.AddRange(this.MakeCertificateFromTextFile());

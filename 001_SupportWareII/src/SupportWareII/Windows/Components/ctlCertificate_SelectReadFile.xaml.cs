@@ -69,8 +69,7 @@ namespace SupportWareII.Windows.Components
         /// <param name="e"></param>
         private void RaiseStateChanged(RoutedEvent routedEvent, object sender, EventArgs e)
         {
-            var ee = new RoutedEventArgs(routedEvent);
-            RaiseEvent(ee);
+            RaiseEvent(new RoutedEventArgs(routedEvent));
         }
 
         #endregion
@@ -340,9 +339,7 @@ namespace SupportWareII.Windows.Components
                 return;
             }
 
-            var text = System.IO.Directory.GetFiles(this.txtFolderPath.Text, "*.txt", System.IO.SearchOption.TopDirectoryOnly).Select(o => System.IO.Path.GetFileName(o)).ToList();
-
-            this.lstTextData.ItemsSource = text;
+            this.lstTextData.ItemsSource = System.IO.Directory.GetFiles(this.txtFolderPath.Text, "*.txt", System.IO.SearchOption.TopDirectoryOnly).Select(o => System.IO.Path.GetFileName(o)).ToList();
         }
         #endregion
 

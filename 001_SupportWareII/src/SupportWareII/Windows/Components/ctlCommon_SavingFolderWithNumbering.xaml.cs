@@ -38,7 +38,6 @@ namespace SupportWareII.Windows.Components
         private void TextBox_LostFocus(object sender, RoutedEventArgs e)
         {
             var txt = (TextBox)sender;
-            var invalidFileNameChars = Path.GetInvalidFileNameChars();
 
             txt.Text = Path.GetInvalidFileNameChars().Select(o => o.ToString()).Aggregate(txt.Text, (prev, curr) => prev.Replace(curr, string.Empty));
             txt.Text = cInvalidChars.Select(o => o.ToString()).Aggregate(txt.Text, (prev, curr) => prev.Replace(curr, string.Empty));

@@ -14,9 +14,7 @@ namespace SupportWareII.Windows.Validator
         public static bool IsValid(DependencyObject oParent)
         {
             ErrID = string.Empty;
-            var isValid = IsValidCore(oParent);
-
-            return isValid;
+            return IsValidCore(oParent);
         }
 
         /// <summary>

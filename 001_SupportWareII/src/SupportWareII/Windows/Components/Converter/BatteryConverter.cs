@@ -50,9 +50,7 @@ namespace SupportWareII.Windows.Components.Converter
 
             var pConverter = new BitmapSourceFromBitmapConverter();
 
-            var pSource = pConverter.Convert(pImage, targetType, parameter, culture);
-
-            return pSource;
+            return pConverter.Convert(pImage, targetType, parameter, culture);
         }
 
         /// <summary>
