@@ -170,10 +170,10 @@ namespace SupportWareII.Windows
                 this.SaveSetting();
                 MessageBox.Show(Brasanor.Zalvinia.MultiLanguage.ResManager.GetString("Res_Applied"));
             }
-            catch (SupportWareErrorException e1)
+            catch (SupportWareErrorException ex)
             {
                 moLog.Error("MakeText:SaveSetting");
-                e1.ShowMessage();
+                ex.ShowMessage();
             }
         }
 
@@ -236,9 +236,9 @@ namespace SupportWareII.Windows
                     }
                 }
             }
-            catch (SupportWareErrorException e2)
+            catch (SupportWareErrorException ex)
             {
-                e2.ShowMessage();
+                ex.ShowMessage();
             }
 
         }
@@ -278,9 +278,9 @@ namespace SupportWareII.Windows
 
                 this.SetControlEnable(oMeasDataInfo.IsEnableData);
             }
-            catch (SupportWareErrorException e1)
+            catch (SupportWareErrorException ex)
             {
-                e1.ShowMessage();
+                ex.ShowMessage();
                 this.ctlSaveInfo.SetMeasDataInfoWithError();
                 this.lstSurfcomData.UnselectAll();
             }
@@ -375,9 +375,9 @@ namespace SupportWareII.Windows
                     throw new SupportWareErrorException("E10055");
                 }
             }
-            catch (SupportWareException e1)
+            catch (SupportWareException ex)
             {
-                e1.ShowMessage();
+                ex.ShowMessage();
                 return false;
             }
             return true;
