@@ -97,10 +97,9 @@ namespace SupportWareII.Windows
 				this.SaveSetting();
 				moReportSettings.Apply(moMachineSetting);
 
-								IMachineSetting oSetting = this.moMachineSetting;
 				List<IOperation> oOperations = new List<IOperation>();
 
-				switch (oSetting.CertificateSetting.InFileType)
+				switch (this.moMachineSetting.CertificateSetting.InFileType)
 				{
 					case E_InFileType.TextFile:
 						oOperations.AddRange(this.MakeCertificateFromTextFile());
@@ -396,9 +395,9 @@ namespace SupportWareII.Windows
 		}
 
 		/// <summary>状態変更時:TEXTFILE</summary>
-		private void ctlCertificate_SelectReadFile_StateChanged_StateChanged2(object sender, RoutedEventArgs e)
+		private void ctlCertificate_SelectReadFile_StateChanged_TextData(object sender, RoutedEventArgs e)
 		{
-			moLog.Info("ctlSelectReadFile_StateChanged_StateChanged2");
+			moLog.Info("ctlSelectReadFile_StateChanged_TextData");
 
 			string txtFileName = ctlSelectReadFile.GetTextFileName();
 

@@ -49,16 +49,16 @@ namespace SupportWareII.Windows.Components
         /// <summary>
         /// テキストデータ選択状態が変更時に呼ばれる処理を登録するイベント
         /// </summary>
-        public static readonly RoutedEvent StateChanged_StateChanged2_Event =
-        EventManager.RegisterRoutedEvent("StateChanged_StateChanged2", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ctlCertificate_SelectReadFile));
+        public static readonly RoutedEvent StateChanged_TextData_Event =
+        EventManager.RegisterRoutedEvent("StateChanged_TextData", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(ctlCertificate_SelectReadFile));
 
         /// <summary>
         /// テキストデータ選択状態が変更時に呼ばれる処理を登録するイベント
         /// </summary>
-        public event RoutedEventHandler StateChanged_StateChanged2
+        public event RoutedEventHandler StateChanged_TextData
         {
-            add  { this.AddHandler(StateChanged_StateChanged2_Event, value); }
-            remove  { this.RemoveHandler(StateChanged_StateChanged2_Event, value); }
+            add  { this.AddHandler(StateChanged_TextData_Event, value); }
+            remove  { this.RemoveHandler(StateChanged_TextData_Event, value); }
         }
 
         /// <summary>
@@ -69,8 +69,7 @@ namespace SupportWareII.Windows.Components
         /// <param name="e"></param>
         private void RaiseStateChanged(RoutedEvent routedEvent, object sender, EventArgs e)
         {
-            var ee = new RoutedEventArgs(routedEvent);
-            RaiseEvent(ee);
+            RaiseEvent(new RoutedEventArgs(routedEvent));
         }
 
         #endregion
@@ -258,7 +257,7 @@ namespace SupportWareII.Windows.Components
             // 選択解除 (null) は設定に書き戻さない
             var bindingExpression = this.lstTextData.GetBindingExpression(System.Windows.Controls.ListBox.SelectedItemProperty);
             if (bindingExpression != null && this.lstTextData.SelectedItem != null) bindingExpression.UpdateSource();
-            this.RaiseStateChanged(StateChanged_StateChanged2_Event, sender, e);               
+            this.RaiseStateChanged(StateChanged_TextData_Event, sender, e);               
         }
 
         #endregion
@@ -340,9 +339,7 @@ namespace SupportWareII.Windows.Components
                 return;
             }
 
-            var text = System.IO.Directory.GetFiles(this.txtFolderPath.Text, "*.txt", System.IO.SearchOption.TopDirectoryOnly).Select(o => System.IO.Path.GetFileName(o)).ToList();
-
-            this.lstTextData.ItemsSource = text;
+            this.lstTextData.ItemsSource = System.IO.Directory.GetFiles(this.txtFolderPath.Text, "*.txt", System.IO.SearchOption.TopDirectoryOnly).Select(o => System.IO.Path.GetFileName(o)).ToList();
         }
         #endregion
 
