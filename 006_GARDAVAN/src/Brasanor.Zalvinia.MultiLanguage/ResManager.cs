@@ -225,8 +225,7 @@ namespace Brasanor.Zalvinia.MultiLanguage
         /// <returns>変換後の文字列</returns>
         public static string ConvertToUnicode(byte[] bArray, int iIndex, int iCount, int iCodePage)
         {
-            System.Text.Encoding d = System.Text.Encoding.GetEncoding(iCodePage);
-            return d.GetString(bArray, iIndex, iCount);
+            return System.Text.Encoding.GetEncoding(iCodePage).GetString(bArray, iIndex, iCount);
         }
 
         /// <summary>

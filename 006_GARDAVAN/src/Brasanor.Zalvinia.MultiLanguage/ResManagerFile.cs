@@ -182,8 +182,6 @@ namespace Brasanor.Zalvinia.MultiLanguage
         {
             DataRow[] oWorkDataRows = null;
 
-            string sString;
-        
             try
             {
                 if (this.mtInit == false)
@@ -211,8 +209,7 @@ namespace Brasanor.Zalvinia.MultiLanguage
             }
             catch
             {
-                sString = FileErrorString(sResKey, E_ErrorId.E_DBError);
-                return sString;
+                return FileErrorString(sResKey, E_ErrorId.E_DBError);
             }
 
         }

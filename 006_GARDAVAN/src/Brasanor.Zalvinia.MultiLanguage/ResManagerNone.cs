@@ -41,8 +41,7 @@ namespace Brasanor.Zalvinia.MultiLanguage
         /// </summary>
         public List<E_LanguageId> InitAvailableLang()
         {
-            List<E_LanguageId> eLanguageList = new List<E_LanguageId>();
-            return eLanguageList;
+            return new List<E_LanguageId>();
         }
     }
 }
