@@ -17,9 +17,9 @@ namespace Brasanor.Zalvinia.MultiLanguage
                 //lcidの取得
                 ManagementClass cClass = new ManagementClass("Win32_OperatingSystem");
                 ManagementObjectCollection cCollection = cClass.GetInstances();
-                foreach (ManagementObject objObject in cCollection)
+                foreach (ManagementObject oOperatingSystem in cCollection)
                 {
-                    string sLcid = objObject.Properties["OSLanguage"].Value.ToString();
+                    string sLcid = oOperatingSystem.Properties["OSLanguage"].Value.ToString();
                     iLcid = Convert.ToInt16(sLcid);
                 }
 

@@ -85,17 +85,17 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component
         /// <returns>チェックフラグ</returns>
         public bool GetItemCheckedId(int iId)
         {
-            bool blFlag = false;
+            bool tChecked = false;
 
             foreach (CheckValueList oCheckValue in oCheckValueList)
             {
                 if (oCheckValue.Id == iId)
                 {
-                    blFlag = base.GetItemChecked(oCheckValue.ListIndex);
+                    tChecked = base.GetItemChecked(oCheckValue.ListIndex);
                 }
             }
 
-            return blFlag;
+            return tChecked;
         }
         #endregion パブリック関数
     }

@@ -41,7 +41,7 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component
                 base[index] = value;
             }
         }
-        public void AddRange(MLangTabPage[] obj)
+        public void AddRange(MLangTabPage[] oTabPages)
         {
         }
         public void Add(MLangTabPage value)

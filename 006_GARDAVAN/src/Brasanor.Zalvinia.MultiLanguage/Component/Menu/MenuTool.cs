@@ -57,32 +57,32 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.Menu
         /// <summary>
         /// メニューのテキストを設定します。
         /// </summary>
-        /// <param name="oMenuStrip">設定を行うメニュー</param>
-        public static void SetCommandResString(IMenu oMenuStrip)
+        /// <param name="oMenu">設定を行うメニュー</param>
+        public static void SetCommandResString(IMenu oMenu)
         {
             string sWord = string.Empty;
 
             // テキストの設定
-            if (!string.IsNullOrEmpty(oMenuStrip.ResKey))
+            if (!string.IsNullOrEmpty(oMenu.ResKey))
             {
-                sWord = ResManager.GetString(oMenuStrip.ResKey);
+                sWord = ResManager.GetString(oMenu.ResKey);
             }
 
             // ホットキーのテキストを付ける
-            if (!string.IsNullOrEmpty(oMenuStrip.HotKey))
+            if (!string.IsNullOrEmpty(oMenu.HotKey))
             {
-                sWord = sWord + "(&" + oMenuStrip.HotKey + ")";
+                sWord = sWord + "(&" + oMenu.HotKey + ")";
             }
 
             if (sWord.Length > 0)
             {
-                oMenuStrip.SetText(sWord);
+                oMenu.SetText(sWord);
             }
 
             // Tooltipのテキストの設定
-            if (!string.IsNullOrEmpty(oMenuStrip.TooltipReskey))
+            if (!string.IsNullOrEmpty(oMenu.TooltipReskey))
             {
-                oMenuStrip.SetTooltipText(ResManager.GetString(oMenuStrip.TooltipReskey));
+                oMenu.SetTooltipText(ResManager.GetString(oMenu.TooltipReskey));
             }
         }
     }
