@@ -189,9 +189,9 @@ namespace SupportWareII.Windows
 
 
                 // 測定確認ダイアログを起動する
-                bool? bResult = oWaitDialog.ShowDialog();
+                bool? tResult = oWaitDialog.ShowDialog();
 
-                if (bResult == true)
+                if (tResult == true)
                 {
                     MLangMessageBox.ShowInfomationDialog("Res_Title_Outputcomplete", "J00001");
 

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace SupportWareII.Windows.Components
 {
     /// <summary>
-    /// Interação lógica para ctlCertificate_AutoPrint.xaml
+    /// ctlCertificate_AutoPrint.xaml の相互作用ロジック
     /// </summary>
     public partial class ctlCertificate_AutoPrint : AbsEditControl
     {

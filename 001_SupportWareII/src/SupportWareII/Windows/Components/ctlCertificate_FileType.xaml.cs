@@ -8,7 +8,7 @@ using Brasanor.Zalvinia.Attributes;
 namespace SupportWareII.Windows.Components
 {
     /// <summary>
-    /// Interação lógica para ctlCertificate_FileType.xaml
+    /// ctlCertificate_FileType.xaml の相互作用ロジック
     /// </summary>
     public partial class ctlCertificate_FileType : AbsEditControl
     {

@@ -19,7 +19,7 @@ namespace SupportWareII.Windows.Components
     public partial class ctlCertificate_Info : AbsEditControl
     {
         /// <summary>
-        /// 只読属性
+        /// 読み取り専用か
         /// </summary>
         public bool IsReadOnly { get; set; }
 

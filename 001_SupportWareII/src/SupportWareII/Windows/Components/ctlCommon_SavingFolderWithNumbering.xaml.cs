@@ -10,7 +10,7 @@ using Brasanor.Zalvinia.Log;
 namespace SupportWareII.Windows.Components
 {
     /// <summary>
-    /// 설정 결과 폴더 저장 유틸
+    /// 結果の保存フォルダ (連番ファイル名) の設定
     /// </summary>
     public partial class ctlCommon_SavingFolderWithNumbering : AbsEditControl
     {
