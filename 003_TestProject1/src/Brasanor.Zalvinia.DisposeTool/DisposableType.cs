@@ -79,9 +79,7 @@ namespace Brasanor.Zalvinia.DisposeTool
             foreach (var item in oType.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.InvokeMethod)
                 .Where(f => Attribute.IsDefined(f, typeof(UsingAttribute))))
             {
-                object member = item.GetValue(obj);
-
-                DisposeObject(member);
+                DisposeObject(item.GetValue(obj));
             }
 
             if (oType.BaseType != null)
