@@ -125,7 +125,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
         public void LoadCsv(string sFilePath,
                             char cDelimiter)
         {
-            bool blnIsHeader = false;
+            bool blnHeaderRead = false;
 
             using (var rdr = new StreamReader(sFilePath, mDefaultEncoding))
             {
@@ -133,14 +133,14 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
                 {
                     string sDataLine = rdr.ReadLine();
 
-                    if (!blnIsHeader)
+                    if (!blnHeaderRead)
                     {
                         foreach (string sColumnValue in SplitCsvRecord(rdr, sDataLine, cDelimiter))
                         {
                             this.Columns.Add(sColumnValue);
                         }
 
-                        blnIsHeader = true;
+                        blnHeaderRead = true;
                     }
                     else
                     {
