@@ -304,9 +304,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
 
                 for (int i = 0; i < iColCnt; i++)
                 {
-                    string sData = this.Columns[i].Caption;
-
-                    wtr.Write(QuoteCsvValue(sData, cDelimiter));
+                    wtr.Write(QuoteCsvValue(this.Columns[i].Caption, cDelimiter));
 
                     if (iLastCol > i)
                     {
@@ -320,9 +318,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
                 {
                     for (int i = 0; i < iColCnt; i++)
                     {
-                        string sData = clsRow[i].ToString();
-
-                        wtr.Write(QuoteCsvValue(sData, cDelimiter));
+                        wtr.Write(QuoteCsvValue(clsRow[i].ToString(), cDelimiter));
 
                         if (iLastCol > i)
                         {
