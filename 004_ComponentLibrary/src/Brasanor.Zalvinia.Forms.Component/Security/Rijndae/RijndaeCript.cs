@@ -54,10 +54,10 @@ namespace Brasanor.Zalvinia.Forms.Component.Security.Rijndae
                 rijndaelManaged.IV = bIv;
 
                 // 複合化
-                byte[] bPlainText = Convert.FromBase64String(sData);
+                byte[] bEncryptedBuff = Convert.FromBase64String(sData);
                 using (var transform = rijndaelManaged.CreateDecryptor())
                 {
-                    byte[] bDecryptBuff = transform.TransformFinalBlock(bPlainText, 0, bPlainText.Length);
+                    byte[] bDecryptBuff = transform.TransformFinalBlock(bEncryptedBuff, 0, bEncryptedBuff.Length);
                     return Encoding.UTF8.GetString(bDecryptBuff);
                 }
             }
