@@ -105,8 +105,7 @@ namespace Brasanor.Zalvinia.Log
         /// <returns></returns>
         private static ZalviniaLogger GetLogger(int iSkip)
         {
-            MethodBase oCaller = ZalviniaLogger.GetCallerMethod(iSkip);
-            return ZalviniaLogger.GetLogger(oCaller.DeclaringType);
+            return ZalviniaLogger.GetLogger(ZalviniaLogger.GetCallerMethod(iSkip).DeclaringType);
         }
         #endregion
     }

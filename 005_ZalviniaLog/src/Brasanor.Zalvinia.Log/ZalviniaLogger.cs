@@ -326,8 +326,7 @@ namespace Brasanor.Zalvinia.Log
                 StackTrace oStack = new StackTrace();
                 for (int iCurFrame = 1; iCurFrame < oStack.FrameCount; iCurFrame++)
                 {
-                    StackFrame oFrame = oStack.GetFrame(iCurFrame);
-                    MethodBase oTarget = oFrame.GetMethod();
+                    MethodBase oTarget = oStack.GetFrame(iCurFrame).GetMethod();
                     oBuf.AppendLine("[" + iCurFrame.ToString("000") + "]" + oTarget.DeclaringType.FullName + "." + oTarget.Name);
                 }
 
@@ -371,9 +370,7 @@ namespace Brasanor.Zalvinia.Log
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static MethodBase GetCallerMethod(int iSkip)
         {
-            StackFrame oFrame = new StackFrame(iSkip);
-            MethodBase oMethod = oFrame.GetMethod();
-            return oMethod;
+            return new StackFrame(iSkip).GetMethod();
         }
 
         /// <summary>
