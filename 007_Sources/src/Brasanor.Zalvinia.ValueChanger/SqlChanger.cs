@@ -14,8 +14,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>NULLか空文字の場合、true</returns>
 		public bool IsNullOrEmpty(object oValue)
 		{
-			var rtnValue	= Process_Sql.IsNullOrEmpty(oValue);
-			return rtnValue;
+			return Process_Sql.IsNullOrEmpty(oValue);
 		}
 
 		/// <summary>
@@ -25,8 +24,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>SQLから利用できるNULL文字列</returns>
 		public object CheckNull(object oValue)
 		{
-			var rtnValue	= Process_Sql.CheckNull(oValue);
-			return rtnValue;
+			return Process_Sql.CheckNull(oValue);
 		}
 
 		/// <summary>
@@ -36,8 +34,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>number化できるならそのままかつ、文字列、SQLから利用できるNULL文字列</returns>
 		public string CheckNullNum(object oValue)
 		{
-			var rtnValue	= Process_Sql.CheckNullNum(oValue);
-			return rtnValue;
+			return Process_Sql.CheckNullNum(oValue);
 		}
 
 		/// <summary>
@@ -47,8 +44,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>nullか空文字列であれば、"NULL"文字列を、さもなくば、引用符をつけた値を出力します</returns>
 		public string CheckNullOrQuotedStr(object oValue)
 		{
-			var rtnValue	= Process_Sql.CheckNullOrQuotedStr(oValue);
-			return rtnValue;
+			return Process_Sql.CheckNullOrQuotedStr(oValue);
 		}
 
 		/// <summary>
@@ -61,8 +57,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// </remarks>
 		public string ChangeNullStr(object oValue)
 		{
-			var rtnValue	= Process_Sql.ChangeNullStr(oValue);
-			return rtnValue;
+			return Process_Sql.ChangeNullStr(oValue);
 		}
 
 		/// <summary>
@@ -72,8 +67,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>整数番号、NULLならnullになる。</returns>
 		public int? ChangeNullNumN(object oValue)
 		{
-			var rtnValue	= Process_Sql.ChangeNullNumN(oValue);
-			return rtnValue;
+			return Process_Sql.ChangeNullNumN(oValue);
 		}
 
 		/// <summary>
@@ -83,8 +77,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>NULLであれば"0"を返します</returns>
 		public int ChangeNullNum(object oValue)
 		{
-			var rtnValue	= Process_Sql.ChangeNullNum(oValue);
-			return rtnValue;
+			return Process_Sql.ChangeNullNum(oValue);
 		}
 
 		/// <summary>
@@ -94,8 +87,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>NULLであれば"0.00"を返します</returns>
 		public decimal ChangeNullDec(object oValue)
 		{
-			var rtnValue	= Process_Sql.ChangeNullDec(oValue);
-			return rtnValue;
+			return Process_Sql.ChangeNullDec(oValue);
 		}
 		
 		/// <summary>
@@ -105,8 +97,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>日付型, NULLならNULLを入れたDate型を返します</returns>
 		public DateTime? ChangeNullDate(object oValue)
 		{
-			var rtnValue	= Process_Sql.ChangeNullDate(oValue);
-			return rtnValue;
+			return Process_Sql.ChangeNullDate(oValue);
 		}
 
 		/// <summary>
@@ -116,8 +107,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>Sql用文字列</returns>
 		public string ChangeDateToString(DateTime? dDate)
 		{
-			var rtnValue	= Process_Sql.ChangeDateToString(dDate);
-			return rtnValue;
+			return Process_Sql.ChangeDateToString(dDate);
 		}
 
 		/// <summary>
@@ -127,8 +117,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>変換結果</returns>
 		public string EscapeForSingle(string sValue)
 		{
-			var rtnValue	= Process_Sql.EscapeForSingle(sValue);
-			return rtnValue;
+			return Process_Sql.EscapeForSingle(sValue);
 		}
 
 		/// <summary>
@@ -138,8 +127,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>変換結果</returns>
 		public string EscapeForSingleN(string sValue)
 		{
-			var rtnValue	= Process_Sql.EscapeForSingleN(sValue);
-			return rtnValue;
+			return Process_Sql.EscapeForSingleN(sValue);
 		}
 
 		/// <summary>
@@ -158,8 +146,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// </remarks>
 		public string EscapeForPartMatch(string sValue)
 		{
-			var rtnValue	= Process_Sql.EscapeForPartMatch(sValue);
-			return rtnValue;
+			return Process_Sql.EscapeForPartMatch(sValue);
 		}
 
 		/// <summary>
@@ -174,8 +161,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// </remarks>
 		public string EscapeForPrefMatch(string sValue)
 		{
-			var rtnValue	= Process_Sql.EscapeForPrefMatch(sValue);
-			return rtnValue;
+			return Process_Sql.EscapeForPrefMatch(sValue);
 		}
 
 		/// <summary>
@@ -194,8 +180,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// </remarks>
 		public string EscapeForBackMatch(string sValue)
 		{
-			var rtnValue	= Process_Sql.EscapeForBackMatch(sValue);
-			return rtnValue;
+			return Process_Sql.EscapeForBackMatch(sValue);
 		}
 	}
 

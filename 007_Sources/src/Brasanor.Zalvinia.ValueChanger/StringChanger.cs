@@ -16,8 +16,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>数値の場合、true。数値以外の場合、false。</returns>
 		public bool IsNumeric(string sValue)
 		{
-			var rtnValue	= Process_String.IsNumeric(sValue);
-			return rtnValue;
+			return Process_String.IsNumeric(sValue);
 		}
 
 		/// <summary>
@@ -27,8 +26,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>数値の場合、true。数値以外の場合、false。</returns>
 		public bool IsDecimal(string sValue)
 		{
-			var rtnValue	= Process_String.IsDecimal(sValue);
-			return rtnValue;
+			return Process_String.IsDecimal(sValue);
 		}
 
 		/// <summary>
@@ -38,8 +36,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>文字列の単位がBYTEでカウントした時の文字数。（全角を８、半角を７と数えない）</returns>
 		public int GetLengthByBytes(string sValue)
 		{
-			var rtnValue	= Process_String.GetLengthByBytes(sValue);
-			return rtnValue;
+			return Process_String.GetLengthByBytes(sValue);
 		}
 
 		/// <summary>
@@ -52,8 +49,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <remarks>数値と小数点のみ対象</remarks>
 		public bool CheckDecimalDigits(string sValue, int iIntegerDigitsNumber, int iDecimalDigitsNumber)
 		{
-			var rtnValue	= Process_String.CheckDecimalDigits(sValue, iIntegerDigitsNumber, iDecimalDigitsNumber);
-			return rtnValue;
+			return Process_String.CheckDecimalDigits(sValue, iIntegerDigitsNumber, iDecimalDigitsNumber);
 		}
 
 		/// <summary>
@@ -67,8 +63,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns></returns>
 		public eCheckDecimalStringResult CheckDecimalString(string sValue, decimal dMin, decimal dMax, int iIntegerDigitsNumber, int iDecimalDigitsNumber)
 		{
-			var rtnValue	= Process_String.CheckDecimalString(sValue, dMin, dMax, iIntegerDigitsNumber, iDecimalDigitsNumber);
-			return rtnValue;
+			return Process_String.CheckDecimalString(sValue, dMin, dMax, iIntegerDigitsNumber, iDecimalDigitsNumber);
 		}
 
 		/// <summary>
@@ -79,8 +74,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <exception cref="System.Exception">文字列に数値の含まれない場合</exception>
 		public string ExtractDoubleFromString(string sValue)
 		{
-			var rtnValue	= Process_String.ExtractDoubleFromString(sValue);
-			return rtnValue;
+			return Process_String.ExtractDoubleFromString(sValue);
 		}
 
 		/// <summary>
@@ -92,8 +86,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <exception cref="System.Exception">文字列に数値の含まれない場合</exception>
 		public string ExtractDoubleFromString(string sValue, bool tMinus)
 		{
-			var rtnValue	= Process_String.ExtractDoubleFromString(sValue, tMinus);
-			return rtnValue;
+			return Process_String.ExtractDoubleFromString(sValue, tMinus);
 		}
 
 		/// <summary>
@@ -104,8 +97,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <exception cref="System.Exception">文字列に数値の含まれない場合</exception>
 		public string ExtractIntegerFromString(string sValue)
 		{
-			var rtnValue	= Process_String.ExtractIntegerFromString(sValue);
-			return rtnValue;
+			return Process_String.ExtractIntegerFromString(sValue);
 		}
 
 		/// <summary>
@@ -117,8 +109,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <exception cref="System.Exception">文字列に数値の含まれない場合</exception>
 		public string ExtractIntegerFromString(string sValue, bool tMinus)
 		{
-			var rtnValue	= Process_String.ExtractIntegerFromString(sValue, tMinus);
-			return rtnValue;
+			return Process_String.ExtractIntegerFromString(sValue, tMinus);
 		}
 
 		/// <summary>
@@ -128,8 +119,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>整数番号</returns>
 		public int ToInt(string sValue)
 		{
-			var rtnValue	= Process_String.ToInt(sValue);
-			return rtnValue;
+			return Process_String.ToInt(sValue);
 		}
 
 		/// <summary>
@@ -139,8 +129,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>整数番号 または０</returns>
 		public int ToIntOrZero(string sValue)
 		{
-			var rtnValue	= Process_String.ToIntOrZero(sValue);
-			return rtnValue;
+			return Process_String.ToIntOrZero(sValue);
 		}
 
 		/// <summary>
@@ -150,8 +139,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>整数番号 または０</returns>
 		public int ToIntOrZero2(string sValue)
 		{
-			var rtnValue	= Process_String.ToIntOrZero2(sValue);
-			return rtnValue;
+			return Process_String.ToIntOrZero2(sValue);
 		}
 		
 
@@ -163,8 +151,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>整数番号、失敗時はnull</returns>
 		public int? ToIntOrNull(string sValue)
 		{
-			var rtnValue	= Process_String.ToIntOrNull(sValue);
-			return rtnValue;
+			return Process_String.ToIntOrNull(sValue);
 		}
 
 		/// <summary>
@@ -174,8 +161,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>整数番号、失敗時はnull</returns>
 		public long? ToInt64OrNull(string sValue)
 		{
-			var rtnValue	= Process_String.ToInt64OrNull(sValue);
-			return rtnValue;
+			return Process_String.ToInt64OrNull(sValue);
 		}
 
 		/// <summary>
@@ -185,8 +171,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>整数番号、失敗時は0</returns>
 		public long ToInt64OrZero(string sValue)
 		{
-			var rtnValue	= Process_String.ToInt64OrZero(sValue);
-			return rtnValue;
+			return Process_String.ToInt64OrZero(sValue);
 		}
 
 		/// <summary>
@@ -196,8 +181,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>整数番号、失敗時またはゼロならnull</returns>
 		public int? ToIntOrNullExceptZero(string sValue)
 		{
-			var rtnValue	= Process_String.ToIntOrNullExceptZero(sValue);
-			return rtnValue;
+			return Process_String.ToIntOrNullExceptZero(sValue);
 		}
 	
 		/// <summary>
@@ -207,8 +191,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値</returns>
 		public double ToDouble(string sValue)
 		{
-			var rtnValue	= Process_String.ToDouble(sValue);
-			return rtnValue;
+			return Process_String.ToDouble(sValue);
 		}
 
 		/// <summary>
@@ -218,8 +201,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値、失敗時はnull</returns>
 		public double? ToDoubleOrNull(string sValue)
 		{
-			var rtnValue	= Process_String.ToDoubleOrNull(sValue);
-			return rtnValue;
+			return Process_String.ToDoubleOrNull(sValue);
 		}
 
 		/// <summary>
@@ -229,8 +211,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値、失敗時は０</returns>
 		public double ToDoubleOrZero(string sValue)
 		{
-			var rtnValue	= Process_String.ToDoubleOrZero(sValue);
-			return rtnValue;
+			return Process_String.ToDoubleOrZero(sValue);
 		}
 
 		/// <summary>
@@ -240,8 +221,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値</returns>
 		public float ToSingle(string sValue)
 		{
-			var rtnValue	= Process_String.ToSingle(sValue);
-			return rtnValue;
+			return Process_String.ToSingle(sValue);
 		}
 
 		/// <summary>
@@ -251,8 +231,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値</returns>
 		public float? ToSingleOrNull(string sValue)
 		{
-			var rtnValue	= Process_String.ToSingleOrNull(sValue);
-			return rtnValue;
+			return Process_String.ToSingleOrNull(sValue);
 		}
 
 		/// <summary>
@@ -262,8 +241,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値、失敗時は０</returns>
 		public float ToSingleOrZero(string sValue)
 		{
-			var rtnValue	= Process_String.ToSingleOrZero(sValue);
-			return rtnValue;
+			return Process_String.ToSingleOrZero(sValue);
 		}
 
 		/// <summary>
@@ -273,8 +251,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値</returns>
 		public decimal ToDecimal(string sValue)
 		{
-			var rtnValue	= Process_String.ToDecimal(sValue);
-			return rtnValue;
+			return Process_String.ToDecimal(sValue);
 		}
 
 		/// <summary>
@@ -284,8 +261,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値、失敗時は0</returns>
 		public decimal ToDecimalOrZero(string sValue)
 		{
-			var rtnValue	= Process_String.ToDecimalOrZero(sValue);
-			return rtnValue;
+			return Process_String.ToDecimalOrZero(sValue);
 		}
 
 		/// <summary>
@@ -295,8 +271,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>小数点付き数値</returns>
 		public decimal? ToDecimalOrNull(string sValue)
 		{
-			var rtnValue	= Process_String.ToDecimalOrNull(sValue);
-			return rtnValue;
+			return Process_String.ToDecimalOrNull(sValue);
 		}
 
 
@@ -307,8 +282,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>日付型</returns>
 		public DateTime ToDateTime(string sValue)
 		{
-			var rtnValue	= Process_String.ToDateTime(sValue);
-			return rtnValue;
+			return Process_String.ToDateTime(sValue);
 		}
 
 		/// <summary>
@@ -318,8 +292,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>日付型</returns>
 		public DateTime ToDateTime(string sValue, string sFormat)
 		{
-			var rtnValue	= Process_String.ToDateTime(sValue, sFormat);
-			return rtnValue;
+			return Process_String.ToDateTime(sValue, sFormat);
 		}
 
 		/// <summary>
@@ -329,8 +302,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>日付型</returns>
 		public DateTime? ToDateTimeOrNull(string sValue)
 		{
-			var rtnValue	= Process_String.ToDateTimeOrNull(sValue);
-			return rtnValue;
+			return Process_String.ToDateTimeOrNull(sValue);
 		}
 
 		/// <summary>
@@ -340,8 +312,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>日付型</returns>
 		public DateTime? ToDateTimeOrNull(string sValue, string sFormat)
 		{
-			var rtnValue	= Process_String.ToDateTimeOrNull(sValue, sFormat);
-			return rtnValue;
+			return Process_String.ToDateTimeOrNull(sValue, sFormat);
 		}
 
 		/// <summary>
@@ -351,8 +322,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>日付文字列、失敗時は String.Empty</returns>
 		public string ToDateString(string sValue, string sFormat)
 		{
-			var rtnValue	= Process_String.ToDateString(sValue, sFormat);
-			return rtnValue;
+			return Process_String.ToDateString(sValue, sFormat);
 		}
 
 		/// <summary>
@@ -362,8 +332,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>真偽値</returns>
 		public bool ToBool(string sValue)
 		{
-			var rtnValue	= Process_String.ToBool(sValue);
-			return rtnValue;
+			return Process_String.ToBool(sValue);
 		}
 
 		/// <summary>
@@ -373,8 +342,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>真偽値(もしくは成立しなければ NULL)</returns>
 		public bool? ToBoolOrNull(string sValue)
 		{
-			var rtnValue	= Process_String.ToBoolOrNull(sValue);
-			return rtnValue;
+			return Process_String.ToBoolOrNull(sValue);
 		}
 
 		/// <summary>
@@ -384,8 +352,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>変換結果</returns>
 		public string ToValidFileName(string sFileName)
 		{
-			var rtnValue	= Process_String.ToValidFileName(sFileName);
-			return rtnValue;
+			return Process_String.ToValidFileName(sFileName);
 		}
 
 		/// <summary>
@@ -395,8 +362,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>変換後文字</returns>
 		public string ToWide(string sValue)
 		{
-			var rtnValue	= Process_String.ToWide(sValue);
-			return rtnValue;
+			return Process_String.ToWide(sValue);
 		}
 
 		/// <summary>
@@ -406,8 +372,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>変換後文字</returns>
 		public string ToNarrow(string sValue)
 		{
-			var rtnValue	= Process_String.ToNarrow(sValue);
-			return rtnValue;
+			return Process_String.ToNarrow(sValue);
 		}
 
 		/// <summary>
@@ -419,8 +384,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <remarks>全角は２バイトにカウントするので注意</remarks>
 		public string ToCutoutString(string sValue, int iLimitBytes)
 		{
-			var rtnValue	= Process_String.ToCutoutString(sValue, iLimitBytes);
-			return rtnValue;
+			return Process_String.ToCutoutString(sValue, iLimitBytes);
 		}
 
 		/// <summary>
@@ -431,8 +395,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>丸め型</returns>
 		public decimal ToRound(string sValue, int iDigit)
 		{
-			var rtnValue	= Process_String.ToRound(sValue, iDigit);
-			return rtnValue;
+			return Process_String.ToRound(sValue, iDigit);
 		}
 
 		/// <summary>
@@ -443,8 +406,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>切捨て型</returns>
 		public decimal ToRoundDown(string sValue, int iDigit)
 		{
-			var rtnValue	= Process_String.ToRoundDown(sValue, iDigit);
-			return rtnValue;
+			return Process_String.ToRoundDown(sValue, iDigit);
 		}
 
 		/// <summary>
@@ -455,8 +417,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>切捨て型(文字列)</returns>
 		public string ToRoundDownString(string sValue, int iDigit)
 		{
-			var rtnValue	= Process_String.ToRoundDownString(sValue, iDigit);
-			return rtnValue;
+			return Process_String.ToRoundDownString(sValue, iDigit);
 		}
 
 		/// <summary>
@@ -466,8 +427,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>切捨て型(小数第6位まで)</returns>
 		public decimal ToRoundDown_Default(string sValue)
 		{
-			var rtnValue	= Process_String.ToRoundDown_Default(sValue);
-			return rtnValue;
+			return Process_String.ToRoundDown_Default(sValue);
 		}
 
 		/// <summary>
@@ -477,8 +437,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>変換結果</returns>
 		public string ToRegularExpressionTrim(string sValue, string sRegularExpression)
 		{
-			var rtnValue	= Process_String.ToRegularExpressionTrim(sValue, sRegularExpression);
-			return rtnValue;
+			return Process_String.ToRegularExpressionTrim(sValue, sRegularExpression);
 		}
 
 		/// <summary>
@@ -488,8 +447,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>64文字のハッシュ値</returns>
 		public string ToHash(string sValue)
 		{
-			var rtnValue	= Process_String.ToHash(sValue);
-			return rtnValue;
+			return Process_String.ToHash(sValue);
 		}
 
 		/// <summary>
@@ -502,8 +460,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// </remarks>
 		public string ToPrice(string sValue)
 		{
-			var rtnValue	= Process_String.ToPrice(sValue);
-			return rtnValue;
+			return Process_String.ToPrice(sValue);
 			
 		}
 
@@ -517,8 +474,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// </remarks>
 		public string ToPriceOrNull(string sValue)
 		{
-			var rtnValue	= Process_String.ToPriceOrNull(sValue);
-			return rtnValue;
+			return Process_String.ToPriceOrNull(sValue);
 		}
 	}
 

@@ -12,8 +12,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>テキストデータ</returns>
 		public string HtmlToText(string sValue)
         {
-			var rtnValue	= Process_Uncategorized.HtmlToText(sValue);
-			return rtnValue;
+			return Process_Uncategorized.HtmlToText(sValue);
         }	// HtmlToText関数終端
 
 		/// <summary>
@@ -23,8 +22,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>半角空白に変更された文字列</returns>
 		public string NbspToBlank(string sValue)
         {
-			var rtnValue	= Process_Uncategorized.NbspToBlank(sValue);
-			return rtnValue;
+			return Process_Uncategorized.NbspToBlank(sValue);
         }	
 
 
@@ -36,8 +34,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns></returns>
 		public System.Collections.Generic.List<string> ToRoundDownString(System.Collections.Generic.List<decimal> oValue, int iDigit)
 		{
-			var rtnValue	= Process_Uncategorized.ToRoundDownString(oValue, iDigit);
-			return rtnValue;
+			return Process_Uncategorized.ToRoundDownString(oValue, iDigit);
 		}
 
 		/// <summary>
@@ -48,8 +45,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns></returns>
 		public System.Collections.Generic.List<string> ToRoundString(System.Collections.Generic.List<decimal> oValue, int iDigit)
 		{
-			var rtnValue	= Process_Uncategorized.ToRoundString(oValue, iDigit);
-			return rtnValue;
+			return Process_Uncategorized.ToRoundString(oValue, iDigit);
 		}
 
 
@@ -61,8 +57,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <returns>文字列</returns>
 		public string ToString(System.Collections.Generic.List<string> oValue, string sSep)
 		{
-			var rtnValue	= Process_Uncategorized.ToString(oValue, sSep);
-			return rtnValue;
+			return Process_Uncategorized.ToString(oValue, sSep);
 		}
 
     }
