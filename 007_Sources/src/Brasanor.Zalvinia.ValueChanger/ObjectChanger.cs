@@ -391,7 +391,7 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                return oValue == null || oValue == DBNull.Value ? null : (int?)oValue.ToString().ToIntOrNull();
+                return oValue == null || oValue == DBNull.Value ? null : oValue.ToString().ToIntOrNull();
             }
             catch (Exception ex)
             {                
@@ -448,7 +448,7 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                return oValue == null || oValue == DBNull.Value ? null : (decimal?)oValue.ToString().ToDecimalOrNull();
+                return oValue == null || oValue == DBNull.Value ? null : oValue.ToString().ToDecimalOrNull();
             }
             catch (Exception ex)
             {
@@ -505,7 +505,7 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                return oValue == null || oValue == DBNull.Value ? null : (double?)oValue.ToString().ToDoubleOrNull();
+                return oValue == null || oValue == DBNull.Value ? null : oValue.ToString().ToDoubleOrNull();
             }
             catch (Exception ex)
             {
@@ -665,7 +665,7 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                return oValue == null || oValue == DBNull.Value ? null : (DateTime?)oValue.ToString().ToDateTimeOrNull();
+                return oValue == null || oValue == DBNull.Value ? null : oValue.ToString().ToDateTimeOrNull();
             }
             catch (Exception ex)
             {                
@@ -683,7 +683,7 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                return oValue == null || oValue == DBNull.Value ? null : (DateTime?)oValue.ToString().ToDateTimeOrNull(sFormat);
+                return oValue == null || oValue == DBNull.Value ? null : oValue.ToString().ToDateTimeOrNull(sFormat);
             }
             catch (Exception ex)
             {                
