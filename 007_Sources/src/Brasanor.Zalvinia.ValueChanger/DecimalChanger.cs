@@ -280,8 +280,7 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                var d = (double)dValue;
-                return (decimal)Math.Sqrt(d);
+                return (decimal)Math.Sqrt((double)dValue);
             }
             catch (Exception ex)
             {

@@ -1334,8 +1334,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 			{
 				var fileName	= sValue;
             
-				var e			= System.IO.Path.GetInvalidFileNameChars();
-				foreach (char c in e)
+				foreach (char c in System.IO.Path.GetInvalidFileNameChars())
 				{
 					fileName	= fileName.Replace(c, '_');
 				}
@@ -1427,8 +1426,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		{
 			try
 			{
-				var dValue	= Decimal.Parse(sValue);
-				return Process_Decimal.ToRound(dValue, iDigit);
+				return Process_Decimal.ToRound(Decimal.Parse(sValue), iDigit);
 			}
 			catch (Exception ex)
 			{
@@ -1446,8 +1444,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		{
 			try
 			{
-				var dValue	= Decimal.Parse(sValue);
-				return Process_Decimal.ToRoundDown(dValue, iDigit);
+				return Process_Decimal.ToRoundDown(Decimal.Parse(sValue), iDigit);
 			}
 			catch (Exception ex)
 			{
@@ -1556,9 +1553,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		{
 			try
 			{
-				var dVal	= sValue.ToDecimal();
-            
-				return Process_Decimal.ToPrice(dVal);
+				return Process_Decimal.ToPrice(sValue.ToDecimal());
 			}
 			catch (Exception ex)
 			{
