@@ -389,16 +389,16 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                decimal i10 = 10;
-                i10 = ToPow(i10, iDigit);
+                decimal dPowerOfTen = 10;
+                dPowerOfTen = ToPow(dPowerOfTen, iDigit);
 
                 if (dValue > 0)
                 {
-                    return Math.Floor(dValue * i10) / i10;
+                    return Math.Floor(dValue * dPowerOfTen) / dPowerOfTen;
                 }
                 else
                 {
-                    return Math.Ceiling(dValue * i10) / i10;
+                    return Math.Ceiling(dValue * dPowerOfTen) / dPowerOfTen;
                 }
             }
             catch (Exception ex)
@@ -517,16 +517,16 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                decimal i10 = 10;
-                i10 = ToPow(i10, iDigit);
+                decimal dPowerOfTen = 10;
+                dPowerOfTen = ToPow(dPowerOfTen, iDigit);
 
                 if (dValue > 0)
                 {
-                    return Math.Ceiling(dValue * i10) / i10;
+                    return Math.Ceiling(dValue * dPowerOfTen) / dPowerOfTen;
                 }
                 else
                 {
-                    return Math.Floor(dValue * i10) / i10;
+                    return Math.Floor(dValue * dPowerOfTen) / dPowerOfTen;
                 }
             }
             catch (Exception ex)

@@ -216,15 +216,15 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                double i10 = Math.Pow(10, iDigit);
+                double dPowerOfTen = Math.Pow(10, iDigit);
 
                 if (dValue > 0)
                 {
-                    return (double)(Math.Floor((decimal)dValue * (decimal)i10) / (decimal)i10);
+                    return (double)(Math.Floor((decimal)dValue * (decimal)dPowerOfTen) / (decimal)dPowerOfTen);
                 }
                 else
                 {
-                    return (double)(Math.Ceiling((decimal)dValue * (decimal)i10) / (decimal)i10);
+                    return (double)(Math.Ceiling((decimal)dValue * (decimal)dPowerOfTen) / (decimal)dPowerOfTen);
                 }
             }
             catch (Exception ex)
@@ -309,15 +309,15 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                double i10 = Math.Pow(10, iDigit);
+                double dPowerOfTen = Math.Pow(10, iDigit);
 
                 if (dValue > 0)
                 {
-                    return (double)(Math.Ceiling((decimal)dValue * (decimal)i10) / (decimal)i10);
+                    return (double)(Math.Ceiling((decimal)dValue * (decimal)dPowerOfTen) / (decimal)dPowerOfTen);
                 }
                 else
                 {
-                    return (double)(Math.Floor((decimal)dValue * (decimal)i10) / (decimal)i10);
+                    return (double)(Math.Floor((decimal)dValue * (decimal)dPowerOfTen) / (decimal)dPowerOfTen);
                 }
             }
             catch (Exception ex)
