@@ -1400,9 +1400,9 @@ namespace Brasanor.Zalvinia.ValueChanger
             
 				var count		= 0;
 				var countBytes	= 0;
-				foreach (var i in sValue)
+				foreach (var c in sValue)
 				{
-					countBytes		+= ENCODING_SHIFT_JIS.GetByteCount(i.ToString());
+					countBytes		+= ENCODING_SHIFT_JIS.GetByteCount(c.ToString());
 					if (iLimitBytes < countBytes)
 					{
 						break;
@@ -1502,9 +1502,9 @@ namespace Brasanor.Zalvinia.ValueChanger
             
 				var reg		= new Regex(sRegularExpression);
             
-				for (var m1 = reg.Match(sValue); m1.Success; m1 = m1.NextMatch())
+				for (var match = reg.Match(sValue); match.Success; match = match.NextMatch())
 				{
-					sb.Append(m1.Value);
+					sb.Append(match.Value);
 				}
             
 				return sb.ToString();
@@ -1528,9 +1528,9 @@ namespace Brasanor.Zalvinia.ValueChanger
 				var aCryptResult	= new System.Security.Cryptography.SHA256CryptoServiceProvider().ComputeHash(System.Text.Encoding.UTF8.GetBytes(string.IsNullOrEmpty(sValue) == true ? String.Empty : sValue));
 				var sb				= new System.Text.StringBuilder();
             
-				foreach(var i in aCryptResult)
+				foreach(var hashByte in aCryptResult)
 				{
-					sb.AppendFormat("{0:X2}", i);
+					sb.AppendFormat("{0:X2}", hashByte);
 				}
             
 				return sb.ToString();
