@@ -528,18 +528,18 @@ namespace Brasanor.Zalvinia.ValueChanger
 			try
 			{
 				sValue		= sValue ?? "''";
-				var v		= Escape(sValue);
+				var escaped		= Escape(sValue);
 				
-				if (v != sValue)
+				if (escaped != sValue)
 				{
-					v	= "'%" + v + "%' ESCAPE '|' ";
+					escaped	= "'%" + escaped + "%' ESCAPE '|' ";
 				}
 				else
 				{
-					v	= "'%" + v + "%'";
+					escaped	= "'%" + escaped + "%'";
 				}
 				
-				return v;
+				return escaped;
 			}
 			catch (Exception ex)
 			{
@@ -566,18 +566,18 @@ namespace Brasanor.Zalvinia.ValueChanger
 			{
 				sValue		= sValue ?? "''";
             
-				var v		= Escape(sValue);
+				var escaped		= Escape(sValue);
             
-				if (v != sValue)
+				if (escaped != sValue)
 				{
-					v	= "'" + v + "%' ESCAPE '|' ";
+					escaped	= "'" + escaped + "%' ESCAPE '|' ";
 				}
 				else
 				{
-					v	= "'" + v + "%'";
+					escaped	= "'" + escaped + "%'";
 				}
             
-				return v;
+				return escaped;
 			}
 			catch (Exception ex)
 			{
@@ -608,18 +608,18 @@ namespace Brasanor.Zalvinia.ValueChanger
 			{
 				sValue		= sValue ?? "''";
             
-				var v		= Escape(sValue);
+				var escaped		= Escape(sValue);
             
-				if (v != sValue)
+				if (escaped != sValue)
 				{
-					v	= "'%" + v + "' ESCAPE '|' ";
+					escaped	= "'%" + escaped + "' ESCAPE '|' ";
 				}
 				else
 				{
-					v	= "'%" + v + "'";
+					escaped	= "'%" + escaped + "'";
 				}
             
-				return v;
+				return escaped;
 			}
 			catch (Exception ex)
 			{
