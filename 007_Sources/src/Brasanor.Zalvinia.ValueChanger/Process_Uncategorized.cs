@@ -23,7 +23,7 @@ namespace Brasanor.Zalvinia.ValueChanger
         {
             try
             {
-                sValue = sValue.Replace("&nbsp;", String.Empty);
+                sValue = sValue.Replace(NBSP, String.Empty);
 
                 StringBuilder sXml = new StringBuilder();
                 sXml.Append(TAG_ROOT_BIGIN);
