@@ -125,7 +125,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
         public void LoadCsv(string sFilePath,
                             char cDelimiter)
         {
-            bool blnIsHeader = false;
+            bool blnHeaderRead = false;
 
             using (var rdr = new StreamReader(sFilePath, mDefaultEncoding))
             {
@@ -133,14 +133,14 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
                 {
                     string sDataLine = rdr.ReadLine();
 
-                    if (!blnIsHeader)
+                    if (!blnHeaderRead)
                     {
                         foreach (string sColumnValue in SplitCsvRecord(rdr, sDataLine, cDelimiter))
                         {
                             this.Columns.Add(sColumnValue);
                         }
 
-                        blnIsHeader = true;
+                        blnHeaderRead = true;
                     }
                     else
                     {
@@ -304,9 +304,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
 
                 for (int i = 0; i < iColCnt; i++)
                 {
-                    string sData = this.Columns[i].Caption;
-
-                    wtr.Write(QuoteCsvValue(sData, cDelimiter));
+                    wtr.Write(QuoteCsvValue(this.Columns[i].Caption, cDelimiter));
 
                     if (iLastCol > i)
                     {
@@ -320,9 +318,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Data
                 {
                     for (int i = 0; i < iColCnt; i++)
                     {
-                        string sData = clsRow[i].ToString();
-
-                        wtr.Write(QuoteCsvValue(sData, cDelimiter));
+                        wtr.Write(QuoteCsvValue(clsRow[i].ToString(), cDelimiter));
 
                         if (iLastCol > i)
                         {
