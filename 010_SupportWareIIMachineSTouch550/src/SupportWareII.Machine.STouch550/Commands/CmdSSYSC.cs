@@ -114,49 +114,49 @@ namespace SupportWareII.Machine.STouch550.Commands
         /// <summary>
         /// 単位
         /// </summary>
-        public CmdSSYSC(ELengthUnit eParam) : this(0, (int)eParam)
+        public CmdSSYSC(ELengthUnit eParam) : this((int)EType.LengthUnit, (int)eParam)
         {
         }
         /// <summary>
         /// 言語
         /// </summary>
-        public CmdSSYSC(ELanguage eParam) : this(1, (int)eParam)
+        public CmdSSYSC(ELanguage eParam) : this((int)EType.Language, (int)eParam)
         {
         }
         /// <summary>
         /// 日付表示
         /// </summary>
-        public CmdSSYSC(EDateFormat eParam) : this(2, (int)eParam)
+        public CmdSSYSC(EDateFormat eParam) : this((int)EType.DateFormat, (int)eParam)
         {
         }
         /// <summary>
         /// 時刻表示
         /// </summary>
-        public CmdSSYSC(ETimeFormat eParam) : this(3, (int)eParam)
+        public CmdSSYSC(ETimeFormat eParam) : this((int)EType.TimeFormat, (int)eParam)
         {
         }
         /// <summary>
         /// USB Save Type
         /// </summary>
-        public CmdSSYSC(EUsbSaveType eParam) : this(4, (int)eParam)
+        public CmdSSYSC(EUsbSaveType eParam) : this((int)EType.UsbSaveType, (int)eParam)
         {
         }
         /// <summary>
         /// Sleep Settings
         /// </summary>
-        public CmdSSYSC(ESleepStatus eParam) : this(5, (int)eParam)
+        public CmdSSYSC(ESleepStatus eParam) : this((int)EType.SleepStatus, (int)eParam)
         {
         }
         /// <summary>
         /// 角度単位
         /// </summary>
-        public CmdSSYSC(EDegreeUnit eParam) : this(6, (int)eParam)
+        public CmdSSYSC(EDegreeUnit eParam) : this((int)EType.DegreeUnit, (int)eParam)
         {
         }
         /// <summary>
         /// 角度回転方向
         /// </summary>
-        public CmdSSYSC(EDegreePolarity eParam) : this(7, (int)eParam)
+        public CmdSSYSC(EDegreePolarity eParam) : this((int)EType.DegreePolarity, (int)eParam)
         {
         }
     }
