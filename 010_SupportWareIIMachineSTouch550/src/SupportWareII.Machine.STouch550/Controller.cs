@@ -249,8 +249,7 @@ namespace SupportWareII.Machine.STouch550
         /// <param name="oOptions">出力項目オプション</param>
         public static string[] GetMeasDataTransfer(ICommDao dao, int iDataNum, MeasDataTransferOptions oOptions)
         {
-            var oOutputItems = oOptions.GetOutputItems();
-            return GetMeasDataTransfer(dao, iDataNum, oOutputItems);
+            return GetMeasDataTransfer(dao, iDataNum, oOptions.GetOutputItems());
         }
 
         /// <summary>

@@ -122,8 +122,7 @@ namespace SupportWareII.Machine.STouch550
         /// <returns>コピーされたオブジェクト</returns>
         public MeasDataTransferOptions Clone()
         {
-            var oClone = new MeasDataTransferOptions(meOutputItems);
-            return oClone;
+            return new MeasDataTransferOptions(meOutputItems);
         }
 
         /// <summary>

@@ -50,13 +50,11 @@ namespace SupportWareII.Machine.STouch550.Machine
         /// <returns></returns>
         private BatteryInfo GetBatteryInfo()
         {
-            BatteryInfo BatInfo = new BatteryInfo
+            return new BatteryInfo
                 {
                     BatteryLevel = BatteryInfo.EBatteryLevel.ZERO,
                     ChargeState = BatteryInfo.EChargeState.LOWCHARGING,
                 };
-
-            return BatInfo;
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace SupportWareII.Machine.STouch550.Machine
 
         private OutputItems GetOutputItems(ICertificateSetting oCertificateSetting)
         {
-            OutputItems items = new OutputItems
+            return new OutputItems
                 {
                     CertificateInfo = oCertificateSetting.OutputReportInfo,
                     MeasCondition = oCertificateSetting.OutputMeasCond,
@@ -86,18 +86,14 @@ namespace SupportWareII.Machine.STouch550.Machine
                     MeasDate = true,
                     OutputCurveInfo = oCertificateSetting.GetOutputCurveInfo(),
                 };
-
-            return items;
         }
 
         private ReportFormatSetting GetCertificateFormat(ICertificateSetting oCertificateSetting)
         {
-            ReportFormatSetting format = new ReportFormatSetting
+            return new ReportFormatSetting
                 {
                     ReportFormat = oCertificateSetting.ReportName,
                 };
-
-            return format;
         }
 
         private SavingFolderData GetSavingFolderInfo(ICertificateSetting oCertificateSetting)
@@ -151,12 +147,10 @@ namespace SupportWareII.Machine.STouch550.Machine
 
         private GraphScaleSettings GetGraphScaleSettings(ICertificateSetting oCertificateSetting)
         {
-            var graphScaleSettings = new GraphScaleSettings {
+            return new GraphScaleSettings {
                 GraphScale = oCertificateSetting.GraphScaleType == E_GraphScaleType.Max ? E_GraphScale.Default : E_GraphScale.SettingValue,
                 ScaleValue = oCertificateSetting.GraphScaleValue.ToString()
             };
-
-            return graphScaleSettings;
         }
 
         /// <summary>

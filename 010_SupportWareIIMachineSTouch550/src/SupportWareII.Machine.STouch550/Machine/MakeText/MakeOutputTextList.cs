@@ -200,9 +200,7 @@ namespace SupportWareII.Machine.STouch550.Machine.MakeText
         private List<string> GetDataListForParam(int iDataNo, MeasDataTransferOptions oOptions)
         {
             // ここからシングルCurveの場合。
-            List<string> rowAry = GetDataListForCharactorCurve(iDataNo, oOptions);
-
-            return rowAry;
+            return GetDataListForCharactorCurve(iDataNo, oOptions);
         }
 
         /// <summary>

@@ -106,8 +106,7 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
             MeasEtc oEtc = new MeasEtc();
             try
             {
-                var measInfo = MeasInfoConverter.GetTextFileInfo(sArray.ToList());
-                return new MeasDataInfo(measInfo, oOutputCurveInfo, this);
+                return new MeasDataInfo(MeasInfoConverter.GetTextFileInfo(sArray.ToList()), oOutputCurveInfo, this);
             }
             catch (SupportWareErrorException)
             {
