@@ -67,10 +67,10 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
             {
 
                 List<string> oList = new List<string>();
-                MakeText.MakeOutputTextList moMandA = new MakeText.MakeOutputTextList(moMachine, moDao);  
+                MakeText.MakeOutputTextList oMakeOutputTextList = new MakeText.MakeOutputTextList(moMachine, moDao);  
 
                 //計算基準
-                oList = moMandA.GetOutputList(oData.OutputItems ,0); 
+                oList = oMakeOutputTextList.GetOutputList(oData.OutputItems ,0); 
                 string iniSource = MeasInfoConverter.GetCalcstd(oList);
 
                 if (string.Empty == iniSource)

@@ -334,9 +334,9 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
         {
             List<CurveInfo> oExtractionList = oOutputItem.OutputCurveInfo.CurveInfos.Where(x =>
             {
-                foreach (var oList in x.CurveString)
+                foreach (var eCurveString in x.CurveString)
                 {
-                    if (sJudge == oList.ToStringEnum())
+                    if (sJudge == eCurveString.ToStringEnum())
                     {
                         return true;
                     }
