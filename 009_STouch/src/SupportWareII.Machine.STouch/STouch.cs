@@ -154,11 +154,9 @@ namespace SupportWareII.Machine.STouch
 		public static string GetFolderName(ICommDao dao)
 		{
 			var vendorStr = dao.GetUniqueSettingId();
-			string folderName = Path.Combine(
+			return Path.Combine(
 				Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
 				E_SystemType.STouch.ToStringEnum() + "_" + vendorStr);
-
-			return folderName;
 		}
 
 		/// <summary>
