@@ -153,10 +153,10 @@ namespace SupportWareII.Machine.STouch
 		/// <returns>保管データディレクトリ名</returns>
 		public static string GetFolderName(ICommDao dao)
 		{
-			var vendorStr = dao.GetUniqueSettingId();
+			var uniqueId = dao.GetUniqueSettingId();
 			return Path.Combine(
 				Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
-				E_SystemType.STouch.ToStringEnum() + "_" + vendorStr);
+				E_SystemType.STouch.ToStringEnum() + "_" + uniqueId);
 		}
 
 		/// <summary>
