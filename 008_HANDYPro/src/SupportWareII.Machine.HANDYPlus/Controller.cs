@@ -260,9 +260,7 @@ namespace SupportWareII.Machine.HANDYPlus
         /// <returns></returns>
         public static string[] GetMeasDataTransfer(ICommDao dao, int iDataNum, MeasDataTransferOptions oOptions)
         {
-            var eOutputItems = oOptions.GetOutputItems();
-
-            return GetMeasDataTransfer(dao, iDataNum, eOutputItems);
+            return GetMeasDataTransfer(dao, iDataNum, oOptions.GetOutputItems());
         }
 
         /// <summary>

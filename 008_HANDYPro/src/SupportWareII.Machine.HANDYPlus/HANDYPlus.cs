@@ -205,9 +205,7 @@ namespace SupportWareII.Machine.HANDYPlus
         {
             string uniqueAddress = dao.GetUniqueSettingId();
 
-            string dataDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "HANDYPlus_" + uniqueAddress);
-
-            return dataDir;
+            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "HANDYPlus_" + uniqueAddress);
         }
         #endregion
     }
