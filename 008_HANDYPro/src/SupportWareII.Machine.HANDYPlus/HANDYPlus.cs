@@ -203,9 +203,9 @@ namespace SupportWareII.Machine.HANDYPlus
         /// <returns>設定フォルダパス</returns>
         public static string GetFolderName(ICommDao dao)
         {
-            string uniqueAddress = dao.GetUniqueSettingId();
+            string uniqueId = dao.GetUniqueSettingId();
 
-            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "HANDYPlus_" + uniqueAddress);
+            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "HANDYPlus_" + uniqueId);
         }
         #endregion
     }
