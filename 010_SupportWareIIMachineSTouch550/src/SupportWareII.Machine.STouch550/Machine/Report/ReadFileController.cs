@@ -106,8 +106,7 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
             MeasEtc oEtc = new MeasEtc();
             try
             {
-                var measInfo = MeasInfoConverter.GetTextFileInfo(sArray.ToList());
-                return new MeasDataInfo(measInfo, oOutputCurveInfo, this);
+                return new MeasDataInfo(MeasInfoConverter.GetTextFileInfo(sArray.ToList()), oOutputCurveInfo, this);
             }
             catch (SupportWareErrorException)
             {
@@ -335,9 +334,9 @@ namespace SupportWareII.Machine.STouch550.Machine.Report
         {
             List<CurveInfo> oExtractionList = oOutputItem.OutputCurveInfo.CurveInfos.Where(x =>
             {
-                foreach (var oList in x.CurveString)
+                foreach (var eCurveString in x.CurveString)
                 {
-                    if (sJudge == oList.ToStringEnum())
+                    if (sJudge == eCurveString.ToStringEnum())
                     {
                         return true;
                     }

@@ -153,12 +153,10 @@ namespace SupportWareII.Machine.STouch
 		/// <returns>保管データディレクトリ名</returns>
 		public static string GetFolderName(ICommDao dao)
 		{
-			var vendorStr = dao.GetUniqueSettingId();
-			string folderName = Path.Combine(
+			var uniqueId = dao.GetUniqueSettingId();
+			return Path.Combine(
 				Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
-				E_SystemType.STouch.ToStringEnum() + "_" + vendorStr);
-
-			return folderName;
+				E_SystemType.STouch.ToStringEnum() + "_" + uniqueId);
 		}
 
 		/// <summary>
