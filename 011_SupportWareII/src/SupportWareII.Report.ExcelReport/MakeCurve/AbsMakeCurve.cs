@@ -14,21 +14,21 @@ using SupportWareII.Result.Data.DataMember;
 namespace SupportWareII.Report.ExcelReport.MakeCurve
 {
     /// <summary>
-    /// \悩蚊_\釈楳\御\\
+    /// 曲線データのExcel出力とグラフの最大値・最小値を扱う基底クラス
     /// </summary>
     public abstract class AbsMakeCurve
     {
         /// <summary>
-        /// 胆細\鷹粁\方暃
+        /// 曲線データをExcelへ出力
         /// </summary>
-        /// <param name="oCurveDataList">悩蚊_\鹸準15p楳徨方</param>
-        /// <param name="oSheet">散了</param>
-        /// <param name="oRange">散了船</param>
-        /// <param name="oWorkbookSettings">胆僥強</param>
-        /// <param name="iCurveDataColNum">悩蚊_掲\</param>
-        /// <param name="oMeasEtc">叔楳\僥ソ\野拙</param>
+        /// <param name="oCurveDataList">曲線データ(1行ごとの文字列)</param>
+        /// <param name="oSheet">出力先のワークシート</param>
+        /// <param name="oRange">作業用のRange</param>
+        /// <param name="oWorkbookSettings">レポート出力関連初期値</param>
+        /// <param name="iCurveDataColNum">出力先の列番号</param>
+        /// <param name="oMeasEtc">測定条件(左右の削除長さ)</param>
         /// <exception cref="SupportWareII.SysCond.Exceptions.SupportWareErrorException">
-        /// Excel背闘業</exception>
+        /// Excelの処理に失敗した場合</exception>
         public abstract void SetExcelRange(List<String> oCurveDataList, Worksheet oSheet, Range oRange,
                                            ReportDefaults oWorkbookSettings, int iCurveDataColNum,
                                            MeasEtc oMeasEtc);
@@ -36,30 +36,30 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
         public AbsMakeCurve() { }
 
         /// <summary>
-        /// 胆細\セル\厘医
+        /// 文字列を指定したセルへ出力
         /// </summary>
-        /// <param name="oRange">胆細\散了船</param>
-        /// <param name="sLine">胆細\授称</param>
-        /// <param name="tChangeDecimalPoint">巷巴\卿粁攫羈匆</param>
+        /// <param name="oRange">出力先のセル</param>
+        /// <param name="sLine">出力する文字列</param>
+        /// <param name="tChangeDecimalPoint">小数点・区切りをOSの地域設定に合わせて変換する場合はtrue</param>
         /// <exception cref="SupportWareErrorException">
-        /// Excel背闘業</exception>
+        /// Excelの処理に失敗した場合</exception>
         protected void SetDataCell(Range oRange, string sLine, bool tChangeDecimalPoint)
         {
             CommonExcel.DoRetryCOM(
-                // Excel背闘業
+                // Excelの処理
                 () => oRange.Value2 = MakeSetValueString(sLine.Trim(), tChangeDecimalPoint),
 
-                // 巒送
+                // 失敗時のリソースKey
                 "E10015"
                 );
         }
 
         /// <summary>
-        /// 胆細\聞痕\景及
+        /// セルへ出力する文字列を作成
         /// </summary>
-        /// <param name="sValue">胆細\歌\</param>
-        /// <param name="tChangeDecimalPoint">巷巴\卿粁攫羈匆</param>
-        /// <returns>胆細\聞痕\方</returns>
+        /// <param name="sValue">出力する文字列</param>
+        /// <param name="tChangeDecimalPoint">小数点・区切りをOSの地域設定に合わせて変換する場合はtrue</param>
+        /// <returns>セルへ出力する文字列</returns>
         private string MakeSetValueString(string sValue, bool tChangeDecimalPoint)
         {
             if (tChangeDecimalPoint == true)
@@ -69,46 +69,46 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
         }
 
         /// <summary>
-        /// 胆細\セル\厘医
+        /// 文字列を指定したセルへ出力
         /// </summary>
-        /// <param name="oRange">胆細\散了船</param>
-        /// <param name="sLine">胆細\授称</param>
+        /// <param name="oRange">出力先のセル</param>
+        /// <param name="sLine">出力する文字列</param>
         /// <exception cref="SupportWareErrorException">
-        /// Excel背闘業</exception>
+        /// Excelの処理に失敗した場合</exception>
         protected void SetDataCell(Range oRange, string sLine)
         {
             SetDataCell(oRange, sLine, false);
         }
 
         /// <summary>
-        /// 距\琶嬌, 断\琶嬌\柵律振
+        /// グラフ用にピッチとデータの最大値・最小値を取得
         /// </summary>
-        /// <param name="oCurveDataList">悩蚊_\鹸準15p楳徨方</param>
-        /// <param name="oPointMaxMin">悦暗多絃曝</param>
-        /// <param name="oGraphDefaults">距僥船</param>
-        /// <param name="oMeasEtc">叔楳\僥ソ\野拙</param>
+        /// <param name="oCurveDataList">曲線データ(1行ごとの文字列)</param>
+        /// <param name="oPointMaxMin">最大値・最小値の格納先</param>
+        /// <param name="oGraphDefaults">グラフ初期値</param>
+        /// <param name="oMeasEtc">測定条件(左右の削除長さ)</param>
         /// <exception cref="SupportWareErrorException">
-        /// 腎廠屎炎\方
-        /// Excel\方
-        /// ﾕﾖｺ軍於</exception>
+        /// 特性曲線の行が','で区切られていない場合 (派生クラス)
+        /// PPの値を数値に変換できない場合 (派生クラス)
+        /// Z行の値が不正な場合 (派生クラス)</exception>
         public virtual void GetMaxMin(List<String> oCurveDataList, PointMaxMin oPointMaxMin,
                                       GraphDefaults oGraphDefaults, MeasEtc oMeasEtc)
         {
             double dMaxMinTest;
 
-            // シャフトヘッド\沢
+            // ピッチの最小値は0
             oPointMaxMin.PitchMin = 0;
 
 
-            // シャフトヘッド\琶嬌
+            // ピッチの最大値は測定長さ
 
-            // 1p赤\楳喘ﾖﾖ\徨方\柵律振0\
+            // 3行目(測定長さ)が数値でなければ0
 
             if (oCurveDataList[2].MultilingualDoubleTryParseBasedOnOS(out dMaxMinTest) == true)
             {
                 double dleft, dright;
 
-                // \左\右\距琶綻粁象暖\
+                // 左右の削除長さが数値なら測定長さに足す
 
                 if ((oMeasEtc.LeftDelLength.MultilingualDoubleTryParseBasedOnOS(out dleft) == true)
                     && (oMeasEtc.RightDelLength.MultilingualDoubleTryParseBasedOnOS(out dright) == true))
@@ -126,7 +126,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
             }
 
 
-            #region 距\琶嬌, 断\柵律振
+            #region データの最大値・最小値
 
             int i = 0;
             bool tDataMaxMinFlg = false;
@@ -134,20 +134,20 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
             foreach (String sLine in oCurveDataList)
             {
-                // 悩蚊_\鹸準15p楳徨方船\描倡撹孔岑
+                // 行を数える
 
                 i++;
 
-                // ﾕﾖｺｼ橡\喘4p赤\B狼虞\
+                // 先頭4行(単位・曲線名・測定長さ・データ数)は飛ばす
 
                 if (i <= 4)
                     continue;
 
-                // ﾕﾖｺ軍於
+                // 数値の行のみ
 
                 if (sLine.MultilingualDoubleTryParseBasedOnOS(out dCurveValue) == true)
                 {
-                    // 距喘断\奇\喘
+                    // 最初の値で最大値・最小値を初期化
 
                     if (tDataMaxMinFlg == false)
                     {
@@ -156,14 +156,14 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                         tDataMaxMinFlg = true;
                     }
 
-                    // 距\噸檎\
+                    // 最大値を更新
 
                     if (dCurveValue > oPointMaxMin.DataMax)
                     {
                         oPointMaxMin.DataMax = dCurveValue;
                     }
                         
-                    // 断\噸檎\
+                    // 最小値を更新
 
                     else if (dCurveValue < oPointMaxMin.DataMin)
                     {
@@ -173,23 +173,23 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
             }
 
-            // 距\琶嬌, 断\琶嬌\柵律振
+            // グラフ初期値で最大値・最小値を丸める
             SetMaxMin(oPointMaxMin, oGraphDefaults);
             #endregion
         }
 
         /// <summary>
-        /// 9/\3愕\構屎\勣\距倖悶
+        /// データの最大値・最小値にグラフ初期値の倍率を掛け、目盛りの刻みで丸める
         /// </summary>
-        /// <param name="oPointMaxMin">悦暗多絃曝</param>
-        /// <param name="oGraphDefaults">距僥船</param>
+        /// <param name="oPointMaxMin">最大値・最小値の格納先</param>
+        /// <param name="oGraphDefaults">グラフ初期値</param>
         private void SetMaxMin(PointMaxMin oPointMaxMin, GraphDefaults oGraphDefaults)
         {
-            // 距
+            // 最大値が正の場合
 
             if (oPointMaxMin.DataMax > 0)
             {
-                // 7/26\僥ソ\
+                // 倍率(DataGraphMaxMultiple)を掛け、1/DataGraphCeilingNum刻みに切り上げる
 
                 oPointMaxMin.DataMax =
                     oPointMaxMin.DataMax
@@ -209,10 +209,10 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
             }
 
-            // 童
+            // 0以下の場合
             else
             {
-                // 14565\康議\授称伏\卞悶粛狼晒寄
+                // 絶対値で計算し、最後に符号を戻す
                 oPointMaxMin.DataMax = Math.Abs(oPointMaxMin.DataMax);
 
                 oPointMaxMin.DataMax =
@@ -235,7 +235,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
             }
 
 
-            // 断
+            // 最小値が正の場合
 
             if (oPointMaxMin.DataMin > 0)
             {
@@ -255,10 +255,10 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                     / oGraphDefaults.DataGraphFloorNum.MultilingualDoubleParseBasedOnOS();
             }
 
-                // 童
+                // 0以下の場合
             else
             {
-                // 14565\康議\授称伏\卞悶粛狼晒寄
+                // 絶対値で計算し、最後に符号を戻す
                 oPointMaxMin.DataMin = Math.Abs(oPointMaxMin.DataMin);
 
                 oPointMaxMin.DataMin =

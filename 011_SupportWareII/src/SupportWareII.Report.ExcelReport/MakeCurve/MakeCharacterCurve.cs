@@ -15,22 +15,22 @@ using SupportWareII.Result.Data.DataMember;
 namespace SupportWareII.Report.ExcelReport.MakeCurve
 {
     /// <summary>
-    /// 粛授悩蚊_\釈楳\御\\
+    /// 特性曲線データをExcelへ出力するクラス
     /// </summary>
     public class MakeCharacterCurve : AbsMakeCurve
     {
         private static readonly ZalviniaLogger moLog = ZalviniaLogger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private double mdPP;
-        private double mdXX;        //Z\
+        private double mdXX;        //Z行の上側の値(XX)
 
-        private double mdYY;        //Z\
+        private double mdYY;        //Z行の下側の値(YY)
 
-        private bool mtRelative;    //監絃\
+        private bool mtRelative;    //切断レベルが相対値か
 
         private string msUnit = String.Empty;
 
-        // \励諌\Settings.ini\
+        // 単位の文字列とリスト上の位置は設定(AppSettingData)から取得
 
         private string msUnit_Rel = SettingManager.GetInstance().AppSettingData.Unit_Relative;
         private string msUnit_Abs = SettingManager.GetInstance().AppSettingData.Unit_Absolute;
@@ -54,15 +54,15 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
             = SettingManager.GetInstance().AppSettingData.ListIndex_Z;
 
         /// <summary>
-        /// 粛井
+        /// コンストラクタ
         /// </summary>
         public MakeCharacterCurve() : base() { }
 
         /// <summary>
-        /// 監絃\\苧濱
+        /// 切断レベルの単位が相対値かどうか
         /// </summary>
         /// <value>
-        /// <c>true</c> 元苧; 元巷卞, <c>false</c>
+        /// <c>true</c> 相対値の場合; それ以外の場合, <c>false</c>
         /// </value>
         public bool IsRelative {
             get { return this.mtRelative; }
@@ -72,7 +72,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
         /// 
         /// </summary>
         /// <value>
-        /// \
+        /// PP値(切断レベルの換算に使う高さ)
         /// </value>
         public double PP {
             get { return this.mdPP; }
@@ -82,7 +82,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
         /// 
         /// </summary>
         /// <value>
-        /// \
+        /// 切断レベルの単位(相対値・絶対値・平均線基準)
         /// </value>
         public E_SPUNIT CutLevelUnit
         {
@@ -92,50 +92,50 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
         private E_SPUNIT meCutLevelUnit;
 
         /// <summary>
-        /// Z\
+        /// Z行の上側の値(XX)
         /// </summary>
         /// <value>
-        /// E_\
+        /// Z行の2番目の値
         /// </value>
         public double Z_XX {
             get { return this.mdXX; }
         }
 
         /// <summary>
-        /// Z\
+        /// Z行の下側の値(YY)
         /// </summary>
         /// <value>
-        /// E_\
+        /// Z行の3番目の値
         /// </value>
         public double Z_YY {
             get { return this.mdYY; }
         }
 
         /// <summary>
-        /// 悩蚊_\\
+        /// 特性曲線データをExcelへ出力
         /// </summary>
-        /// <param name="oCurveDataList">悩蚊_\鹸準15p楳徨方</param>
-        /// <param name="oSheet">散了</param>
-        /// <param name="oRange">散了船</param>
-        /// <param name="oWorkbookSettings">胆僥強</param>
-        /// <param name="iCurveDataColNum">悩蚊_掲\</param>
-        /// <param name="oMeasEtc">叔楳\僥ソ\野拙</param>
+        /// <param name="oCurveDataList">特性曲線データ(1行ごとの文字列)</param>
+        /// <param name="oSheet">出力先のワークシート</param>
+        /// <param name="oRange">作業用のRange</param>
+        /// <param name="oWorkbookSettings">レポート出力関連初期値</param>
+        /// <param name="iCurveDataColNum">出力先の列番号</param>
+        /// <param name="oMeasEtc">測定条件(未使用)</param>
         /// <exception cref="SupportWareII.SysCond.Exceptions.SupportWareErrorException">
-        /// 巒送\:D_ﾎﾈﾝﾂ\念侮_\\鶏雫\
-        /// 腎廠屎炎\方
-        /// Excel\方
-        /// 3p貧SupportWare_\</exception>
+        /// 切断レベルの単位・Z行が不正な場合 (JudgeRelative)
+        /// 曲線データを数値に変換できない場合
+        /// Excelの処理に失敗した場合
+        /// 曲線データの形式が不正な場合</exception>
         public override void SetExcelRange(List<String> oCurveDataList, Worksheet oSheet, Range oRange,
                                            ReportDefaults oWorkbookSettings, int iCurveDataColNum,
                                            MeasEtc oMeasEtc)
         {
             moLog.Debug("SetExcelRange");
 
-            // 監絃\
+            // 切断レベルの単位を判定
 
             JudgeRelative(oCurveDataList);
 
-            // 距悩蚊_\
+            // 曲線データをコピー
 
             List<String> oCurveData = new List<string>();
 
@@ -144,7 +144,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
             }
 
             
-            // Z\叶(I)x(J)
+            // Z行を除く
 
             oCurveData.Remove(
                 oCurveData.Find(
@@ -155,32 +155,32 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
             try
             {
 
-                // 悩蚊_\抜因
+                // ヘッダの出力開始行
                 int iRowNum = oWorkbookSettings.RowNum;
                 int iRowCount = oCurveData.Count;
 
-                // 悩蚊_\
+                // ヘッダ(単位の行まで)を1行ずつ出力
 
                 foreach (String sLine in oCurveData)
                 {
                     CommonExcel.ReleaseComObject(oRange);
 
                     oRange = CommonExcel.DoRetryCOM<Range>(
-                             // Excel背闘業
+                             // Excelの処理
                              () => (Range)oSheet.Cells[iRowNum, iCurveDataColNum],
 
-                             // 巒送
+                             // 失敗時のリソースKey
                              "E10015");
 
-                    // Excel Range軸距議僥芯念旅峪訓\\
+                    // Rangeが取れたらセルへ出力 (測定条件補足値用の単位名は略称に置換)
 
-                    #region Excel Range軸距議僥芯念旅峪訓\\
+                    #region セルへ出力
 
                     if (CommonExcel.DoRetryCOM<Boolean>(
-                            // Excel背闘業
+                            // Excelの処理
                             () => oRange != null,
 
-                            // 巒送
+                            // 失敗時のリソースKey
                             "E10015"
                             ) == true)
                     {
@@ -204,9 +204,9 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                     #endregion
 
 
-                    #region\\
+                    #region ヘッダの終わりの判定
 
-                    // \\\聞臣
+                    // 単位の行ならヘッダはここまで
 
                     if ((sLine.Trim() == this.msUnit_Rel)
                         || (sLine.Trim() == this.msUnit_Rel_S130A)
@@ -215,7 +215,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                         || (sLine.Trim() == this.msUnit_ML_S130A)
                         || (sLine.Trim() == "MEA"))
                     {
-                        // 綻\\\聞臣
+                        // データは特性曲線の開始行から出力
                         iRowNum = oWorkbookSettings.CharaCurveRowNum;
                         break;
                     }
@@ -228,11 +228,11 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
 
 
-                /*--- 悩蚊_\\ ---*/
+                /*--- 特性曲線データの出力 ---*/
 
                 Double dXX; Double dYY;
 
-                // 悩 ==> []\双opt_data\
+                // 曲線データ ==> 2列の配列
 
                 Double[,] darry = new Double[iRowCount, 2];
                 int j = 0;
@@ -241,23 +241,23 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                 {
                     Char ch = Convert.ToChar(",");
 
-                    // []\',' 帖
+                    // ','を含む行のみ
 
                     if (sLine.IndexOf(ch) > -1)
                     {
                         String[] sAry = sLine.Split(ch);
 
-                        // 悦暗全\野音
+                        // 1番目の値(切断レベル)が数値の場合
 
                         if (sAry[0].Trim().MultilingualDoubleTryParseBasedOnOS(out dYY) == true)
                         {
-                            // 指瑛例曝
+                            // 切断レベルの単位ごとに換算
 
                             switch (this.meCutLevelUnit)
                             {
                                 case E_SPUNIT.RELATIVE:
 
-                                    // × 絃\
+                                    // 相対値はそのまま
 
                                     darry[j, 0] = sAry[0].Trim().MultilingualDoubleParseBasedOnOS();
 
@@ -265,7 +265,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
                                 case E_SPUNIT.ABSOLUTE:
 
-                                    // × (絶\ / 100) + P\P
+                                    // PP × (値 / 100)
 
                                     Double dAbs = sAry[0].Trim().MultilingualDoubleParseBasedOnOS();
 
@@ -275,7 +275,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
                                 case E_SPUNIT.MEANLINE:
 
-                                    // (XX - \(PP * 絶\ / 100 )= XX - 絶\)
+                                    // XX - (PP × 値 / 100)
                                     Double dMean = sAry[0].Trim().MultilingualDoubleParseBasedOnOS();
                                     darry[j, 0] = this.mdXX - (this.mdPP * (dMean / 100));
                                     break;
@@ -283,7 +283,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
                         }
 
-                        // 悦暗俊\野音
+                        // 2番目の値が数値の場合
 
                         if (sAry[1].Trim().MultilingualDoubleTryParseBasedOnOS(out dXX) == true)
                         {
@@ -294,32 +294,32 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                     }
                 }
 
-                // '3p貧1p錣楳叔楳\
+                // 配列をデータの開始行から一括で出力
 
                 CommonExcel.ReleaseComObject(oRange);
 
                 oRange = CommonExcel.DoRetryCOM<Range>(
-                         // Excel背闘業
+                         // Excelの処理
                          () => oSheet.Range[oSheet.Cells[iRowNum, iCurveDataColNum], oSheet.Cells[iRowCount, (iCurveDataColNum + 1)]],
 
-                         // 巒送
+                         // 失敗時のリソースKey
                          "E10015");
 
                 if (CommonExcel.DoRetryCOM<Boolean>(
-                        // Excel背闘業
+                        // Excelの処理
                         () => oRange != null,
 
-                        // 巒送
+                        // 失敗時のリソースKey
                         "E10015"
                         ) == true)
                 {
-                    // Excel\悩蚊_\[\斤
+                    // 配列をRangeへ設定
 
                     CommonExcel.DoRetryCOM(
-                        // Excel背闘業
+                        // Excelの処理
                         () => oRange.Value2 = darry,
 
-                        // 巒送
+                        // 失敗時のリソースKey
                         "E10015"
                         );
                 }
@@ -344,14 +344,14 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
         }
 
         /// <summary>
-        /// 悩蚊_\[\]\監絃/苧譜況鮫
+        /// 曲線データから切断レベルの単位を判定し、PP(・XX・YY)を求める
         /// </summary>
-        /// <param name="oList">徨方</param>
+        /// <param name="oList">特性曲線データ</param>
         /// <exception cref="SupportWareErrorException">
-        /// \\\有:D_ﾎﾈﾝﾂ\念侮_\\鶏雫黍
-        /// \\\悶儖\        
-        /// \\\悶儖\        
-        /// \\\悶儖\</exception>
+        /// Z行の項目が3つ未満、またはYYがXXより大きい場合
+        /// PP・Z行の値を数値に変換できない場合        
+        /// PP・Z行の値がnullの場合        
+        /// PP・Z行の値が範囲外の場合</exception>
         public void JudgeRelative(List<String> oList)
         {
             moLog.Debug("JudgeRelative");
@@ -359,11 +359,11 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
             try
             {
 
-                // \
+                // 切断レベルの単位
 
                 this.msUnit = oList[this.miUnit_ListIndex];
 
-                #region ==== \有 ===================================================
+                #region ==== 相対値 ===================================================
 
                 if (
                     (this.msUnit == msUnit_Rel) ||
@@ -372,7 +372,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                 {
                     this.meCutLevelUnit = E_SPUNIT.RELATIVE;
 
-                    // 監絃
+                    // 相対値
 
                     this.mtRelative = true;
 
@@ -380,7 +380,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
                 #endregion
 
-                #region ==== \有 ===================================================
+                #region ==== 絶対値 ===================================================
 
                 else if (
                     (this.msUnit == msUnit_Abs) ||
@@ -389,16 +389,16 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                 {
                     this.meCutLevelUnit = E_SPUNIT.ABSOLUTE;
 
-                    // 苧譜況鮫
+                    // PPは曲線データの値
 
                     this.mdPP = oList[this.miPP_ListIndex].MultilingualDoubleParseBasedOnOS();
                 }
 
                 #endregion
 
-                // \悶
+                // 平均線基準
 
-                #region ==== \悶儖\ ===================================================
+                #region ==== 平均線基準 ===================================================
 
                 else
                 {
@@ -406,29 +406,29 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
 
                     String[] saText = oList[this.miZ_ListIndex].Split( new Char[] { ',' });
 
-                    // Z\雫議3兆係靖粁象\
+                    // Z行は3項目(Z,XX,YY)必要
 
                     if (saText.Length < 3)
                     {
-                       // 偬俊Z\等覚
+                       // Z行の形式が不正
 
                         throw new SupportWareErrorException("E10014");
                     }
 
-                    // Z\匯俳弌
+                    // XX (2番目の値)
                     this.mdXX = saText[1].MultilingualDoubleParseBasedOnOS();
 
-                    // Z\匯俳弌
+                    // YY (3番目の値)
                     this.mdYY = saText[2].MultilingualDoubleParseBasedOnOS();
 
                     if (this.mdYY > this.mdXX)
                     {
-                        // 偬俊Z\等覚
+                        // YYがXXより大きい
 
                         throw new SupportWareErrorException("E10014");
                     }
 
-                    // PP苧譜況鮫
+                    // PP = XX - YY
 
                     this.mdPP = this.mdXX - this.mdYY;
                 }

@@ -8,51 +8,51 @@ using SupportWareII.SysCond.Exceptions;
 namespace SupportWareII.Report.ExcelReport.Manager
 {
     /// <summary>
-    /// Excel\知\牟理\戚\、\
+    /// Excelの情報を取得するクラス
     /// </summary>
     internal class InfoManager
     {
         /// <summary>
-        /// 粛井</summary>
+        /// コンストラクタ</summary>
         internal InfoManager() { }
 
         /// <summary>
-        /// Excel\背闘業\聖叔梢\たす\
+        /// Excelのバージョンを取得する
         /// </summary>
-        /// <returns>Excel\背闘業\ｽ業離離\</returns>
+        /// <returns>Excelのバージョン("16.0" 等)</returns>
         /// <exception cref="SupportWareErrorException">
-        /// Excel\背闘業\聖叔梢\ていない菰砺</exception>
+        /// Excelを起動できない、またはバージョンを取得できない場合</exception>
         public string GetExcelVersion()
         {
             string sVersion = string.Empty;
 
-            // Excel\准効
+            // Excelアプリケーション
 
             Microsoft.Office.Interop.Excel.Application oExcel = null;
 
             try
             {
-                // Excel\選胆
+                // Excelを起動
                 oExcel = new Microsoft.Office.Interop.Excel.Application();
 
-                // Excel\存在妊
+                // Excelが起動できた場合
                 if (oExcel != null)
                 {
-                    // Excel\聖叔梢
+                    // バージョンを取得
 
                     sVersion = CommonExcel.DoRetryCOM<String>(
-                        // Excel\背闘業\聖叔梢
+                        // Excelの処理
                         () => oExcel.Version,
 
-                        // Excel\選胆
+                        // 失敗時のリソースKey
                         "E10015");
                 }
 
-                  // Excel\知
+                  // Excelが起動できなかった場合
 
                 else
                 {
-                    // Excel\選胆
+                    // Excelの起動に失敗
 
                     throw new SupportWareErrorException("E10015");
                 }
@@ -64,7 +64,7 @@ namespace SupportWareII.Report.ExcelReport.Manager
 
             finally
             {
-                // Excel\背闘業\背鯵
+                // Excelを開放
 
                 if (oExcel != null)
                     CommonExcel.ReleaseComObject(oExcel);
