@@ -7,4 +7,10 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component.ProgressDialog
     /// </summary>
     /// <param name="e">イベント引数</param>
     public delegate void FormAbortedEvent(EventArgs e);
+
+    /// <summary>
+    /// Formキャンセルイベントデリゲート
+    /// </summary>
+    /// <param name="e">イベント引数</param>
+    public delegate void FormCanceledEvent(EventArgs e);
 }
