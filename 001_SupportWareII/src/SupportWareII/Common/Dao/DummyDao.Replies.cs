@@ -13,7 +13,7 @@ namespace SupportWareII.Common.Dao
     {
         #region メンバー変数
         /// <summary>
-        /// ログ回程管理
+        /// ログ出力Manager
         /// </summary>
         private static readonly ZalviniaLogger moLog = ZalviniaLogger.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 

@@ -183,7 +183,7 @@ namespace SupportWareII.Common.Dao
         }
 
         /// <summary>
-        /// Handshake(シリアルポートのデータ送受信時のフロー制御)脳内
+        /// Handshake(シリアルポートのデータ送受信時のフロー制御)の設定
         /// </summary>
         private void SetHandshake(ICommSetting oCommSetting)
         {
@@ -206,7 +206,7 @@ namespace SupportWareII.Common.Dao
         }
 
         /// <summary>
-        /// Timeout(送信タイムアウト)脳内
+        /// Timeout(送信タイムアウト)の設定
         /// </summary>
         private void SetWriteTimeout(ICommSetting oCommSetting)
         {
@@ -228,7 +228,7 @@ namespace SupportWareII.Common.Dao
         }
 
         /// <summary>
-        /// Timeout(受信タイムアウト)脳内
+        /// Timeout(受信タイムアウト)の設定
         /// </summary>
         private void SetReadTimeout(ICommSetting oCommSetting)
         {
@@ -250,7 +250,7 @@ namespace SupportWareII.Common.Dao
         }
 
         /// <summary>
-        /// Open処理脳内
+        /// ポートのOpen処理
         /// </summary>
         private void OpenPort()
         {
@@ -334,7 +334,7 @@ namespace SupportWareII.Common.Dao
             }
         }
         /// <summary>
-        /// ポートDispose脳内
+        /// ポートのDispose処理
         /// </summary>
         private void DisposePort()
         {
@@ -355,7 +355,7 @@ namespace SupportWareII.Common.Dao
         }
 
         /// <summary>
-        /// 脳内::_SendSync()
+        /// 内部処理::_SendSync()
         /// 
         /// コマンドの発行、返答待受
         /// COMの同期処理はすべてここを介する
@@ -419,7 +419,7 @@ namespace SupportWareII.Common.Dao
         }
 
         /// <summary>
-        /// 脳内::SetCommand()
+        /// 内部処理::SetCommand()
         /// 
         /// コマンド書込
         /// </summary>
@@ -450,7 +450,7 @@ namespace SupportWareII.Common.Dao
         }
 
         /// <summary>
-        /// 脳内::ReadReceived
+        /// 内部処理::ReadReceived
         /// 
         /// 返答待受
         /// </summary>
@@ -526,7 +526,7 @@ namespace SupportWareII.Common.Dao
         #region 宣言
 
         /// <summary>
-        /// ログ回程管理
+        /// ログ出力Manager
         /// </summary>
         private static readonly ZalviniaLogger moLog = ZalviniaLogger.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 

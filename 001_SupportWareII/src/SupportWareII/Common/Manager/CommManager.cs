@@ -15,9 +15,9 @@ namespace SupportWareII.Common.Manager
     {
         private static CommManager moInstance = null;
         
-        /// <summary>全IComMピンDaoのリストを取得する</summary>
+        /// <summary>全ICommDaoのリストを取得する</summary>
         protected List<ICommDao> moDaos;
-        /// <summary>全IComMピンDaoのリストを取得する</summary>
+        /// <summary>全ICommDaoのリストを取得する</summary>
         public List<ICommDao> Daos { get { return moDaos; } }
 
         /// <summary>
