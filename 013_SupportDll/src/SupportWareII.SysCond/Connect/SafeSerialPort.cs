@@ -15,7 +15,7 @@ namespace SupportWareII.SysCond.Connect
         // The constructors for inheriting classes map 1:1 with the base class
         //
         /// <summary>
-        /// 시리얼 포트 여는 커스텀 생성자 (DataBits파라미터가 추가 됨)
+        /// コンストラクタ (DataBits を指定する。ポートはまだ開かない)
         /// </summary>
         /// <param name="portName"></param>
         /// <param name="baudRate"></param>
@@ -33,7 +33,7 @@ namespace SupportWareII.SysCond.Connect
         #endregion SerialPort_Overrides
 
         /// <summary>
-        /// 시리얼 포트를 오픈 한다.
+        /// シリアルポートを開き、BaseStream を保持する。
         /// </summary>
         public void Open()
         {

@@ -3,13 +3,13 @@ using System;
 namespace SupportWareII.SysCond.Exceptions
 {
     /// <summary>
-    /// 시리얼 통신에 의한 장치 감지 시 발생하는 Exception
+    /// シリアルポートの接続時に発生する例外
     /// </summary>
     [Serializable]
     public class ConnectSerialException : ConnectException
     {
         /// <summary>
-        /// 생성자
+        /// コンストラクタ
         /// </summary>
         public ConnectSerialException()
             : base(string.Empty, null)
@@ -17,15 +17,15 @@ namespace SupportWareII.SysCond.Exceptions
         }
 
         /// <summary>
-        /// 생성자
+        /// コンストラクタ
         /// </summary>
-        /// <param name="eReason">장치와 연결 실패의 이유</param>
+        /// <param name="eReason">機器との接続に失敗した要因</param>
         /// <param name="oInnerException">Inner exception of Exception</param>
         public ConnectSerialException(E_ConnectSerialErrorReason eReason, Exception oInnerException)
             : base(eReason.ToString(), oInnerException) { }
 
         /// <summary>
-        /// 시리얼 통신에 의한 연결 여부
+        /// シリアル接続の例外かどうか
         /// </summary>
         public override bool IsSerialConnect
         {

@@ -10,17 +10,17 @@ namespace SupportWareII.SysCond.Exceptions
         #region Field
 
         /// <summary> 
-        /// 작성이유 - LOG를 쉽게 보기 위한 Tag <br/>
+        /// ログ出力 (クラス名をタグにしてログを見やすくする) <br/>
         /// </summary>
         private static readonly ZalviniaLogger moTimsLog = ZalviniaLogger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
-        /// 작성이유 - 에러 ID 변수 <br/>
+        /// エラーID <br/>
         /// </summary>
         private string msErrorId;
 
         /// <summary>
-        /// 작성이유 - 추가 메세지 <br/>
+        /// 追加メッセージ <br/>
         /// </summary>
         private string msAdditionalMessage;
 
@@ -30,12 +30,12 @@ namespace SupportWareII.SysCond.Exceptions
         #region abstract
         
         /// <summary>
-        /// 작성이유 - Fatal 체크 여부 <br/>
+        /// 致命的なエラーかどうか <br/>
         /// </summary>
         protected abstract bool IsFatal();
 
         /// <summary>
-        /// 작성이유 - 해당 작업<br/>
+        /// エラーダイアログのタイトルキー<br/>
         /// </summary>
         protected abstract string TitleKey();
         #endregion abstract
@@ -43,7 +43,7 @@ namespace SupportWareII.SysCond.Exceptions
         #region Constructor
 
         /// <summary>
-        /// 작성이유 : 보호된 생성자 <br/>
+        /// 派生クラス用のコンストラクタ <br/>
         /// </summary>
         protected SupportWareException(string sErrorID)
         {
@@ -51,7 +51,7 @@ namespace SupportWareII.SysCond.Exceptions
         }
 
         /// <summary>
-        /// 작성이유 : 보호된 생성자 <br/>
+        /// 派生クラス用のコンストラクタ <br/>
         /// </summary>
         protected SupportWareException(string sErrorID, Exception oInnerException)
             : base(sErrorID, oInnerException)
@@ -60,7 +60,7 @@ namespace SupportWareII.SysCond.Exceptions
         }
 
         /// <summary>
-        /// 작성이유 : 보호된 생성자 <br/>
+        /// 派生クラス用のコンストラクタ <br/>
         /// </summary>
         protected SupportWareException(string sErrorID, string sAdditionalMessage )
         {
@@ -69,7 +69,7 @@ namespace SupportWareII.SysCond.Exceptions
         }
 
         /// <summary>
-        /// 작성이유 : 보호된 생성자 <br/>
+        /// 派生クラス用のコンストラクタ <br/>
         /// </summary>
         protected SupportWareException(string sErrorID, Exception oInnerException, string sAdditionalMessage)
             : base(sErrorID, oInnerException)
@@ -82,7 +82,7 @@ namespace SupportWareII.SysCond.Exceptions
 
         #region Property
         /// <summary>
-        /// 작성이유 - 에러 Id 프로퍼티 <br/>
+        /// エラーIDのプロパティ <br/>
         /// </summary>
         public string ErrorId
         {
@@ -98,7 +98,7 @@ namespace SupportWareII.SysCond.Exceptions
         }
 
         /// <summary>
-        /// 작성이유 - 추가 메세지 프로퍼티 <br/>
+        /// 追加メッセージのプロパティ <br/>
         /// </summary>
         public string AdditionalMessage
         {
@@ -117,7 +117,7 @@ namespace SupportWareII.SysCond.Exceptions
 
         #region Method
         /// <summary>
-        /// 작성이유 : 메세지를 보여주는 함수 <br/>
+        /// ログを出力し、エラーダイアログでメッセージを表示する <br/>
         /// </summary>
         public virtual void ShowMessage()
         {

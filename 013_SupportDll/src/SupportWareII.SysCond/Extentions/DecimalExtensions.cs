@@ -4,16 +4,16 @@ using System.Text;
 namespace SupportWareII.SysCond.Extentions
 {
     /// <summary>
-    /// 10진수 Extension dll
+    /// decimal の拡張メソッド
     /// </summary>
     public static class DecimalExtensions
     {
         /// <summary>
-        ///  10진수 값의 정수승을 구한다.
+        ///  べき乗計算を行って結果を返却
         /// </summary>
-        /// <param name="dValue">숫자</param>
-        /// <param name="iValue">정수승</param>
-        /// <returns>10진수</returns>
+        /// <param name="dValue">べき乗実行対象の値</param>
+        /// <param name="iValue">べき乗数</param>
+        /// <returns>計算結果</returns>
         public static decimal ToPow(this decimal dValue, int iValue)
         {
             decimal rtValue = decimal.One;
@@ -27,32 +27,32 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 루트를 구한다.
+        ///  平方根を返却
         /// </summary>
-        /// <param name="dValue">숫자</param>
-        /// <returns>10진수</returns>
+        /// <param name="dValue">平方根算出対象の値</param>
+        /// <returns>平方根</returns>
         public static decimal ToSqrt(this decimal dValue)
         {
             return (decimal)(Math.Sqrt((double)dValue));
         }
 
         /// <summary>
-        ///  10진수 값의 반올림한 값을 구한다.
+        ///  小数点以下を指定された桁数に四捨五入した値を返却
         /// </summary>
-        /// <param name="dValue">10진수 값을</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수</returns>
+        /// <param name="dValue">四捨五入対象の値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>四捨五入後の値</returns>
         public static decimal ToRound(this decimal dValue, int iDigit)
         {
             return Math.Round(dValue, iDigit, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>
-        ///  10진수 값의 반올림한 값을 구한다.
+        ///  小数点以下を指定された桁数に四捨五入した値を文字列として返却
         /// </summary>
-        /// <param name="dValue">10진수 값을</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 String 값을</returns>
+        /// <param name="dValue">数値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>計算後文字列</returns>
         public static string ToRoundString(this decimal dValue, int iDigit)
         {
             StringBuilder oBuilder = new StringBuilder();
@@ -74,11 +74,11 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 버림한 값을 구한다.
+        ///  小数点以下を指定された桁数に切り捨てた値を返却
         /// </summary>
-        /// <param name="dValue">10진수 값만</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값</returns>
+        /// <param name="dValue">切り捨て対象の値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>切り捨て後の値</returns>
         public static decimal ToRoundDown(this decimal dValue, int iDigit)
         {
             decimal dRound = new decimal(10);
@@ -95,12 +95,12 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 버림한 값을 구한다.
-        ///  값이 0 일경우 원하는 자리의 최저값을 찾아서 버림한 값을 반한다.
+        ///  小数点以下を指定された桁数に切り捨てた値を返却
+        ///  切り捨てた値が0の場合は、その桁の最小値 (桁数が2なら0.01) を返却
         /// </summary>
-        /// <param name="dValue">10진수 값</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값</returns>
+        /// <param name="dValue">切り捨て対象の値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>切り捨て後の値</returns>
         public static decimal ToRoundDownMin(this decimal dValue, int iDigit)
         {
             decimal dPushValue = dValue.ToRoundDown(iDigit);
@@ -118,11 +118,11 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 버림한 값을 구한다.
+        ///  小数点以下を指定された桁数に切り捨てた値を文字列として返却
         /// </summary>
-        /// <param name="dValue">10진수 값</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 String 값을</returns>
+        /// <param name="dValue">数値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>計算後文字列</returns>
         public static string ToRoundDownString(this decimal dValue, int iDigit)
         {
             StringBuilder oBuilder = new StringBuilder();
@@ -144,11 +144,11 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 올함한 값을 구한다.
+        ///  小数点以下を指定された桁数に切り上げた値を返却
         /// </summary>
-        /// <param name="dValue">10진수 값</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값</returns>
+        /// <param name="dValue">切り上げ対象の値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>切り上げ後の値</returns>
         public static decimal ToRoundUp(this decimal dValue, int iDigit)
         {
             decimal dRound = new decimal(10);
@@ -165,11 +165,11 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 올함한 값을 구한다.
+        ///  小数点以下を指定された桁数に切り上げた値を文字列として返却
         /// </summary>
-        /// <param name="dValue">10진수 값</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값</returns>
+        /// <param name="dValue">数値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>計算後文字列</returns>
         public static string ToRoundUpString(this decimal dValue, int iDigit)
         {
             StringBuilder oBuilder = new StringBuilder();

@@ -9,22 +9,22 @@ namespace SupportWareII.SysCond.Extentions
     public static class DoubleExtensions
     {
         /// <summary>
-        ///  10진수 값의 반올림한 값을 구한다.
+        ///  小数点以下を指定された桁数に四捨五入した値を返却
         /// </summary>
-        /// <param name="dValue">10진수 값을</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값을</returns>
+        /// <param name="dValue">四捨五入対象の値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>四捨五入後の値</returns>
         public static double ToRound(this double dValue, int iDigit)
         {
             return Math.Round(dValue, iDigit, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>
-        ///  10진수 값의 반올림한 값을 구한다.
+        ///  小数点以下を指定された桁数に四捨五入した値を文字列として返却
         /// </summary>
-        /// <param name="dValue">10진수 값을</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 String 값을</returns>
+        /// <param name="dValue">数値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>計算後文字列</returns>
         public static string ToRoundString(this double dValue, int iDigit)
         {
             StringBuilder oBuilder = new StringBuilder();
@@ -46,11 +46,11 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 버림한 값을 구한다.
+        ///  小数点以下を指定された桁数に切り捨てた値を返却
         /// </summary>
-        /// <param name="dValue">10진수 값만</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값</returns>
+        /// <param name="dValue">切り捨て対象の値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>切り捨て後の値</returns>
         public static double ToRoundDown(this double dValue, int iDigit)
         {
             double dRound = Math.Pow(10, iDigit);
@@ -66,12 +66,12 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 버림한 값을 구한다.
-        ///  값이 0 일경우 원하는 자리의 최저값을 찾아서 버림한 값을 반한다.
+        ///  小数点以下を指定された桁数に切り捨てた値を返却
+        ///  切り捨てた値が0の場合は、その桁の最小値 (桁数が2なら0.01) を返却
         /// </summary>
-        /// <param name="dValue">10진수 값</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값</returns>
+        /// <param name="dValue">切り捨て対象の値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>切り捨て後の値</returns>
         public static double ToRoundDownMin(this double dValue, int iDigit)
         {
             double dPushValue = dValue.ToRoundDown(iDigit);
@@ -89,11 +89,11 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 버림한 값을 구한다.
+        ///  小数点以下を指定された桁数に切り捨てた値を文字列として返却
         /// </summary>
-        /// <param name="dValue">10진수 값</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 String 값을</returns>
+        /// <param name="dValue">数値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>計算後文字列</returns>
         public static string ToRoundDownString(this double dValue, int iDigit)
         {
             StringBuilder oBuilder = new StringBuilder();
@@ -115,11 +115,11 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 올함한 값을 구한다.
+        ///  小数点以下を指定された桁数に切り上げた値を返却
         /// </summary>
-        /// <param name="dValue">10진수 값</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값</returns>
+        /// <param name="dValue">切り上げ対象の値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>切り上げ後の値</returns>
         public static double ToRoundUp(this double dValue, int iDigit)
         {
             double dRound = Math.Pow(10, iDigit);
@@ -135,11 +135,11 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        ///  10진수 값의 소숫점을 원하는 자리에서 올함한 값을 구한다.
+        ///  小数点以下を指定された桁数に切り上げた値を文字列として返却
         /// </summary>
-        /// <param name="dValue">10진수 값</param>
-        /// <param name="iDigit">소수 자릿수</param>
-        /// <returns>10진수 값</returns>
+        /// <param name="dValue">数値</param>
+        /// <param name="iDigit">小数点以下の桁数</param>
+        /// <returns>計算後文字列</returns>
         public static string ToRoundUpString(this double dValue, int iDigit)
         {
             StringBuilder oBuilder = new StringBuilder();

@@ -4,12 +4,12 @@ using Brasanor.Zalvinia.Attributes;
 namespace SupportWareII.SysCond.Extentions
 {
     /// <summary>
-    /// Enum 타입의 확장명령어를 작성해놓은 클래스.사용시 System.Enum 클래스에 외부 공개용으로 보임.
+    /// Enum型の拡張メソッドのクラス。System.Enum のメソッドのように使える。
     /// </summary>
     public static class ResEnumExtention
     {
         /// <summary>
-        /// resource의 key 값을 반환한다.
+        /// EnumResKey属性のリソースキーを返します。
         /// </summary>
         /// <param name="eEnum"></param>
         /// <returns></returns>
@@ -40,7 +40,7 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        /// Enum 이름을 반환한다.
+        /// Enum値の名前を返します。
         /// </summary>
         /// <param name="eEnum"></param>
         /// <returns></returns>

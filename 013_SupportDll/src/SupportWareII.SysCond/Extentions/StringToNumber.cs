@@ -21,7 +21,7 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        /// 문자열에 포함된 숫자값과 소수점(.) - (마이너스)
+        /// 文字列に含まれる数字・カンマ(,)・小数点(.)・マイナス(-)だけを返します (doubleにできない時は空文字)
         /// </summary>
         /// <param name="sString"></param>
         /// <returns></returns>
@@ -31,7 +31,7 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        /// 문자열에 포함된 숫자값만 반환한다.
+        /// 文字列に含まれる数字・カンマ(,)・小数点(.) (tMinusがtrueならマイナス(-)も) だけを返します (doubleにできない時は空文字)
         /// </summary>
         /// <param name="sString"></param>
         /// <returns></returns>
@@ -77,7 +77,7 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        /// 문자열에 포함된 숫자값만 반환한다.
+        /// 文字列の最初のカンマ(,)・小数点(.)より前にある数字とマイナス(-)だけを返します (intにできない時は空文字)
         /// </summary>
         /// <param name="sString"></param>
         /// <returns></returns>
@@ -87,7 +87,7 @@ namespace SupportWareII.SysCond.Extentions
         }
 
         /// <summary>
-        /// 문자열에 포함된 숫자값만 반환한다.
+        /// 文字列の最初のカンマ(,)・小数点(.)より前にある数字 (tMinusがtrueならマイナス(-)も) だけを返します (intにできない時は空文字)
         /// </summary>
         /// <param name="sString"></param>
         /// <returns></returns>

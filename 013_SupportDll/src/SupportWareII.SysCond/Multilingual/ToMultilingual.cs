@@ -8,16 +8,16 @@ namespace SupportWareII.SysCond.Multilingual
     public static class ToMultilingual
     {
         /// <summary>
-        ///  콤마,온점이 포함된 문자열을 국가별 기준으로 대체한다.
+        ///  文字列中の小数点(.)・カンマ(,)を、OSの地域設定の小数点記号に置き換える。
         /// </summary>
         /// <param name="sValue"></param>
         /// <returns></returns>
         private static string MultilingualReplaceDecimalPointBasedOnOS(string sValue)
         {
-            // 현재 실행되는 쓰레드가 속한 응용 프로그램 도메인의 CurrentCulture 속성을 가져옵니다.
+            // 現在のスレッドの CurrentCulture の数値書式を取得します。
             System.Globalization.NumberFormatInfo numberFormatInfo = Thread.CurrentThread.CurrentCulture.NumberFormat;
 
-            //제조사쪽에서 입력 스펙에서 온점(.)을 변경하여 사용할시 스펙을 뽑지 못하는 문제가 발생하여 분기 처리
+            //メーカー側の入力スペックで小数点(.)を変えて使うとスペックを取り出せない問題があったため、(.)も(,)も小数点記号に置き換える
             sValue = sValue.Replace(".", numberFormatInfo.NumberDecimalSeparator);
            
             sValue = sValue.Replace(",", numberFormatInfo.NumberDecimalSeparator);
@@ -26,7 +26,7 @@ namespace SupportWareII.SysCond.Multilingual
         }
 
         /// <summary>
-        /// 십진수로 값을 반환한다.
+        /// OSの地域設定の小数点記号に合わせて double に変換した値を返す。
         /// </summary>
         /// <param name="sValue"></param>
         /// <returns></returns>
@@ -34,7 +34,7 @@ namespace SupportWareII.SysCond.Multilingual
         {
             double deValue = 0.0;
 
-            // 셋팅된 언어에 기반한 값을 반환해준다.
+            // OSの地域設定の書式で変換した値を返す。
             try
             {
                 deValue = Double.Parse(MultilingualReplaceDecimalPointBasedOnOS(sValue));
@@ -48,7 +48,7 @@ namespace SupportWareII.SysCond.Multilingual
         }
 
         /// <summary>
-        /// 문자열로 입력된 double형의 값을 국가코드로 반환하여 준다.
+        /// 文字列の double 値をOSの地域設定の小数点記号に合わせて変換する。(失敗時は -1 を入れて false を返す)
         /// </summary>
         /// <param name="deValue"></param>
         /// <param name="sValue"></param>
@@ -67,7 +67,7 @@ namespace SupportWareII.SysCond.Multilingual
             }
         }
         /// <summary>
-        /// 문자열 포맷을 변경시켜준다.(국가별 온점(.),콤마(,)를 변경하여 문자열포맷을 변경시켜줌)
+        /// 文字列の書式を変える。(文字列中の数値の小数点(.)・カンマ(,)をOSの地域設定に合わせ、sDecimalCountの書式にする)
         /// </summary>
         /// <param name="sValue"></param>
         /// <param name="sDecimalCount"></param>
@@ -88,7 +88,7 @@ namespace SupportWareII.SysCond.Multilingual
 
        }
         /// <summary>
-        /// 국가별로 온점(.) 콤마(,)를 변경하여 문자열을 변경시켜준다.
+        /// 文字列中の数値の小数点(.)・カンマ(,)をOSの地域設定の小数点記号に変えた文字列を返す。
         /// </summary>
         /// <param name="sValue"></param>
         /// <returns></returns>
@@ -106,7 +106,7 @@ namespace SupportWareII.SysCond.Multilingual
             return sValue.Replace(sChangeDotCodebackupValue, sVale);
         }
         /// <summary>
-        /// 더블형의 값이 아닌 데이터를 분기 점을 국가별 코드 온점,콤마를 변경하며 변경된 값으로 문자열을 변경시켜줌.
+        /// 数値を取り出さずに、文字列全体の小数点(.)・カンマ(,)をOSの地域設定の小数点記号に変えた文字列を返す。
         /// </summary>
         /// <param name="sValue"></param>
         /// <returns></returns>

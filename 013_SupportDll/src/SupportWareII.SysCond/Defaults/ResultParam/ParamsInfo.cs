@@ -198,7 +198,7 @@ namespace SupportWareII.SysCond.Defaults.ResultParam
             ParameterList.Add(new Parameter("PDq", msNothing));
             ParameterList.Add(new Parameter("Pc", msNothing));
 
-            // 변경 될수 있는 단위
+            // 単位が変わる可能性のあるパラメータ
             ParameterList.Add(new Parameter("Rsk", msNothing));
             ParameterList.Add(new Parameter("Psk", msNothing));
             ParameterList.Add(new Parameter("Rku", msNothing));
