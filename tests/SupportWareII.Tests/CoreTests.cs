@@ -202,6 +202,17 @@ namespace SupportWareII.Tests
                     });
                     Assert.Equal("RBATY,1,2\r", oDao.SendSync(new TextCommand("RBATY")));
                     oReply.Wait();
+
+                    // Shift-JIS の 2 バイト文字の途中で応答が分かれて届いても、文字は崩れない
+                    var bSplit = Encoding.GetEncoding("Shift_JIS").GetBytes("RMDTX,測定\r\x04");
+                    oReply = System.Threading.Tasks.Task.Run(() =>
+                    {
+                        oClient.GetStream().Write(bSplit, 0, 7);
+                        System.Threading.Thread.Sleep(500);
+                        oClient.GetStream().Write(bSplit, 7, bSplit.Length - 7);
+                    });
+                    Assert.Equal("RMDTX,測定\r", oDao.SendSync(new TextCommand("RMDTX")));
+                    oReply.Wait();
                 }
                 oDao.Close();
             }

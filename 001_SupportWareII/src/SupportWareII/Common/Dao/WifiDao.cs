@@ -196,8 +196,10 @@ namespace SupportWareII.Common.Dao
         {
             moLog.Debug("_SendSync() start: " + oCommand.Command);
 
-            if (!IsOpen && moCommSetting != null)
-                ReOpen();
+            // 送信中の他スレッドの接続を差し替えないようロックする
+            lock (moPortLock)
+                if (!IsOpen && moCommSetting != null)
+                    ReOpen();
 
             if (!IsOpen)
                 throw new ConnectSerialException(E_ConnectSerialErrorReason.Closed, null);
@@ -316,12 +318,15 @@ namespace SupportWareII.Common.Dao
 
                 moLog.Debug("ReadReceived start receiving");
 
+                // 2 バイト文字が読み込みの境目で分かれても崩れないよう、読み込みをまたいでデコードする
+                var oDecoder = Encoding.GetEncoding(ENCODING_NAME).GetDecoder();
                 while (true)
                 {
                     var bytes = new Byte[moPort.Available];
                     oStream.Read(bytes, 0, bytes.GetLength(0));
 
-                    var sReceived = Encoding.GetEncoding(ENCODING_NAME).GetString(bytes);
+                    var chars = new char[Encoding.GetEncoding(ENCODING_NAME).GetMaxCharCount(bytes.Length)];
+                    var sReceived = new string(chars, 0, oDecoder.GetChars(bytes, 0, bytes.Length, chars, 0));
                     moLog.Debug("ReadExisting:" + sReceived);
                     sBuffer += sReceived;
 
