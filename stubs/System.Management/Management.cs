@@ -69,22 +69,24 @@ namespace System.Management
         public ManagementException(string sMessage) : base(sMessage) { }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> moObjects;
         internal ManagementObjectCollection(IEnumerable<ManagementObject> oObjects) { moObjects = oObjects.ToList(); }
         public int Count { get { return moObjects.Count; } }
         public IEnumerator GetEnumerator() { return moObjects.GetEnumerator(); }
+        public void Dispose() { }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private readonly string msClassName;
         public ManagementClass(string sPath) { msClassName = sPath.Split(':').Last(); }
         public ManagementObjectCollection GetInstances() { return new ManagementObjectCollection(LocalMachine.Instances(msClassName)); }
+        public void Dispose() { }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private static readonly Regex moQuery = new Regex(@"FROM\s+(\w+)(?:\s+WHERE\s+(\w+)\s*=\s*[""'](.*?)[""'])?", RegexOptions.IgnoreCase);
         private readonly string msQuery;
@@ -106,6 +108,7 @@ namespace System.Management
             }
             return new ManagementObjectCollection(oObjects);
         }
+        public void Dispose() { }
     }
 
     /// <summary>このマシンの情報から WMI クラスのインスタンスを作る</summary>

@@ -345,6 +345,8 @@ namespace SupportWareII.Windows
                 try
                 {
                     this.moModel.UpdateConnectionPanel(true);
+                    // 成功したら、エラーの回数を数え直す
+                    this.miTimerErrorIndex = 1;
                 }
                 catch
                 {

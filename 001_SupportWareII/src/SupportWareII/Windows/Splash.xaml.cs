@@ -65,6 +65,12 @@ namespace SupportWareII.Windows
 		// スレッドのあとに行う処理
 		private void BGW_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			// 起動時の処理が失敗したら、エラーを表示する
+			if (e.Error != null)
+			{
+				MessageBox.Show(e.Error.Message);
+			}
+
 			// すぐにウィンドウを閉じる
 			this.Close();
 		}

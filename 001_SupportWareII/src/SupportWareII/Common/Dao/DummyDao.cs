@@ -193,7 +193,7 @@ namespace SupportWareII.Common.Dao
         {
             return StripLineFeed(resSDATAtemplate())
                     .Replace("{Date}", DateTime.Now.ToString("yyyy/MM/dd"))
-                    .Replace("{Time}", DateTime.Now.ToString("hh:mm:ss"))
+                    .Replace("{Time}", DateTime.Now.ToString("HH:mm:ss"))
                    .Replace("{MeasType}", eMeasType.ToStringEnum())
                    .Replace("{CalcStd}", eCalcStd.ToStringEnum());
         }

@@ -9,7 +9,8 @@ namespace SupportWareII.Common.Dao
     {
         public IEnumerable<ManagementObject> Get(string scope, string queryString)
         {
-            return GetManagementObjects(new ManagementObjectSearcher(scope, queryString).Get());
+            using (var oSearcher = new ManagementObjectSearcher(scope, queryString))
+                return GetManagementObjects(oSearcher.Get());
         }
         public IEnumerable<ManagementObject> Get(string scope, string queryString, Func<ManagementObject, bool> filter)
         {
@@ -17,12 +18,16 @@ namespace SupportWareII.Common.Dao
         }
         public IEnumerable<ManagementObject> Get(string path)
         {
-            return GetManagementObjects(new ManagementClass(path).GetInstances());
+            using (var oClass = new ManagementClass(path))
+                return GetManagementObjects(oClass.GetInstances());
         }
         private IEnumerable<ManagementObject> GetManagementObjects(ManagementObjectCollection managementObjectCollection)
         {
-            if (managementObjectCollection.Count == 0) return new List<ManagementObject>();
-            return managementObjectCollection.Cast<ManagementObject>();
+            using (managementObjectCollection)
+            {
+                if (managementObjectCollection.Count == 0) return new List<ManagementObject>();
+                return managementObjectCollection.Cast<ManagementObject>().ToList();
+            }
         }
     }
 }

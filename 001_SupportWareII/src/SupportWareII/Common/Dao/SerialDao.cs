@@ -368,10 +368,13 @@ namespace SupportWareII.Common.Dao
         {
             moLog.Debug("_SendSync() start: " + oCommand.Command);
 
-            // ポートが開いていないのなら接続を試みる
-            if (!this.IsOpen && moCommSetting != null)
+            // ポートが開いていないのなら接続を試みる (送信中の他スレッドのポートを差し替えないようロックする)
+            lock (moPortLock)
             {
-                ReOpen();
+                if (!this.IsOpen && moCommSetting != null)
+                {
+                    ReOpen();
+                }
             }
 
             if (!this.IsOpen)
@@ -462,6 +465,7 @@ namespace SupportWareII.Common.Dao
             try
             {
                 int iTimeoutCounter = 0;
+                int iStartTick = Environment.TickCount;
                 string sRcv = string.Empty;
 
                 while (moPort.BytesToRead == 0)
@@ -473,7 +477,7 @@ namespace SupportWareII.Common.Dao
                     }
 
                     Thread.Sleep(TIMEOUT_INTERVAL_MSEC);
-                    iTimeoutCounter += TIMEOUT_INTERVAL_MSEC;
+                    iTimeoutCounter = Environment.TickCount - iStartTick;
                 }
                 moLog.Debug("ReadReceived start receiving");
 
@@ -497,7 +501,7 @@ namespace SupportWareII.Common.Dao
                     }
 
                     Thread.Sleep(TIMEOUT_INTERVAL_MSEC);
-                    iTimeoutCounter += TIMEOUT_INTERVAL_MSEC;
+                    iTimeoutCounter = Environment.TickCount - iStartTick;
                 }
 
                 moLog.Debug("ReadReceived end receiving / " + sRcv.Length + " byte(s)");

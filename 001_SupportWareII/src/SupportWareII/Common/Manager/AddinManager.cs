@@ -25,12 +25,12 @@ namespace SupportWareII.Common.Manager
 
         public void Initialized()
         {
-            moPlugins.ForEach(o => o.Initialized());
+            moPlugins.FindAll(o => o.Enabled).ForEach(o => o.Initialized());
         }
 
         public void Closed()
         {
-            moPlugins.ForEach(o => o.Closed());
+            moPlugins.FindAll(o => o.Enabled).ForEach(o => o.Closed());
         }
     }
 }

@@ -100,6 +100,7 @@ namespace SupportWareII.Windows.Components
         // --------------------------------------------------------------------------
         public void ApplyDataCurveInfo(OutputCurveInfo oDataCurveInfo = null)
         {
+            oDataCurveInfo = oDataCurveInfo ?? new OutputCurveInfo();
             var getCurveInfo = this.GetCurveInfoList();
             this.SetDefault(oDataCurveInfo, getCurveInfo);
             this.GetChecked(oDataCurveInfo, getCurveInfo);

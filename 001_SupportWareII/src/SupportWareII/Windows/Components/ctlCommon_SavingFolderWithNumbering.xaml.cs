@@ -46,12 +46,16 @@ namespace SupportWareII.Windows.Components
         private void txtNumber_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            // 取り除いた文字の分だけカーソルを戻し、入力位置を保つ
+            int iLength = txt.Text.Length;
+            int iCaretIndex = txt.CaretIndex;
             txt.Text = txt.Text.Select(o => o.ToString()).Aggregate(string.Empty, (prev, curr) =>
               {
                   if (re.IsMatch(curr))
                       prev += curr;
                   return prev;
               });
+            txt.CaretIndex = Math.Max(0, iCaretIndex - (iLength - txt.Text.Length));
         }
     }
 }
