@@ -394,15 +394,21 @@ namespace SupportWareII.Machine.HANDYPlus
             var measDateState = GetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate);
             var measCondState = GetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond);
 
-            // 出力項目をONにする
-            if (measDateState == CmdSOUTI.EStatus.Off) SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.On);
-            if (measCondState == CmdSOUTI.EStatus.Off) SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.On);
+            string[] contents;
+            try
+            {
+                // 出力項目をONにする
+                if (measDateState == CmdSOUTI.EStatus.Off) SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.On);
+                if (measCondState == CmdSOUTI.EStatus.Off) SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.On);
 
-            var contents = GetMeasData(dao, 0);                     // テキスト出力時SDATAの引数は0固定
-
-            // 出力項目を元に戻す
-            if (measDateState == CmdSOUTI.EStatus.Off) SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.Off);
-            if (measCondState == CmdSOUTI.EStatus.Off) SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.Off);
+                contents = GetMeasData(dao, 0);                     // テキスト出力時SDATAの引数は0固定
+            }
+            finally
+            {
+                // 出力項目を元に戻す (読み出しが失敗しても)
+                if (measDateState == CmdSOUTI.EStatus.Off) SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.Off);
+                if (measCondState == CmdSOUTI.EStatus.Off) SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.Off);
+            }
             return new MeasDataInfo(MeasInfoConverter.GetTextFileInfo(contents.ToList()), oOutputCurveInfo);
         }
     }

@@ -431,30 +431,36 @@ namespace SupportWareII.Machine.STouch
 			// 測定条件が出力対象か取得する
 			var eMeasCondStatus = Controller.GetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond);
 
-			//  測定日時が出力対象でなければ、出力する設定を追加する
-			if (eMeasDateStatus == CmdSOUTI.EStatus.Off)
+			string[] textFile;
+			try
 			{
-				Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.On);
-			}
-			// 測定条件が出力対象でなければ、出力する設定を追加する
-			if (eMeasCondStatus == CmdSOUTI.EStatus.Off)
-			{
-				Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.On);
-			}
+				//  測定日時が出力対象でなければ、出力する設定を追加する
+				if (eMeasDateStatus == CmdSOUTI.EStatus.Off)
+				{
+					Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.On);
+				}
+				// 測定条件が出力対象でなければ、出力する設定を追加する
+				if (eMeasCondStatus == CmdSOUTI.EStatus.Off)
+				{
+					Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.On);
+				}
 
 
-			// 測定データ取得 読み出した測染データを取得する
-			var textFile = GetMeasData(dao, 0);
-
-			//  測定日時が出力対象でなければ、出力した設定を元に戻す
-			if (eMeasDateStatus == CmdSOUTI.EStatus.Off)
-			{
-				Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.Off);
+				// 測定データ取得 読み出した測染データを取得する
+				textFile = GetMeasData(dao, 0);
 			}
-			// 測定条件が出力対象でなければ、出力した設定を元に戻す
-			if (eMeasCondStatus == CmdSOUTI.EStatus.Off)
+			finally
 			{
-				Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.Off);
+				//  測定日時が出力対象でなければ、出力した設定を元に戻す
+				if (eMeasDateStatus == CmdSOUTI.EStatus.Off)
+				{
+					Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.Off);
+				}
+				// 測定条件が出力対象でなければ、出力した設定を元に戻す
+				if (eMeasCondStatus == CmdSOUTI.EStatus.Off)
+				{
+					Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.Off);
+				}
 			}
 
 			// MeasDataInfoに処理した結果を格納する

@@ -390,26 +390,33 @@ namespace SupportWareII.Machine.STouch550
             CmdSOUTI.EStatus eMeasDateStatus = Controller.GetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate);
             CmdSOUTI.EStatus eMeasCondStatus = Controller.GetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond);
 
-            if (eMeasDateStatus == CmdSOUTI.EStatus.Off)
+            string[] sMeasData;
+            try
             {
-                Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.On);
+                if (eMeasDateStatus == CmdSOUTI.EStatus.Off)
+                {
+                    Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.On);
+                }
+
+                if (eMeasCondStatus == CmdSOUTI.EStatus.Off)
+                {
+                    Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.On);
+                }
+
+                sMeasData = Controller.GetMeasData(dao, 0);
             }
-
-            if (eMeasCondStatus == CmdSOUTI.EStatus.Off)
+            finally
             {
-                Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.On);
-            }
+                // 読み出しが失敗しても出力項目を元に戻す
+                if (eMeasDateStatus == CmdSOUTI.EStatus.Off)
+                {
+                    Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.Off);
+                }
 
-            var sMeasData = Controller.GetMeasData(dao, 0);
-
-            if (eMeasDateStatus == CmdSOUTI.EStatus.Off)
-            {
-                Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasDate, CmdSOUTI.EStatus.Off);
-            }
-
-            if (eMeasCondStatus == CmdSOUTI.EStatus.Off)
-            {
-                Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.Off);
+                if (eMeasCondStatus == CmdSOUTI.EStatus.Off)
+                {
+                    Controller.SetOutputItem(dao, CmdSOUTI.EOutputItem.MeasCond, CmdSOUTI.EStatus.Off);
+                }
             }
 
 #pragma warning disable CS0618 // コンパイラ警告（レベル 2）を無効にする
