@@ -188,6 +188,20 @@ namespace SupportWareII.Tests
             Assert.Equal("E10028", oEx.ErrorId);
         }
 
+        [Fact]
+        public void ATextFileWithoutCutoffValueGivesNoLambdafWhetherShortOrLong()
+        {
+            string sHead = "Measure data\r\n" + E_MeasType.RCurve.ToStringEnum() + "\r\n" + E_CalcStd.ISO_97_09.ToStringEnum() + "\r\n";
+            string sShort = Path.Combine(CoreFolder.Path, "no-cutoff-short.txt");
+            string sLong = Path.Combine(CoreFolder.Path, "no-cutoff-long.txt");
+            File.WriteAllText(sShort, sHead);
+            File.WriteAllText(sLong, sHead + string.Concat(Enumerable.Repeat("Filter Type=Gaussian\r\n", 60)));
+            var oMachine = Plugins.Get("S-TOUCH(550)");
+
+            // カットオフ値の行が無ければ、行数によらず λf は空 (OFF と決めつけない)
+            Assert.Equal(new[] { "", "" }, new[] { sShort, sLong }.Select(o => oMachine.MeasData.Get(o, oMachine.MeasData.GetDefaultMachineCurve()).MeasTypeEtc.Lambdaf));
+        }
+
         [Theory]
         [InlineData("S-TOUCH", "DUMMY", E_FileType.Standard, ".txt")]
         [InlineData("S-TOUCH(550)", "DUMMY_550", E_FileType.Standard, ".txt")]

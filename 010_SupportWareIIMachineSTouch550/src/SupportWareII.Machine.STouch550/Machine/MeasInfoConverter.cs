@@ -149,7 +149,8 @@ namespace SupportWareII.Machine.STouch550.Machine
                     strLambda = LAMBDAF_ON;
                 }
 
-                else
+                // カットオフ値の行が無ければ、長いファイルと同じく空のまま
+                else if (iniResource != string.Empty)
                 {
                     strLambda = LAMBDAF_OFF;
                 }
