@@ -187,6 +187,26 @@ namespace SupportWareII.Tests
         }
 
         [Fact]
+        public void UnitValueThatReadsAsANumberIsWrittenAsANumber()
+        {
+            // 単位の「名前,値」の行は文字列指定 (') を付けずに書かれる: 数値と読める値は数値のセル
+            var oData = new ResultData { Unit = "Scale,1000" };
+            oData.lstMeasData.AddRange(Enumerable.Repeat("Date=2016/01/12", 5));
+            moController.OutPutExcelFile(oData, MakeSettings());
+
+            Workbook wbReport = new Application().Workbooks.Open(Path.Combine(msOutDir, "Cert00001.xlsx"), ReadOnly: true);
+            try
+            {
+                var wsData = (Worksheet)wbReport.Worksheets["Data"];
+                Assert.Equal(new object[] { "Scale", 1000d }, new[] { ((Range)wsData.Cells[1, 47]).Value2, ((Range)wsData.Cells[1, 48]).Value2 });
+            }
+            finally
+            {
+                wbReport.Close(false);
+            }
+        }
+
+        [Fact]
         public void ThePluginMakesTheCertificateOfAResultTextFileAndPrintsIt()
         {
             var oDao = Plugins.Dao("DUMMY_550");

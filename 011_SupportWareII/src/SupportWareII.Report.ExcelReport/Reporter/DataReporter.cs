@@ -358,7 +358,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
         #region セル出力
         private void SetDataCell(Range oRange, string sLine, bool tChangeDecimalPoint, bool tSplit, bool tChangString)
         {
-            SetDataCell(oRange, sLine, tChangeDecimalPoint, tSplit, tSplit, false);
+            SetDataCell(oRange, sLine, tChangeDecimalPoint, tSplit, tChangString, false);
         }
         /// <summary>
         /// 文字列を指定したセルへ出力
