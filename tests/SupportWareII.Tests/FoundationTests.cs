@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Brasanor.Zalvinia.Attributes;
 using Brasanor.Zalvinia.DisposeTool;
 using Brasanor.Zalvinia.Log;
+using Brasanor.Zalvinia.MultiLanguage;
+using Brasanor.Zalvinia.MultiLanguage.Component;
 using Brasanor.Zalvinia.ValueChanger;
+using SupportWareII.SysCond.Exceptions;
 using Xunit;
 
 namespace SupportWareII.Tests
@@ -86,6 +90,31 @@ namespace SupportWareII.Tests
             }
             finally
             {
+                log4net.LogManager.GetRepository().ResetConfiguration();
+            }
+        }
+
+        [Fact]
+        public void ErrorShownTwiceLogsTheSameMessageTwice()
+        {
+            ResManagerTests.Init(E_LanguageResource.E_Res_File);
+            var oEx = new SupportWareErrorException("E10014", new FormatException("bad number"), "meas00001.txt");
+            // スプラッシュ用のイベントで表示を受ける (メッセージボックスは出さない)
+            EventHandler<SplashMessageBoxEventArgs> oShow = (o, e) => { };
+            var oAppender = new log4net.Appender.MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(oAppender);
+            MLangMessageBox.OnSplashMessageBoxShow += oShow;
+            try
+            {
+                oEx.ShowMessage();
+                oEx.ShowMessage();
+                var oMessages = oAppender.GetEvents().Where(e => e.Level == log4net.Core.Level.Error).Select(e => e.RenderedMessage).ToList();
+                Assert.Equal(2, oMessages.Count);
+                Assert.Equal(oMessages[0], oMessages[1]);
+            }
+            finally
+            {
+                MLangMessageBox.OnSplashMessageBoxShow -= oShow;
                 log4net.LogManager.GetRepository().ResetConfiguration();
             }
         }

@@ -131,17 +131,18 @@ namespace SupportWareII.SysCond.Exceptions
             else
             {
                 moTimsLog.Error(this.ErrorId, this.AdditionalMessage, this.InnerException);
+                string sMessage = this.AdditionalMessage;
                 if ( this.InnerException != null )
                 {
-                    this.AdditionalMessage = this.AdditionalMessage + "\n" + this.InnerException.Message;
+                    sMessage = sMessage + "\n" + this.InnerException.Message;
                     if ( this.InnerException.InnerException != null )
                     {
-                        this.AdditionalMessage = this.AdditionalMessage + "\n" + this.InnerException.InnerException.Message;
+                        sMessage = sMessage + "\n" + this.InnerException.InnerException.Message;
                     }
                 }
 
                 MLangMessageBox.ShowErrorDialog(this.TitleKey(), this.ErrorId,
-                    (this.AdditionalMessage));
+                    (sMessage));
             }
         }
 
