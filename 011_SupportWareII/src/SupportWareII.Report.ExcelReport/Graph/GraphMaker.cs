@@ -240,16 +240,16 @@ namespace SupportWareII.Report.ExcelReport.Graph
                 CommonExcel.DoRetryCOM(() => { GraphX.TickLabelPosition = XlTickLabelPosition.xlTickLabelPositionHigh; }, "E10015");
 
 
-                double dLeft = CommonExcel.DoRetryCOM<double>(() => GraphX.AxisTitle.Left, "E10015");
-                double dTop = CommonExcel.DoRetryCOM<double>(() => GraphX.AxisTitle.Top, "E10015");
+                double dLeft = CommonExcel.DoRetryCOM<double>(() => oTitleX.Left, "E10015");
+                double dTop = CommonExcel.DoRetryCOM<double>(() => oTitleX.Top, "E10015");
 
                 if (!tYReverse)
                 {
                     CommonExcel.DoRetryCOM(() => { GraphY.ReversePlotOrder = false; }, "E10015");
                     // 横軸位置反転
                     CommonExcel.DoRetryCOM(() => { GraphX.TickLabelPosition = XlTickLabelPosition.xlTickLabelPositionLow; }, "E10015");
-                    CommonExcel.DoRetryCOM(() => { GraphX.AxisTitle.Left = dLeft; }, "E10015");
-                    CommonExcel.DoRetryCOM(() => { GraphX.AxisTitle.Top = dTop; }, "E10015");
+                    CommonExcel.DoRetryCOM(() => { oTitleX.Left = dLeft; }, "E10015");
+                    CommonExcel.DoRetryCOM(() => { oTitleX.Top = dTop; }, "E10015");
                 }
 
 

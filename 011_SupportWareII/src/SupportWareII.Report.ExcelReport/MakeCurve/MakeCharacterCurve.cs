@@ -323,6 +323,8 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                         "E10015"
                         );
                 }
+
+                CommonExcel.ReleaseComObject(oRange);
             }
 
             catch (FormatException ex_)

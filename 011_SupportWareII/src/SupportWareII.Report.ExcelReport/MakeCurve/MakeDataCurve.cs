@@ -85,6 +85,7 @@ namespace SupportWareII.Report.ExcelReport.MakeCurve
                 {
                     CommonExcel.DoRetryCOM(delegate { oRange.Value2 = dCurveData; }, "E10015");
                 }
+                CommonExcel.ReleaseComObject(oRange);
             }
             catch (FormatException ex)
             {

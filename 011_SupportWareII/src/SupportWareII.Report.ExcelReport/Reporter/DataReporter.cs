@@ -74,6 +74,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                 CommonExcel.ReleaseComObject(oRange);
                 oRange = CommonExcel.DoRetryCOM(() => wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoGraphCurveColNum], wsData.Cells[oCannotOutputCurveList.Count, oReportDatas.ReportDefaults.NoGraphCurveColNum]], "E10015");
                 if (CommonExcel.DoRetryCOM(() => oRange != null, "E10015")) CommonExcel.DoRetryCOM(() => { oRange.Value2 = sArray; }, "E10015");
+                CommonExcel.ReleaseComObject(oRange);
                 #endregion
                 CommonExcel.DoRetryCOM(() => { wsResult.Select(Type.Missing); }, "E10015");
             }
@@ -120,6 +121,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                 CommonExcel.ReleaseComObject(oRange);
                 oRange = CommonExcel.DoRetryCOM(() => wsData.Range[wsData.Cells[oReportDatas.ReportDefaults.RowNum, oReportDatas.ReportDefaults.NoDataCurveColNum], wsData.Cells[oNoDataOutputCurveList.Count, oReportDatas.ReportDefaults.NoDataCurveColNum]], "E10015");
                 if (CommonExcel.DoRetryCOM(() => oRange != null, "E10015")) CommonExcel.DoRetryCOM(() => { oRange.Value2 = sArray; }, "E10015");
+                CommonExcel.ReleaseComObject(oRange);
                 #endregion
                 CommonExcel.DoRetryCOM(() => { wsResult.Select(Type.Missing); }, "E10015");
             }
@@ -256,6 +258,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
             oRange = CommonExcel.DoRetryCOM(() => (Range)oSheet.Cells[iRowNum, iColNum], "E10015");
             if (CommonExcel.DoRetryCOM(() => oRange != null, "E10015"))
                          SetDataCell(oRange, sString);
+            CommonExcel.ReleaseComObject(oRange);
         }
 
         void SetExcelString(string sString, Worksheet oSheet, int iColNum, ReportDatas oReportDatas, Range oRange, bool tSplit)
@@ -265,6 +268,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
              oRange = CommonExcel.DoRetryCOM(() => (Range)oSheet.Cells[iRowNum, iColNum], "E10015");
             if (CommonExcel.DoRetryCOM(() => oRange != null, "E10015"))
                 SetDataCell(oRange, sString, false, false);
+            CommonExcel.ReleaseComObject(oRange);
         }
 
         /// <summary>
@@ -322,6 +326,7 @@ namespace SupportWareII.Report.ExcelReport.Reporter
                 SetDataCell(oRange, s, tChangeDecimalPoint, tSplit, tChangeString, tWrapping);
                 iRowNum++;
             }
+            CommonExcel.ReleaseComObject(oRange);
         }
 
         /// <summary>
