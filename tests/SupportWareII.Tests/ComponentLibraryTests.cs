@@ -58,6 +58,15 @@ namespace SupportWareII.Tests
         }
 
         [Fact]
+        public void TitlePanelOnlyAFewPixelsWideDraws()
+        {
+            using (var oPanel = new TitlePanel { Size = new Size(4, 40), BackColor = Color.DarkGreen })
+            {
+                Render(oPanel).Dispose();
+            }
+        }
+
+        [Fact]
         public void ShownMenuButtonKeepsItsRoundedRegion()
         {
             using (var oForm = new Form())

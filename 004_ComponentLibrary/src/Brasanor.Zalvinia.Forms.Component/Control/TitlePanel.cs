@@ -104,7 +104,8 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
         {
             Rectangle rectClient = this.ClientRectangle;
             
-            if ((rectClient.Width <= 0) || (rectClient.Height <= 0))
+            // 枠 (上下左右 2 ピクセル) を除くと空になる大きさではグラデーションのブラシを作れない
+            if ((rectClient.Width <= 4) || (rectClient.Height <= 4))
             {
                 return;
             }
