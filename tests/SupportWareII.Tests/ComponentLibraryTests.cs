@@ -67,6 +67,18 @@ namespace SupportWareII.Tests
         }
 
         [Fact]
+        public void TitlePanelRaisesItsPaintEvent()
+        {
+            using (var oPanel = new TitlePanel { Size = new Size(160, 60) })
+            {
+                int iPainted = 0;
+                oPanel.Paint += (s, e) => iPainted++;
+                Render(oPanel).Dispose();
+                Assert.Equal(1, iPainted);
+            }
+        }
+
+        [Fact]
         public void ShownMenuButtonKeepsItsRoundedRegion()
         {
             using (var oForm = new Form())

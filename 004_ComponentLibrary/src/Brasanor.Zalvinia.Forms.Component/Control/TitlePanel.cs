@@ -94,6 +94,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
         protected override void OnPaint(PaintEventArgs e)
         {
             this.DrawPanel(e.Graphics);
+            base.OnPaint(e);
         }
 
         /// <summary>
