@@ -472,8 +472,11 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
                                                                Color.FromArgb(0, colorGradient),
                                                                LinearGradientMode.Vertical))
             {
-                var regionGradient = new Region(this.GetButtonRegionPath(-1, 0));
+                var pathGradient = this.GetButtonRegionPath(-1, 0);
+                var regionGradient = new Region(pathGradient);
                 g.FillRegion(brushGradient, regionGradient);
+                regionGradient.Dispose();
+                pathGradient.Dispose();
 
                 brushGradient.Dispose();
             }
@@ -624,7 +627,14 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
 
         protected override void OnResize(EventArgs e)
         {
-            this.Region = new Region(this.GetButtonRegionPath(0, 0));
+            Region regionOld = this.Region;
+            var pathRegion = this.GetButtonRegionPath(0, 0);
+            this.Region = new Region(pathRegion);
+            pathRegion.Dispose();
+            if (regionOld != null)
+            {
+                regionOld.Dispose();
+            }
 
 	        base.OnResize(e);
    

@@ -124,11 +124,15 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
             rectClient.Height -= 1;
             rectClient.Inflate(1, 1);
 
-            g.DrawRectangle(new Pen(Color.White, 1), rectClient);
+            var penWhite = new Pen(Color.White, 1);
+            g.DrawRectangle(penWhite, rectClient);
+            penWhite.Dispose();
 
             rectClient.Inflate(1, 1);
 
-            g.DrawRectangle(new Pen(this.BackColor, 1), rectClient);
+            var penBack = new Pen(this.BackColor, 1);
+            g.DrawRectangle(penBack, rectClient);
+            penBack.Dispose();
 
             var brushText = new SolidBrush(this.ForeColor);
 
