@@ -77,6 +77,8 @@ namespace SupportWareII.Tests
                         + "INSERT INTO ResTable VALUES (1, 'Message', 'Key''1', 'Hello'), (1, 'Error', 'Key''1', 'Failed'), (0, 'Message', 'Key''1', 'こんにちは');";
                     oCommand.ExecuteNonQuery();
                 }
+                // 初期化のときに開けなかった DB も、開けるようになれば言語が使える
+                Assert.True(ResManager.IsUseLanguage(E_LanguageId.E_Lang_English));
                 Init(E_LanguageResource.E_Res_SQLITE);
                 Assert.Equal(new[] { E_LanguageId.E_Lang_Japanese, E_LanguageId.E_Lang_English }, ResManager.AvailableIDList.ToArray());
                 Assert.Equal("Hello", ResManager.GetString("Key'1"));

@@ -129,6 +129,8 @@ namespace Brasanor.Zalvinia.MultiLanguage
             catch (Exception ex)
             {
                 moZalviniaLog.Debug("InitAvailableLang", ex);
+                // 読めなかった一覧は覚えず、次の IsUseLanguage で読み直す
+                return oList;
             }
             oList.Sort();
             moLanguages = oList;
