@@ -69,19 +69,21 @@ namespace System.Management
         public ManagementException(string sMessage) : base(sMessage) { }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> moObjects;
         internal ManagementObjectCollection(IEnumerable<ManagementObject> oObjects) { moObjects = oObjects.ToList(); }
         public int Count { get { return moObjects.Count; } }
         public IEnumerator GetEnumerator() { return moObjects.GetEnumerator(); }
+        public void Dispose() { }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private readonly string msClassName;
         public ManagementClass(string sPath) { msClassName = sPath.Split(':').Last(); }
         public ManagementObjectCollection GetInstances() { return new ManagementObjectCollection(LocalMachine.Instances(msClassName)); }
+        public void Dispose() { }
     }
 
     public class ManagementObjectSearcher

@@ -22,6 +22,8 @@ namespace Brasanor.Zalvinia.MultiLanguage
                     string sLcid = oOperatingSystem.Properties["OSLanguage"].Value.ToString();
                     iLcid = Convert.ToInt16(sLcid);
                 }
+                cCollection.Dispose();
+                cClass.Dispose();
 
                 switch (iLcid)
                 {

@@ -33,6 +33,19 @@ namespace Brasanor.Zalvinia.MultiLanguage.Component
         {
         }
 
+        /// <summary>
+        /// 使用中のリソースに後処理を実行します。
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (moEventTimer != null))
+            {
+                moEventTimer.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+
         #region events & event handlers
 
         /// <summary>ボタンを押している間に一定間隔で連続的に発生するイベントです。</summary>
