@@ -94,6 +94,7 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
         protected override void OnPaint(PaintEventArgs e)
         {
             this.DrawPanel(e.Graphics);
+            base.OnPaint(e);
         }
 
         /// <summary>
@@ -104,7 +105,8 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
         {
             Rectangle rectClient = this.ClientRectangle;
             
-            if ((rectClient.Width <= 0) || (rectClient.Height <= 0))
+            // 枠 (上下左右 2 ピクセル) を除くと空になる大きさではグラデーションのブラシを作れない
+            if ((rectClient.Width <= 4) || (rectClient.Height <= 4))
             {
                 return;
             }
@@ -122,11 +124,15 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
             rectClient.Height -= 1;
             rectClient.Inflate(1, 1);
 
-            g.DrawRectangle(new Pen(Color.White, 1), rectClient);
+            var penWhite = new Pen(Color.White, 1);
+            g.DrawRectangle(penWhite, rectClient);
+            penWhite.Dispose();
 
             rectClient.Inflate(1, 1);
 
-            g.DrawRectangle(new Pen(this.BackColor, 1), rectClient);
+            var penBack = new Pen(this.BackColor, 1);
+            g.DrawRectangle(penBack, rectClient);
+            penBack.Dispose();
 
             var brushText = new SolidBrush(this.ForeColor);
 
