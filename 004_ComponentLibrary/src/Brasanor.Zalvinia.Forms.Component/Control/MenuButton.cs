@@ -627,14 +627,9 @@ namespace Brasanor.Zalvinia.Forms.Component.Control
 
         protected override void OnResize(EventArgs e)
         {
-            Region regionOld = this.Region;
             var pathRegion = this.GetButtonRegionPath(0, 0);
             this.Region = new Region(pathRegion);
             pathRegion.Dispose();
-            if (regionOld != null)
-            {
-                regionOld.Dispose();
-            }
 
 	        base.OnResize(e);
    
