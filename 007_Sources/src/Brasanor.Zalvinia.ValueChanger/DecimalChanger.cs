@@ -421,8 +421,8 @@ namespace Brasanor.Zalvinia.ValueChanger
 
                 if (res == 0)
                 {
-                    res = 0.1M;
-                    for (int i = 1; i < iDigit; i++)
+                    res = 1M;
+                    for (int i = 0; i < iDigit; i++)
                     {
                         res *= 0.1M;
                     }

@@ -247,8 +247,8 @@ namespace Brasanor.Zalvinia.ValueChanger
 
                 if (res == 0.0)
                 {
-                    res = 0.1;
-                    for (int i = 1; i < iDigit; i++)
+                    res = 1.0;
+                    for (int i = 0; i < iDigit; i++)
                     {
                         res *= 0.1;
                     }
