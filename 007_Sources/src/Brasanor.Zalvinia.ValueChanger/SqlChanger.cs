@@ -489,20 +489,20 @@ namespace Brasanor.Zalvinia.ValueChanger
 
 
 		/// <summary>
-		/// %と＿と[と]をエスケープする
+		/// %と＿と[と]と|をエスケープする
 		/// </summary>
 		/// <param name="sValue">エスケープしたい文字列</param>
 		/// <returns>エスケープしてエスケープ句がついた文字列</returns>
 		/// <remarks>
 		/// %と＿と[と]はLIKEで使われているメタ文字ですので
-		/// '|'で%、＿と[を退避し、'を'で退避。
+		/// '|'で%、＿と[と|を退避し、'を'で退避。
 		/// 
 		/// あとからSQLインジェクション対策をするのではなく
 		/// ここでSQLインジェクション対策をする。
 		/// </remarks>
 		private static string Escape(this string sValue)
 		{
-			return sValue.Replace("'", "''").Replace("%", "|%").Replace("_", "|_").Replace("[", "|[").Replace("]", "|]");
+			return sValue.Replace("'", "''").Replace("|", "||").Replace("%", "|%").Replace("_", "|_").Replace("[", "|[").Replace("]", "|]");
 		}
 
 
