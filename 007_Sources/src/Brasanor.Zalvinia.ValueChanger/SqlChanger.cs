@@ -283,7 +283,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 				{
 					return "NULL";
 				}
-				return oValue.ToString();
+				return Convert.ToString(oValue, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			catch (Exception ex)
 			{
@@ -440,7 +440,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 				{
 					return "NULL";
 				}
-				return "'" + ((DateTime)dDate).ToString("yyyy/MM/dd HH:mm:ss") + "'";
+				return "'" + ((DateTime)dDate).ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo) + "'";
 			}
 			catch (Exception ex)
 			{
