@@ -1525,7 +1525,11 @@ namespace Brasanor.Zalvinia.ValueChanger
 		{
 			try
 			{
-				var aCryptResult	= new System.Security.Cryptography.SHA256CryptoServiceProvider().ComputeHash(System.Text.Encoding.UTF8.GetBytes(string.IsNullOrEmpty(sValue) == true ? String.Empty : sValue));
+				byte[] aCryptResult;
+				using (var oSha256 = new System.Security.Cryptography.SHA256CryptoServiceProvider())
+				{
+					aCryptResult	= oSha256.ComputeHash(System.Text.Encoding.UTF8.GetBytes(string.IsNullOrEmpty(sValue) == true ? String.Empty : sValue));
+				}
 				var sb				= new System.Text.StringBuilder();
             
 				foreach(var hashByte in aCryptResult)
