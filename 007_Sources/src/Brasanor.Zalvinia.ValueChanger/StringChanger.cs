@@ -46,7 +46,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <param name="iIntegerDigitsNumber">整数部の文字列長（指定範囲以内か）</param>
 		/// <param name="iDecimalDigitsNumber">少数部の文字列長（指定範囲以内か）</param>
 		/// <returns></returns>
-		/// <remarks>数値と小数点のみ対象</remarks>
+		/// <remarks>数値と小数点のみ対象（先頭のマイナス符号は桁数に数えない）</remarks>
 		public bool CheckDecimalDigits(string sValue, int iIntegerDigitsNumber, int iDecimalDigitsNumber)
 		{
 			return Process_String.CheckDecimalDigits(sValue, iIntegerDigitsNumber, iDecimalDigitsNumber);
@@ -584,7 +584,7 @@ namespace Brasanor.Zalvinia.ValueChanger
 		/// <param name="iIntegerDigitsNumber">整数部の文字列長（指定範囲以内か）</param>
 		/// <param name="iDecimalDigitsNumber">少数部の文字列長（指定範囲以内か）</param>
 		/// <returns></returns>
-		/// <remarks>数値と小数点のみ対象</remarks>
+		/// <remarks>数値と小数点のみ対象（先頭のマイナス符号は桁数に数えない）</remarks>
 		public static bool CheckDecimalDigits(this string sValue, int iIntegerDigitsNumber, int iDecimalDigitsNumber)
 		{
 			if (String.IsNullOrWhiteSpace(sValue))
@@ -595,8 +595,8 @@ namespace Brasanor.Zalvinia.ValueChanger
 			try
 			{
 				decimal input		= Decimal.Parse(sValue);
-				var limit			= Decimal.Parse(new string('9', iIntegerDigitsNumber) + "." + new string('9', iDecimalDigitsNumber));
-				var valueArr		= sValue.Split('.');
+				var limit			= Decimal.Parse(new string('9', iIntegerDigitsNumber) + "." + new string('9', iDecimalDigitsNumber), System.Globalization.CultureInfo.InvariantCulture);
+				var valueArr		= sValue.TrimStart('-').Split(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator.ToCharArray());
 
 				if (input > limit)
 				{
