@@ -109,6 +109,8 @@ namespace SupportWareII.Tests
             Assert.Null(((string)null).ToBoolOrNull());
             Assert.Null("x".ToIntOrNullExceptZero());
             Assert.Equal(eCheckDecimalStringResult.Valid, ((string)null).CheckDecimalString(0m, 10m, 2, 2));
+            // 負の値の符号は整数部の桁数に数えない
+            Assert.Equal(eCheckDecimalStringResult.Valid, "-12.5".CheckDecimalString(-99m, 99m, 2, 2));
             // 列挙の数値はラベルから読む
             Assert.Equal(7, Sample.Seven.ToInt());
             Assert.Equal(0, Sample.NoLabel.ToIntOrZero());
@@ -121,6 +123,8 @@ namespace SupportWareII.Tests
             Assert.Equal(2.35m, 2.345m.ToRound(2));
             Assert.Equal("-2.35", (-2.345m).ToRoundString(2));
             Assert.Equal(-2.34m, (-2.345m).ToRoundDown(2));
+            // 小数点以下0桁で切り捨てて0になれば、その桁の最小値1を返す
+            Assert.Equal(new[] { 1.0, 1.0 }, new[] { (double)0.5m.ToRoundDownMin(0), 0.5.ToRoundDownMin(0) });
             Assert.Equal(2.5, 2.45.ToRound(1), 10);
             Assert.Equal("3", 2.5.ToRoundString(0));
             // その桁ちょうどの値は切り捨て・切り上げても変わらない (0.29*100 は 28.999…、1.1*100 は 110.000…1)
@@ -134,6 +138,22 @@ namespace SupportWareII.Tests
             Assert.Equal("'O''Neil'", "O'Neil".EscapeForSingleN());
             Assert.Equal("''", ((string)null).EscapeForSingleN());
             Assert.Equal(new[] { "'ab%'", "'%ab'" }, new[] { "ab".EscapeForPrefMatch(), "ab".EscapeForBackMatch() });
+            // エスケープ文字 | 自体もエスケープし、後ろの % をワイルドカードに戻さない
+            Assert.Equal("'a|||%%' ESCAPE '|' ", "a|%".EscapeForPrefMatch());
+            // SQL の日付・数値はスレッドのカルチャの区切り文字によらない
+            var oCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+                Assert.Equal("'2026/12/10 08:05:00'", ((DateTime?)new DateTime(2026, 12, 10, 8, 5, 0)).ChangeDateToString());
+                Assert.Equal("1.5", 1.5m.CheckNullNum());
+                // 数値の桁数の判定は、値を読んだカルチャの小数点で整数部と小数部を分ける
+                Assert.Equal(eCheckDecimalStringResult.Valid, "12,5".CheckDecimalString(0m, 99m, 2, 2));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = oCulture;
+            }
             Assert.Equal("ab", "<p>a&nbsp;<b>b</b></p>".HtmlToText());
             Assert.Throws<ValueChangerException>(() => "<p>a".HtmlToText());
         }
