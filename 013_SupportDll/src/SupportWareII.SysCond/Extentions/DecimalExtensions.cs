@@ -107,8 +107,8 @@ namespace SupportWareII.SysCond.Extentions
 
             if (dPushValue == decimal.Zero)
             {
-                dPushValue = new Decimal(1, 0, 0, false, 1);
-                for (int i = 1; i < iDigit; ++i)
+                dPushValue = decimal.One;
+                for (int i = 0; i < iDigit; ++i)
                 {
                     dPushValue *= new Decimal(1, 0, 0, false, 1);
                 }

@@ -78,8 +78,8 @@ namespace SupportWareII.SysCond.Extentions
 
             if (dPushValue == 0)
             {
-                dPushValue = 0.1;
-                for (int i = 1; i < iDigit; ++i)
+                dPushValue = 1.0;
+                for (int i = 0; i < iDigit; ++i)
                 {
                     dPushValue *= 0.1;
                 }
