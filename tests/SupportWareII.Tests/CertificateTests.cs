@@ -163,8 +163,8 @@ namespace SupportWareII.Tests
         [Fact]
         public void CurveWithoutDataIsNotedAndItsChartLeftAsIs()
         {
-            // 小数点も桁も変えない「名前,値」の行 (単位) も値が書かれる
-            var oData = new ResultData { Unit = "Metric,MM" };
+            // 小数点も桁も変えない「名前,値」の行 (単位) も値が書かれる: 文字列指定 (') は付かず、数値と読める値は数値のセル
+            var oData = new ResultData { Unit = "Metric,1000" };
             oData.lstMeasData.AddRange(Enumerable.Repeat("Date=2016/01/12", 5));
             moController.OutPutExcelFile(oData, MakeSettings());
 
@@ -175,30 +175,10 @@ namespace SupportWareII.Tests
                 // データの無い曲線 (AW列): 逆順に並ぶ
                 Assert.Equal("Roughness curve: no data for this curve", ((Range)wsData.Cells[1, 49]).Value2);
                 Assert.Equal("Profile curve: no data for this curve", ((Range)wsData.Cells[2, 49]).Value2);
-                Assert.Equal(new[] { "Metric", "MM" }, new[] { ((Range)wsData.Cells[1, 47]).Value2, ((Range)wsData.Cells[1, 48]).Value2 });
+                Assert.Equal(new object[] { "Metric", 1000d }, new[] { ((Range)wsData.Cells[1, 47]).Value2, ((Range)wsData.Cells[1, 48]).Value2 });
                 var wsResult = (Worksheet)wbReport.Worksheets["Result"];
                 Assert.Equal("P", ((ChartObject)wsResult.ChartObjects("Chart P")).Chart.ChartTitle.Text);
                 Assert.True(GetAxis(wsResult, "Chart P", XlAxisType.xlValue).MaximumScaleIsAuto);
-            }
-            finally
-            {
-                wbReport.Close(false);
-            }
-        }
-
-        [Fact]
-        public void UnitValueThatReadsAsANumberIsWrittenAsANumber()
-        {
-            // 単位の「名前,値」の行は文字列指定 (') を付けずに書かれる: 数値と読める値は数値のセル
-            var oData = new ResultData { Unit = "Scale,1000" };
-            oData.lstMeasData.AddRange(Enumerable.Repeat("Date=2016/01/12", 5));
-            moController.OutPutExcelFile(oData, MakeSettings());
-
-            Workbook wbReport = new Application().Workbooks.Open(Path.Combine(msOutDir, "Cert00001.xlsx"), ReadOnly: true);
-            try
-            {
-                var wsData = (Worksheet)wbReport.Worksheets["Data"];
-                Assert.Equal(new object[] { "Scale", 1000d }, new[] { ((Range)wsData.Cells[1, 47]).Value2, ((Range)wsData.Cells[1, 48]).Value2 });
             }
             finally
             {
