@@ -41,6 +41,7 @@ namespace SupportWareII.Tests
         {
             using (var oButton = new MenuButton { Size = new Size(120, 40), BackColor = Color.Navy, ForeColor = Color.White })
             using (var oPanel = new TitlePanel { Size = new Size(160, 60), BackColor = Color.DarkGreen, ForeColor = Color.Yellow })
+            using (var oTinyPanel = new TitlePanel { Size = new Size(4, 40), BackColor = Color.DarkGreen })
             {
                 var oBlank = Render(oButton);
                 Color c = oBlank.GetPixel(10, 30);
@@ -48,33 +49,18 @@ namespace SupportWareII.Tests
                 oButton.Text = "Menu";
                 Assert.True(CountDifferent(oBlank, Render(oButton)) > 20);
 
+                // 描いたあとに Paint イベントも上がる
+                int iPainted = 0;
+                oPanel.Paint += (s, e) => iPainted++;
                 oBlank = Render(oPanel);
+                Assert.Equal(1, iPainted);
                 c = oBlank.GetPixel(4, 4);
                 Assert.True(c.G > c.R && c.G > c.B, c.ToString());
                 Assert.True(oBlank.GetPixel(150, 50).GetBrightness() > c.GetBrightness());
                 oPanel.TitleText = "Title";
                 Assert.True(CountDifferent(oBlank, Render(oPanel)) > 20);
-            }
-        }
-
-        [Fact]
-        public void TitlePanelOnlyAFewPixelsWideDraws()
-        {
-            using (var oPanel = new TitlePanel { Size = new Size(4, 40), BackColor = Color.DarkGreen })
-            {
-                Render(oPanel).Dispose();
-            }
-        }
-
-        [Fact]
-        public void TitlePanelRaisesItsPaintEvent()
-        {
-            using (var oPanel = new TitlePanel { Size = new Size(160, 60) })
-            {
-                int iPainted = 0;
-                oPanel.Paint += (s, e) => iPainted++;
-                Render(oPanel).Dispose();
-                Assert.Equal(1, iPainted);
+                // 枠を除くと空になる小さなパネルも例外なく描ける
+                Render(oTinyPanel).Dispose();
             }
         }
 
