@@ -319,13 +319,14 @@ namespace SupportWareII.Common.Dao
                 moLog.Debug("ReadReceived start receiving");
 
                 // 2 バイト文字が読み込みの境目で分かれても崩れないよう、読み込みをまたいでデコードする
-                var oDecoder = Encoding.GetEncoding(ENCODING_NAME).GetDecoder();
+                var oEncoding = Encoding.GetEncoding(ENCODING_NAME);
+                var oDecoder = oEncoding.GetDecoder();
                 while (true)
                 {
                     var bytes = new Byte[moPort.Available];
                     oStream.Read(bytes, 0, bytes.GetLength(0));
 
-                    var chars = new char[Encoding.GetEncoding(ENCODING_NAME).GetMaxCharCount(bytes.Length)];
+                    var chars = new char[oEncoding.GetMaxCharCount(bytes.Length)];
                     var sReceived = new string(chars, 0, oDecoder.GetChars(bytes, 0, bytes.Length, chars, 0));
                     moLog.Debug("ReadExisting:" + sReceived);
                     sBuffer += sReceived;
